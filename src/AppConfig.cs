@@ -13,6 +13,38 @@ namespace 客户端
         // 客户端所有后端 API 调用都从这一个地址派生，改域名只改这一处。
         public const string ServerBase = "https://www.pod-server.example";
 
+        // Guard 拒绝启动时的提示。
+        public const string GuardMsg = "服务器地址配置错误，程序已停止运行。";
+
+        // AppApi.MapUrl 的旧域名 → 新域名对照（键都不属于 ServerBase 本身）。
+        public const string OldFFADomain = "ffa.old-pod.example";
+        public const string NewFFADomain = "ffa.pod-api.example";
+        public const string OldEvdefenDom2 = "api2.old-evdefen.example";
+        public const string NewEvdefenDom2 = "api2.evdefen-api.example";
+        public const string OldEvdefenDom3 = "api3.old-evdefen.example";
+        public const string Old812734Domain = "s812734.old-host.example";
+        public const string Old614821Domain = "s614821.old-host.example";
+        public const string PlainHttpDomain = "plain.pod-api.example";
+        public const string WvNaive24Dom = "wv24.naive-host.example";
+        public const string WvNaiveDom = "wv.naive-host.example";
+        public const string SecureDomain = "secure.pod-api.example";
+        public const string WvPreview = "preview.naive-host.example";
+
+        // 兑换接口返回里各字段的名字。
+        public static class CdkField
+        {
+            public const string Day = "day";
+            public const string Days = "days";
+            public const string Date = "date";
+            public const string Rem = "rem";
+        }
+
+        // 兑换后到期时间的显示格式。
+        public const string CdkDateFmt = "yyyy-MM-dd HH:mm:ss";
+        // 兑换接口"限制天数"的状态值，以及显示时的前缀。
+        public const string Limit = "limit";
+        public const string DaysLimitedPrefix = "限制天数：";
+
         /// <summary>
         /// 服务器地址守卫
         /// -----------------------------------------------------------------------------

@@ -177,7 +177,7 @@ namespace 客户端
         /// 把原始异常（含完整 Message + StackTrace）落盘到日志文件。
         /// 如果写日志失败，就退化写到系统临时目录。
         /// </summary>
-        public static void Log(string action, Exception ex)
+        public static void Log(string action, Exception ex = null)
         {
             try
             {
@@ -225,7 +225,10 @@ namespace 客户端
                 }
                 catch { }
 
-                File.AppendAllText(logPath, sb.ToString(), Encoding.UTF8);
+                lock (LogLock)
+                {
+                    File.AppendAllText(logPath, sb.ToString(), Encoding.UTF8);
+                }
             }
             catch
             {

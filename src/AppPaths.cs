@@ -9,6 +9,13 @@ namespace 客户端
     /// </summary>
     public static partial class AppPaths
     {
+        // 子目录与文件名
+        public const string LogsSub = "logs";
+        public const string DataSub = "data";
+        public const string DbSub = "dblogs";
+        public const string ConfigName = "config.ini";
+        public const string StateFileName = "state.json";
+
         /// <summary>程序运行根目录（无斜杠结尾）</summary>
         public static string Root
         {

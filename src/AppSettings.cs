@@ -14,6 +14,11 @@ namespace 客户端
     /// </summary>
     public static partial class AppSettings
     {
+        // appSettings 节里的键名，以及该节的名字（RefreshSection 用）
+        private const string ConfigK_UN = "RememberedUsername";
+        private const string ConfigK_PW = "RememberedPassword";
+        private const string SecApp = "appSettings";
+
         // 已记住的登录账号
         public static string RememberedUsername
         {

@@ -75,8 +75,8 @@ namespace 客户端
         public LMForm()
         {
 
-            // AppGuard.Init runs before any control is created.
-            AppGuard.Init();
+            // AppGuard.InitializeGlobalHandlers runs before any control is created.
+            AppGuard.InitializeGlobalHandlers();
 
             path =  AppPaths.Root;
             DPDaXue_URL = 客户端.StringSource.G(19474);

@@ -3,7 +3,6 @@ using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using ClosedXML.Excel;
 using System.Net.Http;
-using 客户端.API;
 using System.Web;
 using System.Web.UI.WebControls;
 

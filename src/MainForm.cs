@@ -1,18 +1,13 @@
 using System;
 using System.Net.Sockets;
 using System.Drawing;
-using System.Windows;
 using System.Windows.Forms;
 using System.Threading;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Management;
 using System.Security.AccessControl;
-using 正则处理类;
 using 客户端;
-using 服务器端;
-using 自动串口;
-using 自动登录积分_WJ;
 
 namespace 客户端
 {

@@ -771,7 +771,7 @@ namespace 客户端
             ozon.LoadLMBTC(mlmc, templatePath);
 
             String desDirPath = AppPaths.Root + FileCatalog.ExcelTemplateDir + mlmc;  //类目模板相对路径
-            ozon.LoadResources(desDirPath);
+            ozon.LoadLMSZ(desDirPath + "\\");
             return ozon;
         }
 

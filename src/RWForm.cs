@@ -339,7 +339,7 @@ namespace 客户端
             {
                 foreach (GGXX g in copy.gg.Xgglist)
                 {
-                    LMForm.A(g);
+                    LMForm.清理淘床配置值(g);
                 }
             }
             List<string> ll = copy?.gdtplist;

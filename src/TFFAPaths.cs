@@ -331,6 +331,8 @@ namespace 客户端
     /// </summary>
     public class TFFAPlcm
     {
+        /// <summary>服务器文档（format/uid/products）的格式标识。</summary>
+        public const string DOC_FORMAT = "tffa-plcm-doc/1";
         private long _pid          = 0;
         private int _st            = 0;
         private string _cpmc       = null;

@@ -110,7 +110,7 @@ function JM(pass,ts){
     function y(t, e, n, r, o, i, a) {
         return p(n ^ (e | 0), t, e, o, i, a)
     }
-	return d(h(s(pass),s(pass).length * 8))
+	return d(A(h(s(pass),s(pass).length * 8)))
 }";
         }
         /// <summary>

@@ -53,6 +53,7 @@ namespace A
                 客户端.AppGuard.Log(客户端.AppText.UnhandledExceptionTag(), args.ExceptionObject as Exception);
             };
             e.A();
+            客户端.DefaultFormIcon.Init();
             Application.Run(new 客户端.LoginForm());
         }
     }

@@ -1,0 +1,45 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace 客户端
+{
+    /// <summary>
+    /// Opened by MainForm's 拼多多(pdd)改调价 menu item (帮助ToolStripMenuItem_Click) with MdiParent
+    /// and user set. The first commit holds no logic for this screen beyond its data classes, so
+    /// it is the bare window that call needs.
+    /// </summary>
+    public class HDBMForm : Form
+    {
+        public User user;
+
+        private System.ComponentModel.IContainer components;
+
+        public HDBMForm()
+        {
+            user = null;
+            components = null;
+            InitializeComponent();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            SuspendLayout();
+            AutoScaleDimensions = new SizeF(6f, 12f);
+            AutoScaleMode = AutoScaleMode.Font;
+            ClientSize = new Size(800, 500);
+            Name = "HDBMForm";
+            Text = "拼多多(pdd)改调价";
+            ResumeLayout(false);
+        }
+    }
+}
