@@ -15,7 +15,7 @@ namespace 客户端
             string msg;
             if (!Manger.Licensed(user, out msg))
             {
-                throw new UnauthorizedAccessException("本功能未授权：" + (string.IsNullOrEmpty(msg) ? "授权检查未通过" : msg));
+                throw new UnauthorizedAccessException(string.IsNullOrEmpty(msg) ? "本功能未授权" : msg);
             }
         }
     }
