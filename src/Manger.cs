@@ -28,17 +28,14 @@ namespace 客户端
             return j.ToObject<Msg>() ?? new Msg { zt = "失败", msg = "连接服务器失败" };
         }
 
-        /// <summary>登录；成功返回账号并记下当前 uid/机器码（身份头用），失败返回 null，msg 为服务端的原因。</summary>
+        /// <summary>登录；成功返回账号，失败返回 null，msg 为服务端的原因。</summary>
         public static User Login(string zh, string pass, string mcode, out string msg)
         {
             JObject j = Parse(Post("/api/user/login", new JObject { ["zh"] = zh, ["pass"] = pass, ["mcode"] = mcode }));
             if (j == null) { msg = "连接服务器失败"; return null; }
             msg = (string)j["msg"] ?? "";
             if (!((bool?)j["ok"] ?? false) || !(j["user"] is JObject)) return null;
-            User user = j["user"].ToObject<User>();
-            AppApi.CurUid = user.id;
-            AppApi.CurMcode = mcode ?? "";
-            return user;
+            return j["user"].ToObject<User>();
         }
 
         public static Msg ChangePass(string oldPass, string newPass, User user)

@@ -872,9 +872,11 @@ namespace 客户端
             TFFACm tmp = current.cmlist[i];
             current.cmlist[i] = current.cmlist[ni];
             current.cmlist[ni] = tmp;
+            int cc = grid.CurrentCell != null ? grid.CurrentCell.ColumnIndex : 0;
             RefreshForm();
-            // After the refresh, the row that moved is highlighted again.
-            if (ni < grid.Rows.Count) grid.Rows[ni].Selected = true;
+            // After the refresh, the row that moved is current and highlighted again, so the next
+            // move acts on it.
+            if (ni < grid.Rows.Count) { grid.CurrentCell = grid.Rows[ni].Cells[cc]; grid.Rows[ni].Selected = true; }
             MarkDirty();
         }
 

@@ -180,7 +180,7 @@ namespace 客户端
             var body = new JObject { ["uid"] = TFFAHttp.Uid, ["products"] = doc.ToString(Formatting.None), ["expectedVersion"] = 0 };
             string resp;
             try { resp = m_http("POST", API_PREFIX, body.ToString(Formatting.None)); }
-            catch (Exception ex) { msg = "读取产品库失败：" + ex.Message; return false; }
+            catch (Exception ex) { msg = "保存失败：" + ex.Message; return false; }
             var obj = ParseResult(resp); if (obj == null) { msg = "保存失败：服务器响应无效"; return false; }
             if (!obj.Value<bool?>("ok").GetValueOrDefault()) { msg = obj.Value<string>("error") ?? "未知错误"; return false; }
             var data = obj["data"] as JObject; newVersion = data == null ? 0 : data.Value<int?>("version").GetValueOrDefault();
