@@ -945,17 +945,17 @@ namespace 客户端
         private void SwitchEditPanel(string mode)
         {
             // lbl_editMode.Text, set here, is the state that btn_addValue_Click and
-            // btn_saveValue_Click branch on. cbx_W_DianPuCN, filled with shops on load, also
-            // serves as the value picker, so every call empties it.
+            // btn_saveValue_Click branch on. cbx_sxz is the value picker (the shop combo
+            // cbx_W_DianPuCN keeps its shops), so every call empties it.
             dg_ValueList.Items.Clear();
             cbx_values.Items.Clear();
             cbx_values.Text = ra.ua.G();
-            cbx_W_DianPuCN.Items.Clear();
-            cbx_W_DianPuCN.Text = ra.ua.G();
+            cbx_sxz.Items.Clear();
+            cbx_sxz.Text = ra.ua.G();
             if (mode == 客户端.StringSource.G(21854))
             {
                 lbl_editMode.Text = 客户端.StringSource.G(21862);
-                cbx_W_DianPuCN.Visible = true;
+                cbx_sxz.Visible = true;
                 txt_inputValue.Visible = false;
                 lbl_inputSplit.Visible = false;
                 lbl_attrNameTitle.Visible = false;
@@ -967,7 +967,7 @@ namespace 客户端
             if (mode == 客户端.StringSource.G(21870))
             {
                 lbl_editMode.Text = 客户端.StringSource.G(21884);
-                cbx_W_DianPuCN.Visible = true;
+                cbx_sxz.Visible = true;
                 txt_inputValue.Text = ra.ua.G();
                 txt_inputValue.Visible = true;
                 lbl_inputSplit.Visible = true;
@@ -980,7 +980,7 @@ namespace 客户端
             if (mode == 客户端.StringSource.G(21898))
             {
                 lbl_editMode.Text = 客户端.StringSource.G(21906);
-                cbx_W_DianPuCN.Visible = true;
+                cbx_sxz.Visible = true;
                 txt_inputValue.Visible = false;
                 lbl_inputSplit.Visible = false;
                 lbl_attrNameTitle.Visible = false;
@@ -993,7 +993,7 @@ namespace 客户端
             if (mode == 客户端.StringSource.G(21914))
             {
                 lbl_editMode.Text = 客户端.StringSource.G(21928);
-                cbx_W_DianPuCN.Visible = true;
+                cbx_sxz.Visible = true;
                 txt_inputValue.Visible = false;
                 lbl_inputSplit.Visible = false;
                 lbl_attrNameTitle.Visible = false;
@@ -1008,7 +1008,7 @@ namespace 客户端
             if (mode == 客户端.StringSource.G(21942))
             {
                 lbl_editMode.Text = 客户端.StringSource.G(21950);
-                cbx_W_DianPuCN.Visible = false;
+                cbx_sxz.Visible = false;
                 txt_inputValue.Visible = false;
                 lbl_inputSplit.Visible = false;
                 lbl_attrNameTitle.Visible = false;
@@ -1035,7 +1035,7 @@ namespace 客户端
                 // Column 0 holds the 1-based row number, so subtracting one gives the row's
                 // position. btn_saveValue_Click writes the summary back to that position.
                 SXINFOOBJ.index = Convert.ToInt32(selItem.SubItems[0].Text) - 1;
-                cbx_W_DianPuCN.Items.Clear();
+                cbx_sxz.Items.Clear();
                 cbx_values.Items.Clear();
                 cbx_values.Text = ra.ua.G();
                 cbx_values.Visible = false;
@@ -1063,14 +1063,14 @@ namespace 客户端
                     }
                     return;
                 }
-                cbx_W_DianPuCN.Text = ra.ua.G();
+                cbx_sxz.Text = ra.ua.G();
                 return;
             }
             if (SXINFOOBJ.inputType == 客户端.StringSource.G(21982))
             {
                 SwitchEditPanel(客户端.StringSource.G(21990));
                 SXINFOOBJ.index = Convert.ToInt32(selItem.SubItems[0].Text) - 1;
-                cbx_W_DianPuCN.Items.Clear();
+                cbx_sxz.Items.Clear();
                 cbx_values.Items.Clear();
                 cbx_values.Text = ra.ua.G();
                 cbx_values.Visible = true;
@@ -1120,7 +1120,7 @@ namespace 客户端
             }
             SwitchEditPanel(客户端.StringSource.G(22042));
             SXINFOOBJ.index = Convert.ToInt32(selItem.SubItems[0].Text) - 1;
-            cbx_W_DianPuCN.Items.Clear();
+            cbx_sxz.Items.Clear();
             cbx_values.Items.Clear();
             cbx_values.Text = ra.ua.G();
             cbx_values.Visible = false;
@@ -1151,11 +1151,11 @@ namespace 客户端
                         li.Tag = vl;
                         dg_ValueList.Items.Add(li);
                     }
-                    // There is no placeholder here: cbx_W_DianPuCN item i maps to Vllist[i].
-                    cbx_W_DianPuCN.Items.Add(vl.vid.ToString() + 客户端.StringSource.G(22056) + vl.value);
+                    // There is no placeholder here: cbx_sxz item i maps to Vllist[i].
+                    cbx_sxz.Items.Add(vl.vid.ToString() + 客户端.StringSource.G(22056) + vl.value);
                 }
             }
-            cbx_W_DianPuCN.SelectedIndex = 0;
+            cbx_sxz.SelectedIndex = 0;
             txt_unit.Text = SXINFOOBJ.ValueUnit.ToString();
         }
 
@@ -1166,12 +1166,12 @@ namespace 客户端
             {
                 // Item 0 is refused and item i is read as Vllist[i - 1], which assumes the combo
                 // begins with a placeholder.
-                if (cbx_W_DianPuCN.SelectedIndex == 0)
+                if (cbx_sxz.SelectedIndex == 0)
                 {
                     MessageBox.Show(客户端.StringSource.G(22070));
                     return;
                 }
-                VL vlObj = SXINFOOBJ.Vllist[cbx_W_DianPuCN.SelectedIndex - 1];
+                VL vlObj = SXINFOOBJ.Vllist[cbx_sxz.SelectedIndex - 1];
                 ListViewItem li = new ListViewItem();
                 string inputValue = ra.ua.G();
                 // Rows keep the typed input only in column 3. The VL itself is updated when
@@ -1228,7 +1228,7 @@ namespace 客户端
                 }
                 // Unlike the modes above, the combo index is used without an offset. The chosen VL
                 // also changes at once: vid becomes 0 and value becomes the typed text.
-                VL vlObj = SXINFOOBJ.Vllist[cbx_W_DianPuCN.SelectedIndex];
+                VL vlObj = SXINFOOBJ.Vllist[cbx_sxz.SelectedIndex];
                 ListViewItem li = new ListViewItem();
                 vlObj.vid = 0;
                 vlObj.value = txt_customValue.Text;
@@ -1248,7 +1248,7 @@ namespace 客户端
                     MessageBox.Show(客户端.StringSource.G(22182));
                     return;
                 }
-                VL vlObj = SXINFOOBJ.Vllist[cbx_W_DianPuCN.SelectedIndex];
+                VL vlObj = SXINFOOBJ.Vllist[cbx_sxz.SelectedIndex];
                 ListViewItem li = new ListViewItem();
                 // Marks the value as chosen and stores the number right away. The same VL can be
                 // added more than once.
@@ -1346,8 +1346,8 @@ namespace 客户端
                 lbl_bztpurl.Text = ra.ua.G();
                 dg_ValueList.Items.Clear();
                 SwitchEditPanel(客户端.StringSource.G(22256));
-                cbx_W_DianPuCN.Text = ra.ua.G();
-                cbx_W_DianPuCN.Items.Clear();
+                cbx_sxz.Text = ra.ua.G();
+                cbx_sxz.Items.Clear();
                 txt_inputValue.Text = ra.ua.G();
                 return;
             }
@@ -1366,14 +1366,14 @@ namespace 客户端
             SXINFOOBJ = selItem.Tag as SXItem;
             // Same row-position rule as in dg_AttrList_DoubleClick.
             SXINFOOBJ.index = Convert.ToInt32(selItem.SubItems[0].Text) - 1;
-            cbx_W_DianPuCN.Items.Clear();
+            cbx_sxz.Items.Clear();
             SXINFOOBJ.gxzs = ra.ua.G();
             if (SXINFOOBJ.Vllist.Count > 0)
             {
-                cbx_W_DianPuCN.Text = ra.ua.G();
+                cbx_sxz.Text = ra.ua.G();
                 // The placeholder comes first, so item i maps to Vllist[i - 1], as
                 // btn_addValue_Click expects.
-                cbx_W_DianPuCN.Items.Add(客户端.StringSource.G(22292));
+                cbx_sxz.Items.Add(客户端.StringSource.G(22292));
                 dg_ValueList.Items.Clear();
                 foreach (VL vl in SXINFOOBJ.Vllist)
                 {
@@ -1388,13 +1388,13 @@ namespace 客户端
                         li.Tag = vl;
                         dg_ValueList.Items.Add(li);
                     }
-                    cbx_W_DianPuCN.Items.Add(vl.vid.ToString() + 客户端.StringSource.G(22306) + vl.value);
+                    cbx_sxz.Items.Add(vl.vid.ToString() + 客户端.StringSource.G(22306) + vl.value);
                 }
-                cbx_W_DianPuCN.SelectedIndex = 0;
+                cbx_sxz.SelectedIndex = 0;
             }
             else
             {
-                cbx_W_DianPuCN.Text = ra.ua.G();
+                cbx_sxz.Text = ra.ua.G();
             }
             // lbl_bzlx and lbl_bztpurl show the attribute being edited; btn_saveValue_Click blanks
             // them.
@@ -1413,7 +1413,7 @@ namespace 客户端
             ListViewItem selItem = dg_AttrList.SelectedItems[0];
             SXINFOOBJ = selItem.Tag as SXItem;
             SXINFOOBJ.index = Convert.ToInt32(selItem.SubItems[0].Text) - 1;
-            cbx_W_DianPuCN.Items.Clear();
+            cbx_sxz.Items.Clear();
             SXINFOOBJ.gxzs = ra.ua.G();
             // Padded with a placeholder value so cbx_values lists at least one real entry after
             // its own placeholder.
@@ -1463,7 +1463,7 @@ namespace 客户端
             ListViewItem selItem = dg_AttrList.SelectedItems[0];
             SXINFOOBJ = selItem.Tag as SXItem;
             SXINFOOBJ.index = Convert.ToInt32(selItem.SubItems[0].Text) - 1;
-            cbx_W_DianPuCN.Items.Clear();
+            cbx_sxz.Items.Clear();
             SXINFOOBJ.gxzs = ra.ua.G();
             // The padding value has vid 0 and no specId.
             if (SXINFOOBJ.Vllist.Count == 0)
@@ -1492,9 +1492,9 @@ namespace 客户端
                     }
                     // One fixed entry per value keeps item i aligned with Vllist[i] for
                     // btn_addValue_Click's unoffset read.
-                    cbx_W_DianPuCN.Items.Add(客户端.StringSource.G(22366));
+                    cbx_sxz.Items.Add(客户端.StringSource.G(22366));
                 }
-                cbx_W_DianPuCN.SelectedIndex = 0;
+                cbx_sxz.SelectedIndex = 0;
             }
             lbl_bzlx.Text = SXINFOOBJ.index.ToString();
             lbl_bztpurl.Text = SXINFOOBJ.nameZh;
@@ -1511,7 +1511,7 @@ namespace 客户端
             ListViewItem selItem = dg_AttrList.SelectedItems[0];
             SXINFOOBJ = selItem.Tag as SXItem;
             SXINFOOBJ.index = Convert.ToInt32(selItem.SubItems[0].Text) - 1;
-            cbx_W_DianPuCN.Items.Clear();
+            cbx_sxz.Items.Clear();
             SXINFOOBJ.gxzs = ra.ua.G();
             if (SXINFOOBJ.Vllist.Count == 0)
             {
@@ -1538,11 +1538,11 @@ namespace 客户端
                         li.Tag = vl;
                         dg_ValueList.Items.Add(li);
                     }
-                    cbx_W_DianPuCN.Items.Add(vl.vid.ToString() + 客户端.StringSource.G(22400) + vl.value);
+                    cbx_sxz.Items.Add(vl.vid.ToString() + 客户端.StringSource.G(22400) + vl.value);
                 }
             }
             // The padding above guarantees at least one item, so index 0 exists.
-            cbx_W_DianPuCN.SelectedIndex = 0;
+            cbx_sxz.SelectedIndex = 0;
             txt_unit.Text = SXINFOOBJ.ValueUnit.ToString();
             lbl_bzlx.Text = SXINFOOBJ.index.ToString();
             lbl_bztpurl.Text = SXINFOOBJ.nameZh;
@@ -1970,9 +1970,10 @@ namespace 客户端
             // gdtplist is shown joined into one line, and saving parses this text again with
             // ParseBtqzwbTexts.
             txt_gdtplist.Text = EDITLMOBJ.gdtplist == null || EDITLMOBJ.gdtplist.Count == 0 ? ra.ua.G() : string.Join(ra.ua.ac(), EDITLMOBJ.gdtplist.ToArray());
+            // A template saved without specs opens with an empty spec list.
             if (EDITLMOBJ.gg == null)
             {
-                cbx_values.SelectedIndex = 0;
+                EDITLMOBJ.gg = new GGInfo();
             }
 
             dg_AttrList.Items.Clear();
@@ -2239,7 +2240,12 @@ namespace 客户端
             if (dg_TFFALIST.SelectedItems.Count == 1)
             {
                 LMInfo lmObj = dg_TFFALIST.SelectedItems[0].Tag as LMInfo;
-                MessageBox.Show(客户端.StringSource.G(23004) + lmObj.lmbcmc, 客户端.StringSource.G(23032), MessageBoxButtons.YesNo);
+                if (MessageBox.Show(客户端.StringSource.G(23004) + lmObj.lmbcmc, 客户端.StringSource.G(23032), MessageBoxButtons.YesNo) == DialogResult.Yes)
+                {
+                    // The file btn_save_Click wrote for this template.
+                    File.Delete(AppPaths.Root + ra.ua.FG() + lmObj.lmbcmc + 客户端.StringSource.G(22722));
+                    ReloadTFFA();
+                }
             }
         }
 

@@ -1652,8 +1652,8 @@ namespace 客户端
         /// <param name="e"></param>
         private void faButton_Click(object sender, EventArgs e)
         {
-            string t1 = dateTimePicker1.Value.ToString("yyyy-MM-dd HH:mm:ss") + " " + "00:00:00";
-            string t2 = dateTimePicker2.Value.ToString("yyyy-MM-dd HH:mm:ss") + " " + "00:00:00";
+            string t1 = dateTimePicker1.Value.ToString("yyyy-MM-dd") + " " + "00:00:00";
+            string t2 = dateTimePicker2.Value.ToString("yyyy-MM-dd") + " " + "00:00:00";
             List<TasK> ll = Manger.SearchRW(t1, t2, "", user);
 
             //将这些任务显示出来

@@ -262,8 +262,8 @@ namespace 客户端
         }
 
         /// <summary>
-        /// Defaults are set first and then overwritten from item; item.valueUnit must not be null
-        /// or Replace throws.
+        /// Defaults are set first and then overwritten from item; a null valueUnit gives an empty
+        /// unit.
         /// </summary>
         public SXItem(TLM item) {
             sfbz = false;
@@ -286,7 +286,7 @@ namespace 客户端
             refPid = item.refPid.ToString();
             // Every '[' and ']' in the unit is replaced before it is shown as the unit in the
             // dialog.
-            ValueUnit = item.valueUnit.Replace("[", Tools.stringkj()).Replace("]", Tools.stringkj());
+            ValueUnit = (item.valueUnit ?? Tools.stringkj()).Replace("[", Tools.stringkj()).Replace("]", Tools.stringkj());
             Vllist = item.Vllist;
         }
     }
