@@ -654,7 +654,7 @@ namespace 客户端
                 // empty search string. Every occurrence is removed.
                 String fgz = xsp.spumc.Replace(xsp.cpdm, "");
                 xsp.msclist = new List<string>();
-                String mscfile = mscpt+fgz+"\\";
+                String mscfile = mscpt+fgz+".txt";
                 xsp.msclist =  GetMSC(mscfile);
                 
                 if (xsp.msclist.Count > 0)
@@ -767,10 +767,8 @@ namespace 客户端
             ozon.lmmc = mlmc;
             ozon.flcs = this.flcs;
 
-            String templatePath = AppPaths.Root + FileCatalog.ExcelTemplateDir + mlmc + "\\" + "上传产品模板.xlsx";
-            ozon.LoadLMBTC(mlmc, templatePath);
-
             String desDirPath = AppPaths.Root + FileCatalog.ExcelTemplateDir + mlmc;  //类目模板相对路径
+            ozon.LoadLMBTC(mlmc, desDirPath);
             ozon.LoadLMSZ(desDirPath + "\\");
             return ozon;
         }

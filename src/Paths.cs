@@ -24,7 +24,7 @@ namespace 客户端
         public const string lmbtc = "\\DB\\数据\\OZON\\";
         public const string ScMod = "\\DB\\数据\\OZON\\上传产品模板.xlsx";
         public const string ExcelOutputDir = "\\DB\\数据\\OZON\\属性表\\";
-        public const string ExcelTemplateDir = "\\DB\\数据\\OZON\\模板\\";
+        public const string ExcelTemplateDir = lmbtc + "类目模板\\";
         public const string ExcelSubmitDir = "\\DB\\数据\\OZON\\提交\\";
         public const string DirNotFoundPrefix = "目录不存在：";
         public const string DirNotFoundSuffix = "，请检查商品目录设置。";
