@@ -58,7 +58,7 @@ namespace 客户端
         /// <summary>把列表存回店铺列表文件。</summary>
         public void SaveList()
         {
-            string dir = Path.GetDirectoryName(ListFile);
+            string dir = Path.GetDirectoryName(ListFile.Replace('\\', Path.DirectorySeparatorChar));
             if (!string.IsNullOrEmpty(dir) && !Directory.Exists(dir)) Directory.CreateDirectory(dir);
             File.WriteAllText(ListFile, JsonConvert.SerializeObject(dpList, Formatting.Indented), new UTF8Encoding(false));
         }
@@ -66,8 +66,8 @@ namespace 客户端
         /// <summary>
         /// 读店铺表并导入：有错误时不导入任何店铺；否则同名店铺用表里的列更新，新店铺追加，
         /// 然后存回店铺列表文件。返回读取结果（含报告）。
-        /// The site table is the sites the listed shops already have, so a sheet exported here
-        /// imports back.
+        /// The site table is the sites the listed shops already have (so a sheet exported here
+        /// imports back) and the site dictionary. The 店小秘 id (dpid) is not a sheet column and stays.
         /// </summary>
         public ShopSheetResult ImportSheet(string filePath)
         {
@@ -86,12 +86,14 @@ namespace 客户端
                     continue;
                 }
                 // Only the sheet's columns are taken over; the rest of the shop's settings stay.
-                old.ptid = s.ptid; old.dpid = s.dpid; old.zysp = s.zysp; old.pt = s.pt; old.yylx = s.yylx;
+                old.ptid = s.ptid; old.zysp = s.zysp; old.pt = s.pt; old.yylx = s.yylx;
                 old.smtzh = s.smtzh; old.smtpass = s.smtpass; old.dxmzh = s.dxmzh; old.dxmpass = s.dxmpass;
                 old.gsmc = s.gsmc; old.fhdz = s.fhdz; old.hbzl = s.hbzl;
                 old.dpcqzk = s.dpcqzk; old.lrlv = s.lrlv; old.btglrlv = s.btglrlv; old.zylrlv = s.zylrlv;
                 old.smtyj = s.smtyj; old.lmyj = s.lmyj; old.mkyf = s.mkyf; old.dpyhq = s.dpyhq;
-                old.wcypbc = s.wcypbc; old.hlv = s.hlv; old.zdlist = s.zdlist;
+                old.wcypbc = s.wcypbc; old.hlv = s.hlv;
+                // A blank site cell keeps the shop's sites, as the template's help sheet says.
+                if (s.zdlist.Count > 0) old.zdlist = s.zdlist;
             }
             SaveList();
             return result;
@@ -107,6 +109,13 @@ namespace 客户端
                 {
                     if (z != null && !table.Exists(t => t.siteIds == z.siteIds && t.siteName == z.siteName)) table.Add(z);
                 }
+            }
+            // Then the program's site dictionary (one site name a line, read as RWForm reads it), so
+            // a first sheet can name sites.
+            foreach (string line in TFFADict.Lines(Paths.ZDFilePath))
+            {
+                string name = line.Trim();
+                if (name.Length > 0 && !table.Exists(t => t.siteName == name)) table.Add(new ZD { siteName = name, siteIds = name });
             }
             return table;
         }

@@ -196,13 +196,13 @@ namespace 客户端
         }
 
         /// <summary>
-        /// Lowercases, drops half- and full-width spaces and the word 店铺. For example, "Shop 店铺 A"
-        /// becomes "shopa".
+        /// Lowercases, drops half- and full-width spaces, brackets and the word 店铺. For example,
+        /// "Shop 店铺 （A）" becomes "shopa".
         /// </summary>
         private static string Norm(string s)
         {
             if (string.IsNullOrEmpty(s)) return "";
-            return s.ToLowerInvariant().Replace(" ", "").Replace("\u3000", "").Replace("店铺", "").Replace("(", "").Replace(")", "").Replace("（", "(").Replace("）", ")").Trim();
+            return s.ToLowerInvariant().Replace(" ", "").Replace("\u3000", "").Replace("店铺", "").Replace("（", "(").Replace("）", ")").Replace("(", "").Replace(")", "").Trim();
         }
     }
 }

@@ -367,10 +367,11 @@ namespace 客户端
         public static string NormalizeYylx(string raw)
         {
             if (string.IsNullOrEmpty(raw)) return null;
-            string t = raw.Replace(" ", "").Replace("\u3000", "").Replace("本地", "").Replace("加工", "").Trim();
+            string t = raw.Replace(" ", "").Replace("\u3000", "").Replace("本地", "").Trim();
             if (t.Contains("代加工")) return ShopConstants.OpProcessing;
             if (t.Contains("代工")) return ShopConstants.OpProcessingAlt;
             if (t.Contains("返佣")) return ShopConstants.OpReturnComm;
+            if (t.Contains("运营")) return ShopConstants.OpLocal;
             return null;
         }
 
@@ -379,9 +380,9 @@ namespace 客户端
         {
             ambiguous = false;
             if (siteTable == null || raw == null) return null;
-            // Spaces and one trailing 站 are removed, so "英国" and "英国站" both match a table entry
-            // "英国站".
-            string cell = raw.Replace(" ", "").Replace("\u3000", "").Trim();
+            // Spaces, case and one trailing 站 are ignored, so "英国" and "英国站" both match a table
+            // entry "英国站", and "us" matches "US站".
+            string cell = raw.Replace(" ", "").Replace("\u3000", "").Trim().ToLowerInvariant();
             cell = StripTrailingSite(cell);
             if (cell.Length == 0) return null;
             List<ZD> exact = siteTable.FindAll(z => Norm(z.siteName) == cell);

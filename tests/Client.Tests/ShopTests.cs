@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Newtonsoft.Json;
+using Xunit;
+using 客户端;
+
+namespace Client.Tests
+{
+    /// <summary>
+    /// 订单识别插件: the shop admin (DPForm) and a shop's settings (DPXXForm). The fetch test needs
+    /// stubs/start-servers.
+    /// </summary>
+    public class ShopTests
+    {
+        [Fact]
+        public void FetchedDxmId_IsSavedByTheAdmin_AndKeptByAReimport()
+        {
+            string sheet = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            string saved = File.Exists(DPForm.ListFile) ? File.ReadAllText(DPForm.ListFile, Encoding.UTF8) : null;
+            try
+            {
+                AppPaths.EnsureDirs();
+                var site = new ZD { siteName = "US站", siteIds = "US站" };
+                File.WriteAllText(DPForm.ListFile, JsonConvert.SerializeObject(new List<DPinfo>
+                {
+                    new DPinfo { id = 1, dpname = "演示二号店", yylx = "运营", dxmzh = "dxm_demo", dxmpass = "dxm123", lrlv = 0.3, hlv = 1, zdlist = new List<ZD> { site } }
+                }));
+                using (var form = new DPForm())
+                {
+                    var dp = (DPinfo)((ListView)form.Controls["listView1"]).Items[0].Tag;
+                    var d = new DLXX { dp = dp };
+                    Assert.Equal("登录成功", d.Login());
+                    string error;
+                    Assert.Equal(1, ShopIdSync.Apply(new List<DPinfo> { dp }, ShopIdSync.Fetch(d.Http, out error)).Bound);
+                    form.SaveList();
+                    ShopSheetIO.ExportTemplate(sheet, new List<DPinfo> { dp });
+                    ShopSheetResult result = form.ImportSheet(sheet);
+                    Assert.True(result.Ok, result.BuildReport());
+                }
+                DPinfo back = JsonConvert.DeserializeObject<List<DPinfo>>(File.ReadAllText(DPForm.ListFile, Encoding.UTF8)).Single();
+                Assert.Equal("880002", back.dpid);
+                Assert.Equal("US站", back.zdlist.Single().siteName);
+            }
+            finally
+            {
+                File.Delete(sheet);
+                if (saved == null) File.Delete(DPForm.ListFile); else File.WriteAllText(DPForm.ListFile, saved, Encoding.UTF8);
+            }
+        }
+
+        [Fact]
+        public void SettingsWindow_OffersTheShopsSites_FirstChosen()
+        {
+            var dp = new DPinfo { dpid = "880001", dpname = "演示一号店", zdlist = new List<ZD> { new ZD { siteName = "美国站", siteIds = "美国站" }, new ZD { siteName = "英国站", siteIds = "英国站" } } };
+            using (var form = new DPXXForm { dp = dp })
+            {
+                form.Show();
+                ComboBox sites = form.Controls.OfType<ComboBox>().Single(c => c.Items.Count > 0);
+                Assert.Equal(3, sites.Items.Count);
+                Assert.Equal(1, sites.SelectedIndex);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void NormalizeYylx_RecognisesTheTypesItsMessageAccepts()
+        {
+            Assert.Equal(new[] { "运营", "运营", "代加工", "返佣", null },
+                new[] { "运营", "本地运营", "代加工", "返佣", "自营" }.Select(ShopSheetIO.NormalizeYylx).ToArray());
+        }
+
+        [Fact]
+        public void ShopIdSync_MatchesFullAndHalfWidthBrackets()
+        {
+            var dp = new DPinfo { dpname = "演示一号店（A）" };
+            ShopIdSync.Apply(new List<DPinfo> { dp }, new List<RemoteShop> { new RemoteShop { ShopId = "7", Name = "演示一号店(A)" } });
+            Assert.Equal("7", dp.dpid);
+        }
+    }
+}
