@@ -23,7 +23,7 @@ namespace Client.Tests
             string saved = File.Exists(DPForm.ListFile) ? File.ReadAllText(DPForm.ListFile, Encoding.UTF8) : null;
             try
             {
-                AppPaths.EnsureDirs();
+                Directory.CreateDirectory(Path.GetDirectoryName(DPForm.ListFile.Replace('\\', Path.DirectorySeparatorChar)));
                 var site = new ZD { siteName = "US站", siteIds = "US站" };
                 File.WriteAllText(DPForm.ListFile, JsonConvert.SerializeObject(new List<DPinfo>
                 {
