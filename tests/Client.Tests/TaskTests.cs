@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using 客户端;
+using static Client.Tests.FormDriver;
 
 namespace Client.Tests
 {
@@ -14,23 +15,6 @@ namespace Client.Tests
     /// </summary>
     public class TaskTests
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic;
-
-        private static T F<T>(object o, string name) { return (T)o.GetType().GetField(name, Any).GetValue(o); }
-
-        private static void On(object o, string handler) { o.GetType().GetMethod(handler, Any).Invoke(o, new object[] { null, EventArgs.Empty }); }
-
-        /// <summary>Answers every message box with Yes while the handler runs (the timer ticks in its modal loop).</summary>
-        private static void Answering(Action act)
-        {
-            using (var t = new Timer { Interval = 100 })
-            {
-                t.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) if (f.GetType().Name == "MessageBoxForm") f.DialogResult = DialogResult.Yes; };
-                t.Start();
-                act();
-            }
-        }
-
         [Fact]
         public void Publish_SplitsStrategiesOverCheckedShops_ThenFindsAndCancels()
         {
@@ -52,23 +36,23 @@ namespace Client.Tests
                 using (var form = new RWForm(u))
                 {
                     form.Show();   // runs RWForm_Load
-                    F<ComboBox>(form, "cbbZdm").SelectedIndex = 1;
-                    F<ComboBox>(form, "cbbFblx").SelectedIndex = 1;
-                    F<ComboBox>(form, "cbbSource").Text = "24";   // typed over the selected entry, as on Windows
-                    F<TextBox>(form, "textBox2").Text = "10";
-                    F<ComboBox>(form, "cbbZd").SelectedIndex = 1;
-                    F<ComboBox>(form, "cbbStoreType").SelectedIndex = 1;   // 服装: the two clothing shops
-                    ListView shops = F<ListView>(form, "listView1");
+                    C<ComboBox>(form, "cbbZdm").SelectedIndex = 1;
+                    C<ComboBox>(form, "cbbFblx").SelectedIndex = 1;
+                    C<ComboBox>(form, "cbbSource").Text = "24";   // typed over the selected entry, as on Windows
+                    C<TextBox>(form, "textBox2").Text = "10";
+                    C<ComboBox>(form, "cbbZd").SelectedIndex = 1;
+                    C<ComboBox>(form, "cbbStoreType").SelectedIndex = 1;   // 服装: the two clothing shops
+                    ListView shops = C<ListView>(form, "listView1");
                     Assert.Equal(2, shops.Items.Count);
-                    On(form, "button21_Click");
-                    ComboBox cat = F<ComboBox>(form, "cbbTaskCategory");
+                    Click(form, "button21_Click");
+                    ComboBox cat = C<ComboBox>(form, "cbbTaskCategory");
                     cat.SelectedIndex = cat.Items.IndexOf("服装");
-                    On(form, "button80_Click");
-                    TreeNode top = F<TreeView>(form, "dZEleParameterTree").Nodes[0];
+                    Click(form, "button80_Click");
+                    TreeNode top = C<TreeView>(form, "dZEleParameterTree").Nodes[0];
                     foreach (TreeNode n in new[] { top }.Concat(Flat(top))) n.Checked = true;
 
-                    ListView rows = F<ListView>(form, "listView5");
-                    Answering(() => On(form, "button17_Click"));
+                    ListView rows = C<ListView>(form, "listView5");
+                    WithDialogs(() => Click(form, "button17_Click"));
                     // 7 strategies at 5 per task: 5 to the first shop, 2 to the second
                     Assert.Equal(new[] { "5", "2" }, rows.Items.Cast<ListViewItem>().Select(r => r.SubItems[4].Text));
                     ListViewItem first = rows.Items[0];
@@ -76,11 +60,11 @@ namespace Client.Tests
                     Assert.Equal(first.SubItems[1].Text, Manger.SearchRW("", "", first.SubItems[10].Text, u).Single().TaskId.ToString());
 
                     first.Selected = true;
-                    Answering(() => On(form, "刷新任务状态ToolStripMenuItem_Click"));
+                    WithDialogs(() => Click(form, "刷新任务状态ToolStripMenuItem_Click"));
                     Assert.Equal("已取消", first.SubItems[11].Text);
                     string id = first.SubItems[1].Text;
 
-                    On(form, "faButton_Click");   // today's tasks, fresh from the server
+                    Click(form, "faButton_Click");   // today's tasks, fresh from the server
                     ListViewItem found = rows.Items.Cast<ListViewItem>().Single(r => r.SubItems[1].Text == id);
                     Assert.Equal("已取消", found.SubItems[11].Text);
                 }
@@ -103,14 +87,14 @@ namespace Client.Tests
             var video = new Video { name = "主图视频" + Guid.NewGuid().ToString("N").Substring(0, 6), vid = "v9", vurl = "http://v/9" };
             using (var form = new VideoForm())
             {
-                var list = F<System.Collections.Generic.List<Video>>(form, "videos");
+                var list = C<System.Collections.Generic.List<Video>>(form, "videos");
                 list.Clear();
                 list.Add(video);
                 Assert.True((bool)form.GetType().GetMethod("Save_", Any).Invoke(form, new object[] { false }));
             }
             using (var form = new VideoForm())
             {
-                ListViewItem item = F<ListView>(form, "lvVideo").Items.Cast<ListViewItem>().Single();
+                ListViewItem item = C<ListView>(form, "lvVideo").Items.Cast<ListViewItem>().Single();
                 Assert.Equal(new[] { video.name, "v9", "http://v/9" }, item.SubItems.Cast<ListViewItem.ListViewSubItem>().Take(3).Select(s => s.Text));
             }
         }

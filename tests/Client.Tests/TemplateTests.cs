@@ -8,43 +8,13 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using 客户端;
+using static Client.Tests.FormDriver;
 
 namespace Client.Tests
 {
     /// <summary>The category template editor (LMForm) and its dialogs, driven through their own handlers.</summary>
     public class TemplateTests
     {
-        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-        static object Get(object o, string n) => o.GetType().GetField(n, Any).GetValue(o);
-        static void Set(object o, string n, object v) => o.GetType().GetField(n, Any).SetValue(o, v);
-        static object Call(object o, string n, params object[] a) => o.GetType().GetMethod(n, Any).Invoke(o, a);
-        static void Click(object o, string n) => Call(o, n, null, EventArgs.Empty);
-        static T C<T>(object o, string n) where T : class => Get(o, n) as T;
-
-        /// <summary>Runs act while a timer answers each modal window once: message boxes get their first button (OK or Yes)
-        /// and their text is returned; other dialogs go to handle.</summary>
-        static List<string> WithDialogs(Action act, Action<Form> handle = null)
-        {
-            var texts = new List<string>();
-            var seen = new HashSet<Form>();
-            var t = new Timer { Interval = 100 };
-            t.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    if (!f.Modal || !f.Visible || !seen.Add(f)) continue;
-                    FieldInfo msg = f.GetType().GetField("msgbox_text", Any);
-                    if (msg == null) { handle?.Invoke(f); continue; }
-                    texts.Add((string)msg.GetValue(f));
-                    Button b = f.Controls.OfType<Button>().OrderBy(x => x.TabIndex).FirstOrDefault();   // OK or Yes
-                    if (b != null) b.PerformClick(); else f.Close();
-                }
-            };
-            t.Start();
-            try { act(); } finally { t.Dispose(); }
-            return texts;
-        }
-
         /// <summary>A template of one attribute (sizes S and M, no unit) as a fetch would make it.</summary>
         static LMInfo Template(string name)
         {

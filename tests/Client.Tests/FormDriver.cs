@@ -1,0 +1,43 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace Client.Tests
+{
+    /// <summary>Drives a form through its own fields and handlers, answering the dialogs it opens.</summary>
+    internal static class FormDriver
+    {
+        internal const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+        internal static object Get(object o, string n) => o.GetType().GetField(n, Any).GetValue(o);
+        internal static void Set(object o, string n, object v) => o.GetType().GetField(n, Any).SetValue(o, v);
+        internal static object Call(object o, string n, params object[] a) => o.GetType().GetMethod(n, Any).Invoke(o, a);
+        internal static void Click(object o, string n) => Call(o, n, null, EventArgs.Empty);
+        internal static T C<T>(object o, string n) where T : class => Get(o, n) as T;
+
+        /// <summary>Runs act while a timer answers each modal window once: message boxes get their first button (OK or Yes)
+        /// and their text is returned; other dialogs go to handle.</summary>
+        internal static List<string> WithDialogs(Action act, Action<Form> handle = null)
+        {
+            var texts = new List<string>();
+            var seen = new HashSet<Form>();
+            var t = new Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.Modal || !f.Visible || !seen.Add(f)) continue;
+                    FieldInfo msg = f.GetType().GetField("msgbox_text", Any);
+                    if (msg == null) { handle?.Invoke(f); continue; }
+                    texts.Add((string)msg.GetValue(f));
+                    Button b = f.Controls.OfType<Button>().OrderBy(x => x.TabIndex).FirstOrDefault();   // OK or Yes
+                    if (b != null) b.PerformClick(); else f.Close();
+                }
+            };
+            t.Start();
+            try { act(); } finally { t.Dispose(); }
+            return texts;
+        }
+    }
+}
