@@ -58,9 +58,7 @@ namespace 客户端
         /// <summary>把列表存回店铺列表文件。</summary>
         public void SaveList()
         {
-            string dir = Path.GetDirectoryName(ListFile.Replace('\\', Path.DirectorySeparatorChar));
-            if (!string.IsNullOrEmpty(dir) && !Directory.Exists(dir)) Directory.CreateDirectory(dir);
-            File.WriteAllText(ListFile, JsonConvert.SerializeObject(dpList, Formatting.Indented), new UTF8Encoding(false));
+            ConfigIO.A(ListFile, JsonConvert.SerializeObject(dpList, Formatting.Indented));
         }
 
         /// <summary>

@@ -46,9 +46,7 @@ namespace 客户端
 
         public static void SealFile(string path, string text)
         {
-            string dir = Path.GetDirectoryName(path);
-            if (!string.IsNullOrEmpty(dir) && !Directory.Exists(dir)) Directory.CreateDirectory(dir);
-            File.WriteAllText(path, SealToText(text), new UTF8Encoding(false));
+            ConfigIO.A(path, SealToText(text));
         }
 
         public static string UnsealFile(string path)

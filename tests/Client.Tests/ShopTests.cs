@@ -23,9 +23,8 @@ namespace Client.Tests
             string saved = File.Exists(DPForm.ListFile) ? File.ReadAllText(DPForm.ListFile, Encoding.UTF8) : null;
             try
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(DPForm.ListFile.Replace('\\', Path.DirectorySeparatorChar)));
                 var site = new ZD { siteName = "US站", siteIds = "US站" };
-                File.WriteAllText(DPForm.ListFile, JsonConvert.SerializeObject(new List<DPinfo>
+                ConfigIO.A(DPForm.ListFile, JsonConvert.SerializeObject(new List<DPinfo>
                 {
                     new DPinfo { id = 1, dpname = "演示二号店", yylx = "运营", dxmzh = "dxm_demo", dxmpass = "dxm123", lrlv = 0.3, hlv = 1, zdlist = new List<ZD> { site } }
                 }));

@@ -119,8 +119,7 @@ namespace Client.Tests
             string saved = File.Exists(DPForm.ListFile) ? File.ReadAllText(DPForm.ListFile, Encoding.UTF8) : null;
             try
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(DPForm.ListFile.Replace('\\', Path.DirectorySeparatorChar)));
-                File.WriteAllText(DPForm.ListFile, JsonConvert.SerializeObject(new List<DPinfo> { new DPinfo { id = 5, dpname = "一号店", lrlv = 0.3 } }));
+                ConfigIO.A(DPForm.ListFile, JsonConvert.SerializeObject(new List<DPinfo> { new DPinfo { id = 5, dpname = "一号店", lrlv = 0.3 } }));
                 var rows = new List<DPinfo>
                 {
                     new DPinfo { dpname = "一号店", yylx = "返佣", lrlv = 0.2, hlv = 1 },
