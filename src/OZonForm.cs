@@ -968,7 +968,7 @@ namespace 客户端
                                             }
                                             else if (colName == "产品描述*")
                                             {
-                                                worksheet.Cell(i, pos).Value = wdxx.dbzdlist[pos] + seotitle.Replace("{尺码}", cm.yccmmc);
+                                                worksheet.Cell(i, pos).Value = bgbt.nr + seotitle.Replace("{尺码}", cm.yccmmc);
                                             }
                                             else if (colName == "活动链接")
                                             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -15,6 +16,13 @@ namespace Client.Tests
         internal static object Call(object o, string n, params object[] a) => o.GetType().GetMethod(n, Any).Invoke(o, a);
         internal static void Click(object o, string n) => Call(o, n, null, EventArgs.Empty);
         internal static T C<T>(object o, string n) where T : class => Get(o, n) as T;
+
+        /// <summary>Keeps the files' contents; the returned action puts them back, deleting those that were not there.</summary>
+        internal static Action Keep(params string[] files)
+        {
+            var old = files.ToDictionary(f => f, f => File.Exists(f) ? File.ReadAllBytes(f) : null);
+            return () => { foreach (var o in old) if (o.Value == null) File.Delete(o.Key); else File.WriteAllBytes(o.Key, o.Value); };
+        }
 
         /// <summary>Runs act while a timer answers each modal window once: message boxes get their first button (OK or Yes)
         /// and their text is returned; other dialogs go to handle.</summary>

@@ -2,27 +2,53 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
+using System.Runtime.Serialization;
 using System.Text;
+using System.Windows.Forms;
 using ClosedXML.Excel;
-using Newtonsoft.Json;
 using Xunit;
 using 客户端;
+using static Client.Tests.FormDriver;
 
 namespace Client.Tests
 {
     /// <summary>
-    /// OZonForm stays behind its licence check, so its jobs are tried through the classes it joins:
-    /// FLCS (freight parameters), XSp (goods files), OZON/SCBT (a template folder) and a workbook
-    /// written the way WriteOOVersion fills the template's sheet.
+    /// OZON平台批量调价 (OZonForm). Its constructor starts with the licence check, which refuses every
+    /// account here, so the form is made behind it: the constructor's own lines after the check, then
+    /// InitializeComponent, and the user set as MainForm sets it. Needs stubs/start-servers.
     /// </summary>
     public class OzonTests
     {
+        static readonly string Root = AppPaths.Root;
+
+        static OZonForm Open()
+        {
+            string msg;
+            User u = Manger.Login("demo", "demo123", "test-mcode", out msg);
+            Assert.NotNull(PlcmServer.Fetch(u.id, u.mcode));   // as the main window does, so LoadConfig finds the sizes
+            // The shipped freight parameters, where the program reads them
+            File.Copy(Path.GetDirectoryName(typeof(OzonTests).Assembly.Location) + FileCatalog.lmbtc + "运费参数.txt", Root + FileCatalog.lmbtc + "运费参数.txt", true);
+            var f = (OZonForm)FormatterServices.GetUninitializedObject(typeof(OZonForm));
+            typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(f, null);
+            Set(f, "xslist", new Dictionary<string, List<XSp>>());
+            Set(f, "plcmlist", new List<PLCM>());
+            Set(f, "lmbtcDic", Root + FileCatalog.lmbtc);
+            Set(f, "descDic", "");
+            Set(f, "flcs", new FLCS());
+            Set(f, "dplist", new List<DPinfo>());
+            Set(f, "ctclist", new Dictionary<string, string>());
+            Set(f, "usedDescKeys", new HashSet<string>());
+            Set(f, "random", new Random());
+            Call(f, "InitializeComponent");
+            f.user = u;
+            return f;
+        }
+
         // A template folder as ReadOzon reads it: word lists (kept lines carry \k), whitelist, rich text, video line.
         static string Template()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "ozon-" + Guid.NewGuid().ToString("N"), "类目A");
-            Directory.CreateDirectory(dir);
+            string name = "模板" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string dir = Root + FileCatalog.ExcelTemplateDir + name;
             var files = new Dictionary<string, string>
             {
                 ["(eg_SPDL_Category_extB)标题"] = "AB\\k",
@@ -36,94 +62,97 @@ namespace Client.Tests
                 ["(EGS-CATEGORY-AUTONOMYcn)繁体处理内容.txt"] = "<div><posturl>accessories",
                 ["(EGS-CATEGORY-AUTONOMYcn)分类处理词库.ov"] = "视频|演示.mp4|www:https://v.example/1.mp4|->",
             };
-            foreach (var f in files) File.WriteAllText(Path.Combine(dir, f.Key), f.Value, new UTF8Encoding(false));
-            return dir;
+            foreach (var f in files) ConfigIO.A(dir + "\\" + f.Key, f.Value);
+            return name;
         }
 
-        // ReadOzon: word lists and resources from the one template folder.
-        static OZON ReadOzon(string dir, FLCS flcs)
-        {
-            var ozon = new OZON { lmmc = Path.GetFileName(dir), flcs = flcs };
-            ozon.LoadLMBTC(ozon.lmmc, dir);
-            typeof(OZON).GetMethod("LoadLMSZ", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ozon, new object[] { dir + "\\" });
-            return ozon;
-        }
-
-        static FLCS ShippedFreight()
-        {
-            // LoadConfig reads AppPaths.Root + FileCatalog.lmbtc; under the test host the copy sits beside this assembly.
-            string root = Path.GetDirectoryName(typeof(OzonTests).Assembly.Location);
-            return new FLCS(File.ReadAllLines(root + FileCatalog.lmbtc + "运费参数.txt", Encoding.Default));
-        }
-
-        [Fact]
-        public void Load_ShippedFreightParameters_FillFlcs()
-        {
-            FLCS f = ShippedFreight();
-            Assert.Equal(0.05, f.经济每克运费);
-            Assert.Equal(5, f.标准挂号费);
-            Assert.Equal(0.4, f.活动折扣);
-            Assert.Equal(3, f.主题标签数量);
-            Assert.Equal(5, f.简介标签数量);
-            Assert.Equal(50, f.成交标准);
-        }
+        static void Choose(ComboBox box, string text) => box.SelectedIndex = box.Items.IndexOf(text);
 
         [Fact]
         public void ChooseTemplate_FolderLoadsWordListsWhitelistRichTextAndVideo()
         {
-            string dir = Template();
-            OZON ozon = ReadOzon(dir, ShippedFreight());
-            Directory.Delete(Path.GetDirectoryName(dir), true);
-            Assert.Equal(new[] { "红色\tred\\k", "蓝色\tblue\\k" }, ozon.sbt.Btwbzdlist["A"]);
-            Assert.Equal(2, ozon.sbt.slzdlist["B"]);
-            Assert.Equal(new[] { "夏季->" }, ozon.btqzlist);
-            Assert.Equal("<div><posturl>accessories", ozon.fnr);
-            Assert.Equal("演示.mp4", ozon.spwjmc);
-            Assert.Equal("https://v.example/1.mp4", ozon.spurl);
+            string name = Template();
+            try
+            {
+                using (OZonForm f = Open())
+                {
+                    f.Show();   // Form1_Load lists the template folders
+                    Choose(C<ComboBox>(f, "comboBox5"), name);
+                    var ozon = (OZON)Get(f, "ozon");
+                    Assert.Equal(new[] { "红色\tred\\k", "蓝色\tblue\\k" }, ozon.sbt.Btwbzdlist["A"]);
+                    Assert.Equal(2, ozon.sbt.slzdlist["B"]);
+                    Assert.Equal(new[] { "夏季->" }, ozon.btqzlist);
+                    Assert.Equal("<div><posturl>accessories", ozon.fnr);
+                    Assert.Equal("https://v.example/1.mp4", ozon.spurl);
+                    Assert.Equal("演示.mp4", C<Label>(f, "label13").Text);
+                }
+            }
+            finally
+            {
+                Directory.Delete(Root + FileCatalog.ExcelTemplateDir + name, true);
+            }
         }
 
         [Fact]
-        public void Generate_GoodsFileAndTemplate_WorkbookHoldsOneRowPerSku()
+        public void Generate_CheckedGoodsWithAttributeTable_WritesOneRowPerSizedSku()
         {
-            string dir = Template();
-            OZON ozon = ReadOzon(dir, ShippedFreight());
-            // A goods file as the tree loads it: one line holding a JSON array of XSp.
-            string goods = Path.Combine(dir, "..", "goods.txt");
-            File.WriteAllText(goods, "[{\"spumc\":\"T01\",\"xlmc\":\"短袖\",\"ml\":\"父_T01\",\"msclist\":[\"a\",\"b\",\"c\"],"
-                + "\"spu\":{\"spumc\":\"T01\",\"skclist\":[{\"skcmc\":\"红\",\"skulist\":[{\"skumc\":\"T01-S\"},{\"skumc\":\"T01-M\"}]}]}}]");
-            List<XSp> xs = JsonConvert.DeserializeObject<List<XSp>>(File.ReadAllLines(goods, Encoding.UTF8)[0]);
-
-            string book = Path.Combine(dir, "..", "属性表.xlsx"), saved = Path.Combine(dir, "..", "提交", "out.xlsx");
+            string name = Template(), goods = Path.Combine(Path.GetTempPath(), "goods-" + Guid.NewGuid().ToString("N"));
+            string cfg = Path.Combine(Root, Paths.ConfigFilePath), cats = TFFAPaths.ProductCategoryFile(Root);
+            Action restore = Keep(cfg, cats);
+            File.WriteAllText(cfg, "商品目录=" + goods + "\n图片地址=http://img\n");
+            File.WriteAllText(cats, "[\"服装\"]");
+            // Goods: category 服装, directory 短袖T恤 (a platform of the stand-in), one file, one SPU; XL has no size.
+            Directory.CreateDirectory(Path.Combine(goods, "服装", "短袖T恤"));
+            File.WriteAllText(Path.Combine(goods, "服装", "短袖T恤", "六月.txt"), "[{\"spumc\":\"T01\",\"cpdm\":\"T\",\"xlmc\":\"短袖\",\"ml\":\"父_T01\","
+                + "\"spu\":{\"spumc\":\"T01\",\"skclist\":[{\"skcmc\":\"红\",\"skulist\":[{\"skumc\":\"T01-S\"},{\"skumc\":\"T01-M\"},{\"skumc\":\"T01-XL\"}]}]}}]");
+            // The attribute table: titles in row 2, column numbers in row 5, types in row 6, defaults and rows from row 7.
+            string table = Root + FileCatalog.ExcelOutputDir + name + "\\OZON电脑端-属性表.xlsx";
+            ConfigIO.A(table, "");
             using (var wb = new XLWorkbook())
             {
                 var ws = wb.AddWorksheet("小秘书产品资料");
-                ws.Cell(2, 1).Value = "产品名称（必填）"; ws.Cell(2, 2).Value = "产品描述*"; ws.Cell(2, 3).Value = "富文本";
-                wb.SaveAs(book);
-            }
-            Directory.CreateDirectory(Path.GetDirectoryName(saved));
-            using (var wb = new XLWorkbook(book))
-            {
-                var ws = wb.Worksheet("小秘书产品资料");
-                var skus = xs.SelectMany(x => x.spu.skclist.SelectMany(c => c.skulist)).ToList();
-                ws.Range(5, 1, 5, 1).InsertRowsBelow(skus.Count);
-                int i = 5;
-                foreach (Sku sku in skus)
+                wb.AddWorksheet("视频详情页");
+                string[] titles = { "产品名称（必填）", "型号", "产品描述*", "卖家sku编码 (Offer ID)（必填）", "宽(cm)*", "深(cm)*", "高(cm)*" };
+                for (int c = 1; c <= titles.Length; c++)
                 {
-                    ws.Cell(i, 1).Value = sku.skumc;
-                    ws.Cell(i, 2).Value = ozon.sbt.GetOCZNTitle(xs[0].msclist, ozon.flcs.简介标签数量, "");
-                    ws.Cell(i++, 3).Value = ozon.sbt.GetOCZNJJ(xs[0].msclist, ozon.flcs.主题标签数量, "2025新款");
+                    ws.Cell(2, c).Value = titles[c - 1];
+                    ws.Cell(5, c).Value = c;
+                    ws.Cell(6, c).Value = c == 2 ? "单个值" : "默认值";
                 }
-                wb.SaveAs(saved);
+                ws.Cell(7, 2).Value = "T01-S"; ws.Cell(8, 2).Value = "T01-M"; ws.Cell(9, 2).Value = "T01-XL";
+                ws.Cell(7, 3).Value = "纯棉短袖。";
+                wb.SaveAs(table);
             }
-            using (var wb = new XLWorkbook(saved))
+            try
             {
-                var ws = wb.Worksheet("小秘书产品资料");
-                Assert.Equal("T01-S", ws.Cell(5, 1).GetString());
-                Assert.Equal("T01-M", ws.Cell(6, 1).GetString());
-                Assert.Matches("^舒适 a - b - c (红色|蓝色)·(纯棉|亚麻)$", ws.Cell(6, 2).GetString());
-                Assert.Matches("^主标题关键词:新款:2025新款a·2025新款b·2025新款c 2025新款(红色|蓝色)·2025新款(纯棉|亚麻)$", ws.Cell(5, 3).GetString());
+                using (OZonForm f = Open())
+                {
+                    f.Show();
+                    Choose(C<ComboBox>(f, "comboBox1"), "服装");
+                    Click(f, "button5_Click");
+                    TreeNode top = C<TreeView>(f, "treeView1").Nodes[0];
+                    top.Checked = top.Nodes[0].Checked = top.Nodes[0].Nodes[0].Checked = top.Nodes[0].Nodes[0].Nodes[0].Checked = true;
+                    Choose(C<ComboBox>(f, "comboBox5"), name);
+                    C<ComboBox>(f, "comboBox2").SelectedIndex = 2;   // the set freight: the size's ykj
+                    Assert.Empty(WithDialogs(() => Click(f, "button2_Click")));
+                }
+                string saved = Root + FileCatalog.ExcelSubmitDir + DateTime.Now.ToString("yyyy-MM-dd") + name + "1\\OZON电脑端-属性表.xlsx";
+                using (var wb = new XLWorkbook(saved))
+                {
+                    var ws = wb.Worksheet("小秘书产品资料");
+                    Assert.Equal(new[] { "T01-S", "T01-M", "" }, new[] { 5, 6, 7 }.Select(r => ws.Cell(r, 1).GetString()));
+                    Assert.StartsWith("纯棉短袖。舒适 ", ws.Cell(5, 3).GetString());
+                    // (ykj 30 / (1 - 0.15 - 0.05 - 0.1) + 1) / (1 - 0.4); the stand-in's S is 30 × 25 × 2 cm
+                    Assert.Equal(new[] { 73.1, 300, 250, 20 }, new[] { 4, 5, 6, 7 }.Select(c => ws.Cell(5, c).GetDouble()));
+                }
             }
-            Directory.Delete(Path.GetDirectoryName(dir), true);
+            finally
+            {
+                restore();
+                Directory.Delete(goods, true);
+                foreach (string d in new[] { FileCatalog.ExcelTemplateDir + name, FileCatalog.ExcelOutputDir + name, FileCatalog.ExcelSubmitDir + DateTime.Now.ToString("yyyy-MM-dd") + name + "1" })
+                    Directory.Delete(Root + d, true);
+            }
         }
     }
 }
