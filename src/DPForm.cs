@@ -83,13 +83,13 @@ namespace 客户端
                     dpList.Add(s);
                     continue;
                 }
-                // Only the sheet's columns are taken over; the rest of the shop's settings stay.
-                old.ptid = s.ptid; old.zysp = s.zysp; old.pt = s.pt; old.yylx = s.yylx;
-                old.smtzh = s.smtzh; old.smtpass = s.smtpass; old.dxmzh = s.dxmzh; old.dxmpass = s.dxmpass;
-                old.gsmc = s.gsmc; old.fhdz = s.fhdz; old.hbzl = s.hbzl;
-                old.dpcqzk = s.dpcqzk; old.lrlv = s.lrlv; old.btglrlv = s.btglrlv; old.zylrlv = s.zylrlv;
-                old.smtyj = s.smtyj; old.lmyj = s.lmyj; old.mkyf = s.mkyf; old.dpyhq = s.dpyhq;
-                old.wcypbc = s.wcypbc; old.hlv = s.hlv;
+                // Only the cells the sheet gives are taken over (column keys are DPinfo's property names);
+                // blank or absent ones keep the shop's values, as the template's help sheet says.
+                foreach (string key in result.Given[s])
+                {
+                    System.Reflection.PropertyInfo p = typeof(DPinfo).GetProperty(key);
+                    if (p != null) p.SetValue(old, p.GetValue(s));
+                }
                 // A blank site cell keeps the shop's sites, as the template's help sheet says.
                 if (s.zdlist.Count > 0) old.zdlist = s.zdlist;
             }

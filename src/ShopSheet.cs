@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using OfficeOpenXml;
@@ -18,6 +19,8 @@ namespace 客户端
         public List<DPinfo> Shops = new List<DPinfo>();
         public List<string> Errors = new List<string>();
         public List<string> Warnings = new List<string>();
+        /// <summary>For each shop read, the columns whose cell the sheet gives (present and not blank).</summary>
+        public Dictionary<DPinfo, HashSet<string>> Given = new Dictionary<DPinfo, HashSet<string>>();
         public bool Ok { get { return Errors.Count == 0; } }
 
         public string BuildReport()
@@ -268,6 +271,7 @@ namespace 客户端
                     // Duplicate names are only warned about; both rows are kept.
                     if (!seen.Add(d.dpname)) outv.Warnings.Add(where + "店铺名与其他店铺重复");
                     outv.Shops.Add(d);
+                    outv.Given[d] = new HashSet<string>(idx.Keys.Where(k => Cell(ws, r, idx, k).Trim().Length > 0));
                 }
                 // Added only when no row produced anything at all.
                 if (outv.Shops.Count == 0 && outv.Errors.Count == 0)

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using ClosedXML.Excel;
 using Newtonsoft.Json;
 using Xunit;
 using 客户端;
@@ -26,7 +27,7 @@ namespace Client.Tests
                 var site = new ZD { siteName = "US站", siteIds = "US站" };
                 ConfigIO.A(DPForm.ListFile, JsonConvert.SerializeObject(new List<DPinfo>
                 {
-                    new DPinfo { id = 1, dpname = "演示二号店", yylx = "运营", dxmzh = "dxm_demo", dxmpass = "dxm123", lrlv = 0.3, hlv = 1, zdlist = new List<ZD> { site } }
+                    new DPinfo { id = 1, dpname = "演示二号店", pt = "temu", zysp = "箱包", yylx = "运营", dxmzh = "dxm_demo", dxmpass = "dxm123", lrlv = 0.3, hlv = 1, zdlist = new List<ZD> { site } }
                 }));
                 using (var form = new DPForm())
                 {
@@ -37,12 +38,22 @@ namespace Client.Tests
                     Assert.Equal(1, ShopIdSync.Apply(new List<DPinfo> { dp }, ShopIdSync.Fetch(d.Http, out error)).Bound);
                     form.SaveList();
                     ShopSheetIO.ExportTemplate(sheet, new List<DPinfo> { dp });
+                    using (var wb = new XLWorkbook(sheet))   // 利润率 left blank, 主营商品 changed, 平台 left out
+                    {
+                        IXLWorksheet ws = wb.Worksheet(1);
+                        Func<string, int> col = h => Array.IndexOf(ShopSheetIO.TemplateHeaders, h) + 1;
+                        ws.Cell(2, col("利润率")).Clear();
+                        ws.Cell(2, col("主营商品")).Value = "服装";
+                        ws.Column(col("平台")).Delete();
+                        wb.Save();
+                    }
                     ShopSheetResult result = form.ImportSheet(sheet);
                     Assert.True(result.Ok, result.BuildReport());
                 }
                 DPinfo back = JsonConvert.DeserializeObject<List<DPinfo>>(File.ReadAllText(DPForm.ListFile, Encoding.UTF8)).Single();
                 Assert.Equal("880002", back.dpid);
                 Assert.Equal("US站", back.zdlist.Single().siteName);
+                Assert.Equal(new object[] { 0.3, "temu", "服装" }, new object[] { back.lrlv, back.pt, back.zysp });
             }
             finally
             {
