@@ -608,8 +608,10 @@ namespace 客户端
         #region 加载/刷新
 
         // 从存储加载产品,再选中指定产品(或原选中产品)
-        void LoadFromServer(TFFAPlcm preferred)
+        /// <summary>True when the store's products were loaded (an empty store included).</summary>
+        bool LoadFromServer(TFFAPlcm preferred)
         {
+            bool loaded = false;
             // The picker is cleared and refilled below, and its selection events must not switch
             // or normalize products halfway through. SelectPicked runs once, after the finally
             // block, with events allowed again.
@@ -629,7 +631,7 @@ namespace 客户端
                     // A failure without its own message still gets a default one, so the status
                     // shows an error.
                     if (docsLoaded == null) { if (err.Length == 0) err = ra.ua.Lh(); }
-                    else { plcms = docsLoaded; emptyDoc = docsLoaded.Count == 0; }
+                    else { plcms = docsLoaded; emptyDoc = docsLoaded.Count == 0; loaded = true; }
                 }
                 serverEmpty = emptyDoc;
                 plcmCpdmCounts.Clear();
@@ -672,6 +674,7 @@ namespace 客户端
             }
             finally { suppress = false; }
             SelectPicked();
+            return loaded;
         }
 
         // 按筛选条件重建产品下拉
@@ -1185,8 +1188,7 @@ namespace 客户端
         {
             // Reloading asks for confirmation only when there are unsaved changes.
             if (dirty && MessageBox.Show(this, ra.ua.lv(), ra.ua.kB(), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes) return;
-            LoadFromServer(current);
-            SetStatus(ra.ua.lW() + plcms.Count.ToString() + ra.ua.lw());
+            if (LoadFromServer(current)) SetStatus(ra.ua.lW() + plcms.Count.ToString() + ra.ua.lw());
         }
 
         #endregion

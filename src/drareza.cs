@@ -399,7 +399,8 @@ namespace 客户端
                     {
                         Location = new System.Drawing.Point(300, 6),
                         Size = new System.Drawing.Size(300, 50),
-                        IntegralHeight = false
+                        IntegralHeight = false,
+                        DisplayMember = "value"
                     };
                     // The VL objects themselves are the list items, so saving casts them back and
                     // writes onto the same objects held in item.Vllist. Vllist must not be null
@@ -433,7 +434,8 @@ namespace 客户端
                     {
                         Location = new System.Drawing.Point(300, 6),
                         Size = new System.Drawing.Size(500, 50),
-                        IntegralHeight = false
+                        IntegralHeight = false,
+                        DisplayMember = "value"
                     };
                     foreach (var v in item.Vllist)
                     {

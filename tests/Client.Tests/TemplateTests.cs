@@ -125,12 +125,14 @@ namespace Client.Tests
         public void ValueTypeDialog_WritesTheTickedValuesBackToTheGrid()
         {
             LMForm f = Open(Template("连衣裙"));
+            string[] shown = null;
             WithDialogs(() => Click(f, "menu_editInputType_Click"), d =>
             {
                 var all = new List<Control>();
                 for (var q = new Queue<Control>(new[] { (Control)d }); q.Count > 0;) { Control c = q.Dequeue(); all.Add(c); foreach (Control k in c.Controls) q.Enqueue(k); }
                 all.OfType<CheckBox>().First().Checked = true;
                 CheckedListBox clb = all.OfType<CheckedListBox>().First();
+                shown = clb.Items.Cast<object>().Take(2).Select(clb.GetItemText).ToArray();
                 clb.SetItemChecked(0, true);
                 clb.SetItemChecked(1, true);
                 all.OfType<Button>().First().PerformClick();
@@ -138,6 +140,7 @@ namespace Client.Tests
             ListViewItem row = C<ListView>(f, "dg_AttrList").Items[0];
             Assert.True(row.Checked);
             Assert.Equal("S,M", row.SubItems[5].Text);
+            Assert.Equal(new[] { "S", "M" }, shown);
         }
 
         [Fact]
