@@ -5,9 +5,9 @@ using System.Windows.Forms;
 namespace 客户端
 {
     /// <summary>
-    /// Opened by MainForm's 拼多多(pdd)改调价 menu item (帮助ToolStripMenuItem_Click) with MdiParent
-    /// and user set. The first commit holds no logic for this screen beyond its data classes, so
-    /// it is the bare window that call needs.
+    /// The 拼多多(pdd)改调价 window, opened by MainForm's menu item of that name
+    /// (帮助ToolStripMenuItem_Click) with MdiParent and user set. It has no logic of its own: a
+    /// bare window with its caption.
     /// </summary>
     public class HDBMForm : Form
     {

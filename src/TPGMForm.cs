@@ -5,9 +5,9 @@ using System.Windows.Forms;
 namespace 客户端
 {
     /// <summary>
-    /// Opened by MainForm's 拾志侠tmToolStripMenuItem_Click (wired to no menu item) with MdiParent
-    /// and user set. The first commit holds no logic for this screen beyond its data classes, so
-    /// it is the bare window that call needs.
+    /// The 拾志侠tm window, opened by MainForm's 拾志侠tmToolStripMenuItem_Click (wired to no menu
+    /// item) with MdiParent and user set. It has no logic of its own: a bare window with its
+    /// caption.
     /// </summary>
     public class TPGMForm : Form
     {

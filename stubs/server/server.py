@@ -201,19 +201,6 @@ class Handler(BaseHTTPRequestHandler):
 
     def dxm(self, path):
         d = STATE["dxm"]
-        if path.startswith("/api/video/") and self.command == "GET":
-            vid = path[len("/api/video/"):]
-            v = d["videos"].get(vid)
-            if v is None:
-                return self.send_json({"code": 404, "msg": "视频不存在"}, 404)
-            with open(os.path.join(FILES_DIR, vid), "rb") as f:
-                data = f.read()
-            self.send_response(200)
-            self.send_header("Content-Type", "application/octet-stream")
-            self.send_header("Content-Length", str(len(data)))
-            self.end_headers()
-            self.wfile.write(data)
-            return
         if path == "/api/login.json":
             p = self.params()
             a = next((a for a in d["accounts"] if a["account"] == p.get("account")), None)

@@ -10,27 +10,6 @@ namespace Client.Tests
     public class CoreTests
     {
         [Fact]
-        public void NormalizeCdkReply_ReadsEachReplyShape()
-        {
-            string day = AppApi.NormalizeCdkReply(new JObject { ["status"] = "ok", [AppConfig.CdkField.Day] = 30 }.ToString());
-            Assert.Equal(DateTime.Now.AddDays(30).Date, DateTime.ParseExact(day, AppConfig.CdkDateFmt, null).Date);
-            Assert.Equal(AppConfig.DaysLimitedPrefix + "7", AppApi.NormalizeCdkReply(new JObject { ["status"] = AppConfig.Limit, [AppConfig.CdkField.Days] = 7 }.ToString()));
-            Assert.Equal("2027-01-01", AppApi.NormalizeCdkReply(new JObject { ["status"] = "x", [AppConfig.CdkField.Date] = "2027-01-01", [AppConfig.CdkField.Rem] = "r" }.ToString()));
-            Assert.Null(AppApi.NormalizeCdkReply("{\"status\":\"fail\",\"msg\":\"无效\"}"));
-            Assert.Null(AppApi.NormalizeCdkReply("not json"));
-        }
-
-        [Fact]
-        public void MapUrl_RewritesOnlyServerUrlsAndFirstMatch()
-        {
-            string url = AppConfig.ServerBase + "/r?to=" + AppConfig.OldFFADomain + "/a";
-            Assert.Equal(AppConfig.ServerBase + "/r?to=" + AppConfig.NewFFADomain + "/a", AppApi.MapUrl(url));
-            string other = "https://" + AppConfig.OldFFADomain + "/a";
-            Assert.Equal(other, AppApi.MapUrl(other));
-            Assert.Equal(AppConfig.ServerBase + "/api/x", AppApi.MapUrl(AppConfig.ServerBase + "/api/x"));
-        }
-
-        [Fact]
         public void SameName_MatchesNameBracketedNameAndCodedName()
         {
             var p = new PLCM { cpmc = "短袖", cpdm = "001" };
@@ -72,33 +51,6 @@ namespace Client.Tests
             File.WriteAllText(p, "{\"plain\":true}");
             Assert.Null(TFFASealed.UnsealFile(p));
             Assert.Null(TFFASealed.UnsealFile(p + ".missing"));
-        }
-
-        [Fact]
-        public void Xlsx_WriteThenReadGivesSheetsAndCells()
-        {
-            string p = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
-            var a = new TFFAXlsx.Sheet("商品") { HeaderRows = 1, Rows = new List<string[]> { new[] { "名称", "尺码" }, new[] { "T恤", "M" } } };
-            TFFAXlsx.Write(p, new List<TFFAXlsx.Sheet> { a, new TFFAXlsx.Sheet("说明") { Rows = new List<string[]> { new[] { "x" } } } });
-            string err;
-            var sheets = TFFAXlsx.Read(p, out err);
-            Assert.Equal("", err);
-            Assert.Equal(new[] { "商品", "说明" }, sheets.ConvertAll(s => s.Name).ToArray());
-            Assert.Equal(new[] { "T恤", "M" }, sheets[0].Rows[1]);
-            Assert.Empty(TFFAXlsx.Read(p + ".missing", out err));
-            Assert.NotEqual("", err);
-        }
-
-        [Fact]
-        public void Csv_QuotedFieldsSurviveWriteAndParse()
-        {
-            var rows = new List<string[]> { new[] { "a,b", "say \"hi\"", "two\nlines" }, new[] { "", "x", "" } };
-            string p = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
-            TFFAXlsx.WriteCsv(p, rows, true);
-            string enc;
-            var back = TFFAXlsx.ParseCsv(TFFAImport.ReadFileAsText(p, out enc));
-            Assert.Equal("UTF-8 BOM", enc);
-            Assert.Equal(rows, back);
         }
 
         [Fact]

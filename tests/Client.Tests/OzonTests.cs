@@ -19,7 +19,7 @@ namespace Client.Tests
     /// </summary>
     public class OzonTests
     {
-        static readonly string Root = AppPaths.Root;
+        static readonly string Root = AppPaths.Root, Freight = Root + FileCatalog.lmbtc + "运费参数.txt";
 
         static OZonForm Open()
         {
@@ -27,7 +27,7 @@ namespace Client.Tests
             User u = Manger.Login("demo", "demo123", "test-mcode", out msg);
             Assert.NotNull(PlcmServer.Fetch(u.id, u.mcode));   // as the main window does, so LoadConfig finds the sizes
             // The shipped freight parameters, where the program reads them
-            File.Copy(Path.GetDirectoryName(typeof(OzonTests).Assembly.Location) + FileCatalog.lmbtc + "运费参数.txt", Root + FileCatalog.lmbtc + "运费参数.txt", true);
+            File.Copy(Path.GetDirectoryName(typeof(OzonTests).Assembly.Location) + FileCatalog.lmbtc + "运费参数.txt", Freight, true);
             var f = (OZonForm)FormatterServices.GetUninitializedObject(typeof(OZonForm));
             typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(f, null);
             Set(f, "xslist", new Dictionary<string, List<XSp>>());
@@ -72,6 +72,7 @@ namespace Client.Tests
         public void ChooseTemplate_FolderLoadsWordListsWhitelistRichTextAndVideo()
         {
             string name = Template();
+            Action restore = Keep(Freight);
             try
             {
                 using (OZonForm f = Open())
@@ -89,6 +90,7 @@ namespace Client.Tests
             }
             finally
             {
+                restore();
                 Directory.Delete(Root + FileCatalog.ExcelTemplateDir + name, true);
             }
         }
@@ -98,7 +100,7 @@ namespace Client.Tests
         {
             string name = Template(), goods = Path.Combine(Path.GetTempPath(), "goods-" + Guid.NewGuid().ToString("N"));
             string cfg = Path.Combine(Root, Paths.ConfigFilePath), cats = TFFAPaths.ProductCategoryFile(Root);
-            Action restore = Keep(cfg, cats);
+            Action restore = Keep(cfg, cats, Freight);
             File.WriteAllText(cfg, "商品目录=" + goods + "\n图片地址=http://img\n");
             File.WriteAllText(cats, "[\"服装\"]");
             // Goods: category 服装, directory 短袖T恤 (a platform of the stand-in), one file, one SPU; XL has no size.

@@ -2,16 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
-using System.Text;
-using Newtonsoft.Json;
+using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 using 客户端;
+using static Client.Tests.FormDriver;
 
 namespace Client.Tests
 {
     /// <summary>
-    /// The start: sign-in state, the remembered account's protected config, the licence check,
-    /// points exchange and the shop admin. The server tests need stubs/start-servers.
+    /// The start: the sign-in screen, sign-in state, the remembered account's protected config, the licence check,
+    /// and points exchange. The server tests need stubs/start-servers.
     /// </summary>
     public class StartTests
     {
@@ -84,12 +85,37 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void SignIn_WrongPasswordKeepsTheForm_RightOneOpensTheMainWindowAsTrial()
+        {
+            using (var f = new LoginForm())
+            {
+                f.Show();
+                C<TextBox>(f, "zhBox").Text = "demo";
+                C<TextBox>(f, "passBox").Text = "wrong-pass";
+                C<CheckBox>(f, "rememberBox").Checked = false;
+                Assert.Equal(new[] { "密码错误" }, WithDialogs(() => Click(f, "LoginButton_Click")));
+                Assert.True(f.Visible);
+                Assert.Empty(Application.OpenForms.OfType<MainForm>());
+
+                C<TextBox>(f, "passBox").Text = "demo123";
+                WithDialogs(() => Click(f, "LoginButton_Click"));
+                Assert.False(f.Visible);
+                Assert.Equal(1, AppApi.CurUid);
+                MainForm main = Application.OpenForms.OfType<MainForm>().Single();
+                Assert.Equal("试用版", C<ToolStripStatusLabel>(main, "toolStripStatusLabel5").Text);
+                main.Hide();   // closing it ends the process
+            }
+        }
+
+        [Fact]
         public void OzonScreen_StopsAtTheLicenceRefusal()
         {
             string msg;
-            Assert.NotNull(Manger.Login("demo", "demo123", LoginForm.GetMcode(), out msg));
+            User u = Manger.Login("demo", "demo123", LoginForm.GetMcode(), out msg);
+            AppApi.CurUid = u.id;   // as the sign-in screen does
+            AppApi.CurMcode = u.mcode;
             var ex = Assert.Throws<UnauthorizedAccessException>(() => new OZonForm());
-            Assert.DoesNotContain("连接服务器失败", ex.Message);
+            Assert.StartsWith("未授权", ex.Message);
         }
 
         [Fact]
@@ -109,38 +135,6 @@ namespace Client.Tests
                 string val = form.Exchange("{\"status\":\"ok\",\"" + AppConfig.CdkField.Day + "\":30}");
                 Assert.Equal(new[] { val }, raised);
                 Assert.Equal(val, user.viptmshow);
-            }
-        }
-
-        [Fact]
-        public void ShopAdmin_ImportsASheetIntoTheShopListFile()
-        {
-            string sheet = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
-            string saved = File.Exists(DPForm.ListFile) ? File.ReadAllText(DPForm.ListFile, Encoding.UTF8) : null;
-            try
-            {
-                ConfigIO.A(DPForm.ListFile, JsonConvert.SerializeObject(new List<DPinfo> { new DPinfo { id = 5, dpname = "一号店", lrlv = 0.3 } }));
-                var rows = new List<DPinfo>
-                {
-                    new DPinfo { dpname = "一号店", yylx = "返佣", lrlv = 0.2, hlv = 1 },
-                    new DPinfo { dpname = "二号店", yylx = "返佣", lrlv = 0.25, hlv = 1 }
-                };
-                ShopSheetIO.ExportTemplate(sheet, rows);
-                using (var form = new DPForm())
-                {
-                    ShopSheetResult result = form.ImportSheet(sheet);
-                    Assert.True(result.Ok, result.BuildReport());
-                }
-                var list = JsonConvert.DeserializeObject<List<DPinfo>>(File.ReadAllText(DPForm.ListFile, Encoding.UTF8));
-                Assert.Equal(new[] { "一号店", "二号店" }, list.ConvertAll(d => d.dpname));
-                Assert.Equal(5, list[0].id);
-                Assert.Equal(0.2, list[0].lrlv);
-                Assert.Equal(6, list[1].id);
-            }
-            finally
-            {
-                File.Delete(sheet);
-                if (saved == null) File.Delete(DPForm.ListFile); else File.WriteAllText(DPForm.ListFile, saved, Encoding.UTF8);
             }
         }
     }

@@ -26,10 +26,10 @@ namespace Client.Tests
             Directory.CreateDirectory(Path.Combine(dir, "服装", "短袖T恤"));
             File.WriteAllLines(Path.Combine(dir, "服装", "短袖T恤", "六月.spa"), Enumerable.Range(1, 7).Select(i => "{\"spumc\":\"T" + i + "\",\"xlmc\":\"夏季\"}"));
             Directory.CreateDirectory(Path.Combine(data, "类目模板"));
+            Action restore = Keep(Path.Combine(data, "类目模板", "测试.lmjson"), TFFAPaths.ProductCategoryFile(root), root + Paths.DPFilePath, cfg);
             File.WriteAllText(Path.Combine(data, "类目模板", "测试.lmjson"), "{\"id\":1,\"lmname\":\"测试栏目\"}");
             File.WriteAllText(TFFAPaths.ProductCategoryFile(root), "[\"服装\"]");
             File.WriteAllText(root + Paths.DPFilePath, "[{\"id\":1,\"dpid\":\"880001\",\"dpname\":\"一号店\",\"zysp\":\"服装\"},{\"id\":2,\"dpid\":\"880002\",\"dpname\":\"二号店\",\"zysp\":\"服装\"},{\"id\":3,\"dpid\":\"990003\",\"dpname\":\"包店\",\"zysp\":\"箱包\"}]");
-            string oldCfg = File.Exists(cfg) ? File.ReadAllText(cfg) : null;
             File.WriteAllText(cfg, "nasurl=http://nas/\n策略路径=" + dir + "\n");
             try
             {
@@ -71,7 +71,7 @@ namespace Client.Tests
             }
             finally
             {
-                if (oldCfg != null) File.WriteAllText(cfg, oldCfg); else File.Delete(cfg);
+                restore();
                 Directory.Delete(dir, true);
             }
         }
@@ -85,17 +85,25 @@ namespace Client.Tests
         public void VideoLibrary_SavedEntryIsListedAgain()
         {
             var video = new Video { name = "主图视频" + Guid.NewGuid().ToString("N").Substring(0, 6), vid = "v9", vurl = "http://v/9" };
-            using (var form = new VideoForm())
+            Action restore = Keep(Path.Combine(AppPaths.Root, ra.ua.pT()));
+            try
             {
-                var list = C<System.Collections.Generic.List<Video>>(form, "videos");
-                list.Clear();
-                list.Add(video);
-                Assert.True((bool)form.GetType().GetMethod("Save_", Any).Invoke(form, new object[] { false }));
+                using (var form = new VideoForm())
+                {
+                    var list = C<System.Collections.Generic.List<Video>>(form, "videos");
+                    list.Clear();
+                    list.Add(video);
+                    Assert.True((bool)form.GetType().GetMethod("Save_", Any).Invoke(form, new object[] { false }));
+                }
+                using (var form = new VideoForm())
+                {
+                    ListViewItem item = C<ListView>(form, "lvVideo").Items.Cast<ListViewItem>().Single();
+                    Assert.Equal(new[] { video.name, "v9", "http://v/9" }, item.SubItems.Cast<ListViewItem.ListViewSubItem>().Take(3).Select(s => s.Text));
+                }
             }
-            using (var form = new VideoForm())
+            finally
             {
-                ListViewItem item = C<ListView>(form, "lvVideo").Items.Cast<ListViewItem>().Single();
-                Assert.Equal(new[] { video.name, "v9", "http://v/9" }, item.SubItems.Cast<ListViewItem.ListViewSubItem>().Take(3).Select(s => s.Text));
+                restore();
             }
         }
     }
