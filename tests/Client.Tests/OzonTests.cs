@@ -99,6 +99,7 @@ namespace Client.Tests
         public void Generate_CheckedGoodsWithAttributeTable_WritesOneRowPerSizedSku()
         {
             string name = Template(), goods = Path.Combine(Path.GetTempPath(), "goods-" + Guid.NewGuid().ToString("N"));
+            string submit = FileCatalog.ExcelSubmitDir + DateTime.Now.ToString("yyyy-MM-dd") + name + "1";
             string cfg = Path.Combine(Root, Paths.ConfigFilePath), cats = TFFAPaths.ProductCategoryFile(Root);
             Action restore = Keep(cfg, cats, Freight);
             File.WriteAllText(cfg, "商品目录=" + goods + "\n图片地址=http://img\n");
@@ -138,7 +139,7 @@ namespace Client.Tests
                     C<ComboBox>(f, "comboBox2").SelectedIndex = 2;   // the set freight: the size's ykj
                     Assert.Empty(WithDialogs(() => Click(f, "button2_Click")));
                 }
-                string saved = Root + FileCatalog.ExcelSubmitDir + DateTime.Now.ToString("yyyy-MM-dd") + name + "1\\OZON电脑端-属性表.xlsx";
+                string saved = Root + submit + "\\OZON电脑端-属性表.xlsx";
                 using (var wb = new XLWorkbook(saved))
                 {
                     var ws = wb.Worksheet("小秘书产品资料");
@@ -152,7 +153,7 @@ namespace Client.Tests
             {
                 restore();
                 Directory.Delete(goods, true);
-                foreach (string d in new[] { FileCatalog.ExcelTemplateDir + name, FileCatalog.ExcelOutputDir + name, FileCatalog.ExcelSubmitDir + DateTime.Now.ToString("yyyy-MM-dd") + name + "1" })
+                foreach (string d in new[] { FileCatalog.ExcelTemplateDir + name, FileCatalog.ExcelOutputDir + name, submit })
                     Directory.Delete(Root + d, true);
             }
         }

@@ -21,7 +21,7 @@ namespace Client.Tests
         public void FetchedDxmId_IsSavedByTheAdmin_AndKeptByAReimport()
         {
             string sheet = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
-            string saved = File.Exists(DPForm.ListFile) ? File.ReadAllText(DPForm.ListFile, Encoding.UTF8) : null;
+            Action restore = FormDriver.Keep(DPForm.ListFile);
             try
             {
                 var site = new ZD { siteName = "US站", siteIds = "US站" };
@@ -58,7 +58,7 @@ namespace Client.Tests
             finally
             {
                 File.Delete(sheet);
-                if (saved == null) File.Delete(DPForm.ListFile); else File.WriteAllText(DPForm.ListFile, saved, Encoding.UTF8);
+                restore();
             }
         }
 
