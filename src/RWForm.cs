@@ -385,7 +385,7 @@ namespace 客户端
         }
 
         /// <summary>
-        /// 解析为大于0的数字
+        /// 解析为不小于0的数字
         /// </summary>
         private static bool TryParsePositive(string text, out double value)
         {
@@ -395,13 +395,13 @@ namespace 客户端
                 return false;
             }
             // Parsing uses the Windows locale, so the decimal separator follows it. Float style
-            // also accepts exponents, for example "1e2" is 100. Zero, negatives, NaN and infinity
-            // return false.
+            // also accepts exponents, for example "1e2" is 100. Zero is accepted; negatives, NaN and
+            // infinity return false.
             if (!double.TryParse(text, NumberStyles.Float, CultureInfo.CurrentCulture, out value))
             {
                 return false;
             }
-            return !double.IsNaN(value) && !double.IsInfinity(value) && value > 0d;
+            return !double.IsNaN(value) && !double.IsInfinity(value) && value >= 0d;
         }
 
         /// <summary>
@@ -1123,7 +1123,7 @@ namespace 客户端
 
             if (msg.Length > 0)
             {
-                mm = mm + "共需要视频(" + msg;
+                mm = mm + msg;
             }
             #endregion
 

@@ -380,7 +380,7 @@ namespace 客户端
             }
 
             lblUp.Text      = string.Join(ra.ua.Lj(), heads);
-            lblUp.ForeColor = heads.Exists(h => h.EndsWith(ra.ua.gj())) ? Color.DimGray : Color.DarkRed;
+            lblUp.ForeColor = heads.TrueForAll(h => h.EndsWith(ra.ua.gj())) ? Color.DimGray : Color.DarkRed;
         }
 
         // 逐家上传视频：确认登录 → 上传(进度) → 写回视频库并存盘。
@@ -470,9 +470,9 @@ namespace 客户端
 
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            // Only a Yes answer saves, and a failed save keeps the form open.
-            if (dirty && MessageBox.Show(ra.ua.Qh(), ra.ua.QI(), MessageBoxButtons.YesNoCancel) == DialogResult.Yes)
-                if (!Save_(false)) { e.Cancel = true; return; }
+            // Only a Yes answer saves. Cancel, or a failed save, keeps the form open.
+            DialogResult ans = dirty ? MessageBox.Show(ra.ua.Qh(), ra.ua.QI(), MessageBoxButtons.YesNoCancel) : DialogResult.No;
+            if (ans == DialogResult.Cancel || (ans == DialogResult.Yes && !Save_(false))) { e.Cancel = true; return; }
             base.OnFormClosing(e);
         }
 

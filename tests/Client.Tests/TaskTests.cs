@@ -39,7 +39,7 @@ namespace Client.Tests
                     C<ComboBox>(form, "cbbZdm").SelectedIndex = 1;
                     C<ComboBox>(form, "cbbFblx").SelectedIndex = 1;
                     C<ComboBox>(form, "cbbSource").Text = "24";   // typed over the selected entry, as on Windows
-                    C<TextBox>(form, "textBox2").Text = "10";
+                    C<TextBox>(form, "textBox2").Text = "0";   // the prompt asks for 0 when the rate does not change
                     C<ComboBox>(form, "cbbZd").SelectedIndex = 1;
                     C<ComboBox>(form, "cbbStoreType").SelectedIndex = 1;   // 服装: the two clothing shops
                     ListView shops = C<ListView>(form, "listView1");
@@ -56,6 +56,7 @@ namespace Client.Tests
                     // 7 strategies at 5 per task: 5 to the first shop, 2 to the second
                     Assert.Equal(new[] { "5", "2" }, rows.Items.Cast<ListViewItem>().Select(r => r.SubItems[4].Text));
                     ListViewItem first = rows.Items[0];
+                    Assert.Equal("0%", first.SubItems[6].Text);
                     Assert.Equal("未完成", first.SubItems[11].Text);
                     Assert.Equal(first.SubItems[1].Text, Manger.SearchRW("", "", first.SubItems[10].Text, u).Single().TaskId.ToString());
 
@@ -104,6 +105,29 @@ namespace Client.Tests
             finally
             {
                 restore();
+            }
+        }
+
+        [Fact]
+        public void VideoLibrary_CancelInTheClosePromptKeepsTheFormOpen()
+        {
+            using (var form = new VideoForm())
+            using (var t = new Timer { Interval = 100 })
+            {
+                form.Show();
+                Set(form, "dirty", true);
+                t.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                        if (f.Modal && f.Visible && f.GetType().GetField("msgbox_text", Any) != null)
+                            f.Controls.OfType<Button>().OrderBy(b => b.TabIndex).Last().PerformClick();   // Yes, No, Cancel
+                };
+                t.Start();
+                form.Close();
+                t.Stop();
+                Assert.False(form.IsDisposed);
+                Assert.True(form.Visible);
+                Set(form, "dirty", false);
             }
         }
     }
