@@ -255,8 +255,9 @@ namespace 客户端
             newVersion = 0; msg = ""; if (p == null) { msg = "保存失败：参数为空"; return false; }
             if (m_http == null) { msg = "产品库：未连接服务器"; return false; }
             // The save always starts from a fresh server copy, not the cache, and the whole
-            // document is resubmitted.
-            var prods = LoadDoc(out var loadMsg);
+            // document is resubmitted. The row goes into a copy of the list, so a failed save
+            // leaves the cache as the server has it.
+            var prods = LoadDoc(out var loadMsg)?.ToList();
             if (prods == null) { msg = "保存失败：" + loadMsg; return false; }
             int idx = p.Pid > 0 ? prods.FindIndex(d => d.Pid == p.Pid) : -1;
             if (idx < 0) idx = prods.FindIndex(d => d.Key == p.Key);
@@ -273,7 +274,8 @@ namespace 客户端
         {
             msg = "";
             if (m_http == null) { msg = "产品库：未连接服务器"; return false; }
-            var prods = LoadDoc(out var loadMsg);
+            // A copy of the cached list, so SaveDoc's empty-list guard still sees the server's rows.
+            var prods = LoadDoc(out var loadMsg)?.ToList();
             if (prods == null) { msg = "保存失败：" + loadMsg; return false; }
             // No zd is passed, so the first active row matching the other fields is removed.
             var row = FindIn(prods, pid, cpmc, xspt, cpdm);

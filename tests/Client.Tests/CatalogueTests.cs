@@ -87,6 +87,9 @@ namespace Client.Tests
             // An empty list is refused while the server still has a product.
             Assert.False(store.SaveDoc(new List<TFFAPlcm>(), out v, out msg));
             Assert.Single(JObject.Parse(products).Value<JArray>("products"));
+            // So is deleting the only product without allowEmpty.
+            Assert.False(store.DeleteServer(0, "T恤", out msg));
+            Assert.Single(JObject.Parse(products).Value<JArray>("products"));
         }
 
         [Fact]
