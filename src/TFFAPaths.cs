@@ -137,7 +137,7 @@ namespace 客户端
                 var pairs = new List<string[]>
                 {
                     // src 在前, dst 在后 → 逐对调用 (见 tryMoveOne)
-                    new[] { Path.Combine(FolderData, "商品类目.json"), @"DB\日志\出库失败\部分出库失败商品.txt" },
+                    new[] { FolderLegacy + @"\部分出库失败商品.txt", @"DB\日志\出库失败\部分出库失败商品.txt" },
                     new[] { FolderLegacy + @"\CHANGELOG.md", @"DB\日志\CHANGELOG.md" },
                     new[] { FolderLegacy + @"\_DATA_AI导入目录.txt", @"DB\数据\AI导入目录.txt" },
                     new[] { FolderLegacy + @"\_DATA_门店付款码.txt", @"DB\数据\门店付款码.txt" },

@@ -77,6 +77,7 @@ namespace 客户端
             hdrFontB = new Font(ra.ua.kA(), 8.5f, FontStyle.Bold);
             hdrFontR = new Font(ra.ua.kA(), 8f);
             hdrFontS = new Font(ra.ua.kA(), 7.5f);
+            Disposed += (s, e) => { hdrFontB.Dispose(); hdrFontR.Dispose(); hdrFontS.Dispose(); };
 
             // ===== 顶部栏（产品选择 + 产品字段 + 当前信息）=====
             panelTop = new Panel { Dock = DockStyle.Top };
@@ -182,7 +183,7 @@ namespace 客户端
         TextBox AddTopRow(string label, int width, string tip)
         {
             Label lbl = new Label() { Text = label, AutoSize = true };
-            TextBox box = new TextBox() { Width = width };
+            TextBox box = new TextBox() { Width = width, Tag = width };
             if (!string.IsNullOrEmpty(tip)) new ToolTip().SetToolTip(box, tip);
             // Edits in the top boxes take effect at once. During programmatic refreshes,
             // suppression makes this handler do nothing.
@@ -220,6 +221,9 @@ namespace 客户端
             int pairH = 0;
             foreach (Control[] pair in leftLabelBoxPairs)
                 pairH = Math.Max(pairH, Math.Max(pair[0].GetPreferredSize(Size.Empty).Height, pair[1].Height));
+            // The product-name box starts from its built width, so it grows back when room returns.
+            Control first = leftLabelBoxPairs[0][1];
+            first.Width = (int)first.Tag;
             int total = 0;
             for (int i = 0; i < leftLabelBoxPairs.Count; i++)
             {
@@ -230,7 +234,6 @@ namespace 客户端
             // 110 px. For example, a total of 900 in 820 free width turns a 200 px box into 120.
             if (total > avail)
             {
-                Control first = leftLabelBoxPairs[0][1];
                 first.Width = Math.Max(110, first.Width - (total - avail));
             }
             x = 14;
@@ -680,12 +683,15 @@ namespace 客户端
         // 按筛选条件重建产品下拉
         void RebuildPicker()
         {
+            TFFAPlcm keep = current;
             cmbPlcm.Items.Clear();
             // Only products passing every filter are listed, sorted by name with ordinal
             // comparison.
             foreach (TFFAPlcm p in plcms.Where(MatchFilters).OrderBy(x => x.cpmc, StringComparer.Ordinal))
             {
                 cmbPlcm.Items.Add(new PlcmItem { Plcm = p, Text = PickerText(p) });
+                // The shown product stays selected while it still passes the filters.
+                if (ReferenceEquals(p, keep)) cmbPlcm.SelectedIndex = cmbPlcm.Items.Count - 1;
             }
         }
 
@@ -841,6 +847,7 @@ namespace 客户端
             TFFACm sku = new TFFACm();
             // The new SKU is appended, so after the refresh its row is the last one.
             current.cmlist.Add(sku);
+            MarkDirty();
             RefreshForm();
             int newIdx = grid.Rows.Count - 1;
             if (newIdx >= 0)
@@ -852,7 +859,6 @@ namespace 客户端
                 grid.CurrentCell = grid.Rows[newIdx].Cells[focusCol];
                 grid.BeginEdit(true);
             }
-            MarkDirty();
         }
 
         void DoDelSku()
@@ -861,8 +867,8 @@ namespace 客户端
             if (current == null || c == null) return;
             // The SKU is removed by reference, using the row's Tag.
             current.cmlist.Remove(c);
-            RefreshForm();
             MarkDirty();
+            RefreshForm();
         }
 
         void DoMove(int delta)
@@ -876,11 +882,11 @@ namespace 客户端
             current.cmlist[i] = current.cmlist[ni];
             current.cmlist[ni] = tmp;
             int cc = grid.CurrentCell != null ? grid.CurrentCell.ColumnIndex : 0;
+            MarkDirty();
             RefreshForm();
             // After the refresh, the row that moved is current and highlighted again, so the next
             // move acts on it.
             if (ni < grid.Rows.Count) { grid.CurrentCell = grid.Rows[ni].Cells[cc]; grid.Rows[ni].Selected = true; }
-            MarkDirty();
         }
 
         TFFACm CurrentSku()
@@ -1197,7 +1203,7 @@ namespace 客户端
 
         void DoImport()
         {
-            OpenFileDialog dlg = new OpenFileDialog() { Title = ra.ua.lN(), Filter = ra.ua.ln() };
+            using OpenFileDialog dlg = new OpenFileDialog() { Title = ra.ua.lN(), Filter = ra.ua.ln() };
             if (dlg.ShowDialog(this) != DialogResult.OK) return;
             string err;
             List<TFFAPlcm> docs = TFFAPlcmIo.Import(dlg.FileName, out err);
@@ -1251,7 +1257,7 @@ namespace 客户端
                 docs = WithCurrent(docs);
             }
             if (docs.Count == 0) { SetStatus(ra.ua.ls()); return; }
-            SaveFileDialog dlg = new SaveFileDialog() { Title = ra.ua.lT(), Filter = ra.ua.lt(), FileName = ra.ua.lU() + DateTime.Now.ToString(ra.ua.lu()) + ra.ua.Du(), OverwritePrompt = true };
+            using SaveFileDialog dlg = new SaveFileDialog() { Title = ra.ua.lT(), Filter = ra.ua.lt(), FileName = ra.ua.lU() + DateTime.Now.ToString(ra.ua.lu()) + ra.ua.Du(), OverwritePrompt = true };
             if (dlg.ShowDialog(this) != DialogResult.OK) return;
             try
             {
@@ -1277,7 +1283,7 @@ namespace 客户端
         // 导出示例模板
         void DoExportTemplate()
         {
-            SaveFileDialog dlg = new SaveFileDialog() { Title = ra.ua.lX(), Filter = ra.ua.lt(), FileName = ra.ua.lx() + DateTime.Now.ToString(ra.ua.lu()) + ra.ua.Du(), OverwritePrompt = true };
+            using SaveFileDialog dlg = new SaveFileDialog() { Title = ra.ua.lX(), Filter = ra.ua.lt(), FileName = ra.ua.lx() + DateTime.Now.ToString(ra.ua.lu()) + ra.ua.Du(), OverwritePrompt = true };
             if (dlg.ShowDialog(this) != DialogResult.OK) return;
             try
             {
