@@ -116,7 +116,7 @@ namespace 客户端
 			FileInfo[] files = new DirectoryInfo(templateFolder).GetFiles(ua.aJ());
 			foreach (FileInfo fileInfo in files)
 			{
-				templateList.Items.Add(fileInfo.Name.Replace(fileInfo.Extension, ua.G()));
+				templateList.Items.Add(fileInfo.Name.Remove(fileInfo.Name.Length - fileInfo.Extension.Length) + ua.G());
 			}
 			templateList.EndUpdate();
 			// Keeps the old selection if that template still exists. Otherwise it picks the first
@@ -211,7 +211,8 @@ namespace 客户端
 		private void SaveButton_Click(object sender, EventArgs e)
 		{
 			string text = templateList.Text;
-			if (text == ua.G())
+			// A template whose read failed has a cleared, disabled editor, which is never saved.
+			if (text == ua.G() || !contentBox.Enabled)
 			{
 				MessageBox.Show(ua.aN());
 				return;

@@ -152,11 +152,11 @@ namespace 客户端
 			// data or item node throws here.
 			this.catId = json["data"]["item"]["cat_id"].ToString();
 			this.classId = json["data"]["item"]["class_id"].ToString();
-			json["data"]["sizemap"]["size_group_name"].ToString();
+			this.SizeGroupName = json["data"]["sizemap"]["size_group_name"].ToString();
 			s.JieQu(jsnr, "sizeMapData\": ", ",\"styleNo\"");
 			string cmggs = json["data"]["sizemap"]["sizeMapData"]["sizeGroups"].ToString();
-			string cmszs = "{\"g\":" + s.JieQu(cmggs, "sizeGroup\":[", "],\"version\"") + "]}";
-			string cmmcs = "{\"s\":" + s.JieQu(cmggs, "groupDims\":[", "]}],\"name\":") + "]}";
+			string cmszs = "[" + s.JieQu(cmggs, "sizeGroup\":[", "],\"version\"") + "]";
+			string cmmcs = "[" + s.JieQu(cmggs, "groupDims\":[", "]}],\"name\":") + "]";
 			string cmgzs = json["data"]["sizemap"]["sizeOptions"]["sizeOptions"].ToString();
 			this.Cmgrplist = JsonConvert.DeserializeObject<List<CMSX>>(cmszs);
 			this.Cmsxlist = JsonConvert.DeserializeObject<List<CMSX>>(cmmcs);

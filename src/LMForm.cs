@@ -555,7 +555,12 @@ namespace 客户端
             string _Authorization = 客户端.StringSource.G(20792);
             string URL = ra.ua.G();
             // The attribute endpoint depends on the shop's yylx. CLIENT_DLXX and its dp must
-            // already be set, which RegisterThread does.
+            // already be set, which RegisterThread does; before a login the click is refused.
+            if (CLIENT_DLXX == null)
+            {
+                MessageBox.Show(客户端.StringSource.G(20410));
+                return;
+            }
             URL = CLIENT_DLXX.dp.yylx == 客户端.StringSource.G(20890) ? 客户端.StringSource.G(20904) : 客户端.StringSource.G(21034);
             string postdata = 客户端.StringSource.G(21168) + CLIENT_DLXX.dp.dpid + 客户端.StringSource.G(21186) + TRLMID;
 
@@ -576,6 +581,7 @@ namespace 客户端
                 XRS ZNRSXXOBj = JsonConvert.DeserializeObject<XRS>(ZNResult);
                 List<SXItem> sxlst = new System.Collections.Generic.List<SXItem>();
                 List<TLM> tlmlst = new System.Collections.Generic.List<TLM>();
+                BJCMCHECKEDSHUXING.Clear();
                 foreach (TLM spitem in ZNRSXXOBj.data)
                 {
                     spitem.GetVL();
@@ -665,7 +671,6 @@ namespace 客户端
                 BJCMSXD_INDEX.Clear();
                 BJCMSXD_CONTROLTYPE.Clear();
                 BJCMSXD_STYLE.Clear();
-                BJCMCHECKEDSHUXING.Clear();
                 // CheckCheckNum is the 1-based position that named feature took in tlmlst. When it
                 // was second, the whole list is reversed: [A, B] becomes [B, A], and [A, B, C]
                 // becomes [C, B, A].
@@ -774,7 +779,12 @@ namespace 客户端
                     // chart; the code below fills the same label and rows again from YpCurrentObj.
                     cbx_cmb.SelectedIndex = 0;
                 }
-
+                // A category with no size chart keeps its attribute results, as with the marker above.
+                if (YpCurrentObj == null)
+                {
+                    lbl_cmbInfo.Text = 客户端.StringSource.G(21580);
+                    return;
+                }
 
                 // hascmb can only turn the enable box on; an existing tick is never cleared here.
                 if (YpCurrentObj.hascmb)

@@ -118,8 +118,8 @@ namespace 客户端
   .rrow .add{color:var(--blue);font-size:18px;cursor:pointer;font-weight:700;padding:0 6px;user-select:none}
   .rrow .del{color:var(--red);font-size:18px;cursor:pointer;font-weight:700;padding:0 6px;user-select:none;line-height:1}
   .suminfo{font-size:12px;color:var(--sub);margin-top:4px}
-  .suminfo.bad{color:var(--red)}
-  .suminfo.ok{color:var(--ok)}
+  .suminfo .bad{color:var(--red)}
+  .suminfo .ok{color:var(--ok)}
   /* 折叠区（showType=1，店小蜜「+展开」） */
   .morebox{border-top:1px dashed var(--line);margin:8px 24px 0;padding:6px 0 14px}
   .morebox .mhead{color:var(--blue);cursor:pointer;padding:10px 0 4px;font-size:13px;user-select:none}
@@ -505,7 +505,7 @@ function sumHtml(a){
   s=Math.round(s*100)/100;
   if(!n) return '';
   var cls = s===100?'ok':'bad';
-  return '已选 '+n+' 行 · 合计 <b>'+s+'%</b>'+(s===100?' ✓':'（必须等于 100%）');
+  return '<span class=""'+cls+'"">已选 '+n+' 行 · 合计 <b>'+s+'%</b>'+(s===100?' ✓':'（必须等于 100%）')+'</span>';
 }
 
 function ratioRow(a,ai,r,ri){

@@ -97,9 +97,11 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void FetchAttributes_RefusesShortIdAndReportsAFailedRequest()
+        public void FetchAttributes_RefusesNoLoginAndShortIdAndReportsAFailedRequest()
         {
             var f = new LMForm();
+            C<TextBox>(f, "txt_cat_id").Text = "12345";
+            Assert.Equal(new[] { StringSource.G(20410) }, WithDialogs(() => Click(f, "btn_classAttrList_Click")));   // no shop logged in yet
             Set(f, "CLIENT_DLXX", new DLXX { dp = new DPinfo { dpid = "880001" } });
             C<TextBox>(f, "txt_cat_id").Text = "12";
             Assert.Equal(new[] { StringSource.G(20770) }, WithDialogs(() => Click(f, "btn_classAttrList_Click")));
@@ -118,7 +120,41 @@ namespace Client.Tests
             WithDialogs(() => Click(b, "CreateButton_Click"));
             Assert.True(File.Exists(file));
             Assert.Equal(new[] { ra.ua.aL() + name }, WithDialogs(() => Click(b, "CreateButton_Click")));
+
+            File.WriteAllText(file, "前缀");
+            ListBox list = C<ListBox>(b, "templateList");
+            list.Items.Add(name);
+            using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                WithDialogs(() => list.SelectedItem = name);   // the read fails while the file is locked
+            WithDialogs(() => Click(b, "SaveButton_Click"));
+            Assert.Equal("前缀", File.ReadAllText(file));
             File.Delete(file);
+        }
+
+        [Fact]
+        public void SizeChart_ReadsGroupsAndDimensionsFromTheListing()
+        {
+            var groups = new JObject
+            {
+                ["groups"] = new JArray(new JObject
+                {
+                    ["sizeGroup"] = new JArray(new JObject { ["id"] = 1, ["name"] = "常规" }),
+                    ["version"] = 2,
+                    ["groupDims"] = new JArray(new JObject { ["id"] = 5, ["name"] = "胸围", ["necessary"] = true }, new JObject { ["id"] = 6, ["name"] = "衣长" })
+                }),
+                ["name"] = "上衣"
+            };
+            var sizemap = new JObject
+            {
+                ["size_group_name"] = "上衣",
+                ["sizeMapData"] = new JObject { ["sizeGroups"] = groups.ToString(Formatting.None) },
+                ["sizeOptions"] = new JObject { ["sizeOptions"] = new JArray("S", "M") }
+            };
+            var listing = new JObject { ["data"] = new JObject { ["item"] = new JObject { ["cat_id"] = 30003, ["class_id"] = "9" }, ["sizemap"] = sizemap } };
+            var c = new CMB(listing.ToString(Formatting.None));
+            Assert.Equal("常规", Assert.Single(c.Cmgrplist).name);
+            Assert.Equal(new[] { "胸围", "衣长" }, c.Cmsxlist.Select(x => x.name));
+            Assert.True(c.Cmsxlist[0].necessary);
         }
 
         [Fact]
