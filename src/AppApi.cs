@@ -66,8 +66,8 @@ namespace 客户端
         public static string MapUrl(string url)
         {
             if (string.IsNullOrEmpty(url)) return url;
-            // 仅对以服务器根地址开头的 URL 做域名重映射
-            if (!url.StartsWith(AppConfig.ServerBase, StringComparison.OrdinalIgnoreCase)) return url;
+            // 以服务器根地址开头的 URL 已是新地址，不做域名重映射
+            if (url.StartsWith(AppConfig.ServerBase, StringComparison.OrdinalIgnoreCase)) return url;
             // Order matters here. The first key found anywhere in the URL wins, and later pairs
             // are not tried. A pair whose key equals its value leaves the URL unchanged but still
             // ends the scan.

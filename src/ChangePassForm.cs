@@ -77,7 +77,7 @@ namespace 客户端
 			// Any status other than F.A(376) is shown with the server's msg text.
 			if (msg.zt == F.A(376))
 			{
-				resultLabel.Text = F.A(384) + text2;
+				resultLabel.Text = F.A(384);
 			}
 			else
 			{
@@ -118,6 +118,7 @@ namespace 客户端
 			newPassBox.Name = F.A(432);
 			newPassBox.Size = new Size(136, 21);
 			newPassBox.TabIndex = 5;
+			newPassBox.UseSystemPasswordChar = true;
 			newPassLabel.AutoSize = true;
 			newPassLabel.Location = new Point(84, 88);
 			newPassLabel.Name = F.A(452);
@@ -146,6 +147,7 @@ namespace 客户端
 			confirmPassBox.Name = F.A(564);
 			confirmPassBox.Size = new Size(136, 21);
 			confirmPassBox.TabIndex = 5;
+			confirmPassBox.UseSystemPasswordChar = true;
 			confirmButton.Location = new Point(143, 174);
 			confirmButton.Name = F.A(584);
 			confirmButton.Size = new Size(97, 38);

@@ -160,7 +160,7 @@ namespace 客户端
                 // from that column and the one before it.
                 for (int col = 1; col <= worksheet.Dimension.Columns; col++)
                 {
-                    if (worksheet.Cells[headerRow + 1, col].Value.ToString() == ra.ua.gA())
+                    if (Convert.ToString(worksheet.Cells[headerRow + 1, col].Value) == ra.ua.gA())
                     {
                         cmhead = col;
                     }
@@ -207,7 +207,7 @@ namespace 客户端
                     cmItem.sku2 = Convert.ToInt32(worksheet.Cells[i, 14].Value.ToString());
                     cmItem.sku3 = Convert.ToInt32(worksheet.Cells[i, 15].Value.ToString());
                     cmItem.sku4 = Convert.ToInt32(worksheet.Cells[i, 16].Value.ToString());
-                    cmItem.yccmmc = worksheet.Cells[i, cmhead - 1].Value.ToString();
+                    cmItem.yccmmc = Convert.ToString(worksheet.Cells[i, cmhead - 1].Value);
                     cmItem.cmmc = worksheet.Cells[i, cmhead].Value.ToString();
                     // Every non-empty cell right of the size column becomes a CMItem named by rows
                     // 2 and 3. The CMinfo is passed along only when yccmmc is non-empty.
@@ -217,12 +217,12 @@ namespace 客户端
                         {
                             if (cmItem.yccmmc.Length == 0)
                             {
-                                CMItem cm = new CMItem(worksheet.Cells[2, j].Value.ToString(), worksheet.Cells[3, j].Value.ToString(), worksheet.Cells[i, j].Value.ToString());
+                                CMItem cm = new CMItem(Convert.ToString(worksheet.Cells[2, j].Value), Convert.ToString(worksheet.Cells[3, j].Value), worksheet.Cells[i, j].Value.ToString());
                                 cmItem.cmsxlist.Add(cm);
                             }
                             else
                             {
-                                CMItem cm = new CMItem(worksheet.Cells[2, j].Value.ToString(), worksheet.Cells[3, j].Value.ToString(), worksheet.Cells[i, j].Value.ToString(), cmItem);
+                                CMItem cm = new CMItem(Convert.ToString(worksheet.Cells[2, j].Value), Convert.ToString(worksheet.Cells[3, j].Value), worksheet.Cells[i, j].Value.ToString(), cmItem);
                                 cmItem.cmsxlist.Add(cm);
                             }
                         }

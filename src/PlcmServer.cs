@@ -95,13 +95,15 @@ namespace 客户端
         /// <summary>把“旧 PlmcData.json”那种 {content:"[ {...}, ... ]"} 字符串解析成 PLCM 列表。</summary>
         public static List<PLCM> ParseContent(string text)
         {
-            // Accepts a bare array or an object holding a platforms array. Empty or unparsable
-            // text gives an empty list, never null.
+            // Accepts a bare array, an object holding a platforms array, or an object whose content
+            // string holds either. Empty or unparsable text gives an empty list, never null.
             var list = new List<PLCM>(); if (string.IsNullOrWhiteSpace(text)) return list;
             JToken tok; try { tok = JToken.Parse(text); } catch { return list; }
             JArray arr = null;
             if (tok is JArray) arr = (JArray)tok;
             else { var o = tok as JObject; if (o != null) arr = o[AppText.PlatformsKey()] as JArray; }
+            var c = tok is JObject ? tok[AppText.ContentKey()] as JValue : null;
+            if (arr == null && c != null && c.Type == JTokenType.String) return ParseContent((string)c);
             if (arr == null) return list;
             foreach (JObject o in arr)
             {

@@ -64,12 +64,54 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void JM_RunsItsScriptToAHexDigest()
+        public void JM_RunsItsScriptToTheMd5HexDigest()
         {
             string a = V8ZX.JM("demo123", "1");
-            Assert.Matches("^[0-9a-f]{32}$", a);
+            foreach (string pass in new[] { "demo123", "a password longer than 16" })
+                using (var md5 = System.Security.Cryptography.MD5.Create())
+                    Assert.Equal(BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.ASCII.GetBytes(pass))).Replace("-", "").ToLowerInvariant(), V8ZX.JM(pass, "1"));
             Assert.Equal(a, V8ZX.JM("demo123", "2"));
             Assert.NotEqual(a, V8ZX.JM("demo124", "1"));
+        }
+
+        [Fact]
+        public void PlcmParseContent_ReadsTheOldFilesContentString()
+        {
+            string old = new JObject { ["content"] = new JArray(new JObject { ["cpmc"] = "短袖T恤", ["cpdm"] = "TX01" }).ToString() }.ToString();
+            var list = PlcmServer.ParseContent(old);
+            Assert.Equal(new[] { "短袖T恤" }, list.ConvertAll(p => p.cpmc));
+        }
+
+        [Fact]
+        public void MapUrl_ReplacesAnOldDomain_KeepsServerAddresses()
+        {
+            Assert.Equal("http://" + AppConfig.NewFFADomain + "/a?b=1", AppApi.MapUrl("http://" + AppConfig.OldFFADomain + "/a?b=1"));
+            Assert.Equal(AppConfig.ServerBase + "/api/user/login", AppApi.MapUrl(AppConfig.ServerBase + "/api/user/login"));
+        }
+
+        [Fact]
+        public void PlcmReadExcel_TakesEmptyHeaderAndOriginalSizeCells()
+        {
+            string p = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+            using (var wb = new ClosedXML.Excel.XLWorkbook())
+            {
+                var ws = wb.AddWorksheet("Sheet1");
+                ws.Cell(1, 1).Value = "产品线";   // A2:A3 stay empty under the title
+                object[] row = { "短袖T恤", "TX01", "", "1:1", 3, 12.5, 20, 0.2, "30 20 10", 5, 0.3, "供应商", 1, 2, 3, 4, "", "M", "70" };
+                for (int c = 0; c < row.Length; c++) if (!"".Equals(row[c])) ws.Cell(4, c + 1).Value = ClosedXML.Excel.XLCellValue.FromObject(row[c]);
+                for (int c = 2; c <= 17; c++) ws.Cell(3, c).Value = "列" + c;
+                ws.Cell(3, 18).Value = ra.ua.gA();
+                ws.Cell(2, 19).Value = "L";
+                ws.Cell(3, 19).Value = "长度";
+                wb.SaveAs(p);
+            }
+            OfficeOpenXml.ExcelPackage.License.SetNonCommercialPersonal("test");
+            using (var f = new PLCMForm())
+            {
+                CMinfo cm = f.ReadExcel(p)["短袖T恤"].cmlist[0];
+                Assert.Equal(new[] { "", "M", "L", "长度", "70" }, new[] { cm.yccmmc, cm.cmmc, cm.cmsxlist[0].enmc, cm.cmsxlist[0].cnmc, cm.cmsxlist[0].values });
+            }
+            File.Delete(p);
         }
     }
 }

@@ -21,6 +21,14 @@ namespace Client.Tests
             }
         }
 
+        [Fact]
+        public void ChangePassForm_MasksAllThreePasswordBoxes()
+        {
+            using (var f = new ChangePassForm())
+                foreach (string box in new[] { "oldPassBox", "newPassBox", "confirmPassBox" })
+                    Assert.True(C<TextBox>(f, box).UseSystemPasswordChar, box);
+        }
+
         static System.Collections.Generic.List<string> Refusal(ChangePassForm f, string oldPass, string newPass, string confirm)
         {
             C<TextBox>(f, "oldPassBox").Text = oldPass;
