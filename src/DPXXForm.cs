@@ -169,6 +169,8 @@ namespace 客户端
                 }
                 else
                 {
+                    comboBox2.Items.Clear();
+                    comboBox2.ResetText();
                     label10newline.Text = A001.a002.A("090");
                 }
                 if (dpcsall.yfmblist.Count > 0)
@@ -183,6 +185,8 @@ namespace 客户端
                 }
                 else
                 {
+                    comboBox4.Items.Clear();
+                    comboBox4.ResetText();
                     label15.Text = A001.a002.A("110");
                 }
                 if (dpcsall.pplist.Count > 0)
@@ -197,6 +201,8 @@ namespace 客户端
                 }
                 else
                 {
+                    comboBox3.Items.Clear();
+                    comboBox3.ResetText();
                     label16.Text = A001.a002.A("130");
                 }
                 if (dpcsall.mtlist.Count > 0)
@@ -211,6 +217,8 @@ namespace 客户端
                 }
                 else
                 {
+                    comboBox5.Items.Clear();
+                    comboBox5.ResetText();
                     label17.Text = A001.a002.A("150");
                 }
             }

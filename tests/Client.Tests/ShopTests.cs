@@ -77,6 +77,32 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void SettingsWindow_SiteWithEmptySavedLists_DropsThePreviousSitesChoices()
+        {
+            var dp = new DPinfo { dpid = "880003", dpname = "演示三号店", zdlist = new List<ZD> { new ZD { siteName = "美国站", siteIds = "美国站" }, new ZD { siteName = "英国站", siteIds = "英国站" } } };
+            string[] files = dp.zdlist.Select(z => AppPaths.Root + ra.ua.BR() + dp.dpid + A001.a002.A("070") + z.siteIds + ".txt").ToArray();
+            Action restore = FormDriver.Keep(files);
+            try
+            {
+                File.WriteAllText(files[0], "{}\n{\"cklist\":[{\"name\":\"美国仓\"}],\"yfmblist\":[{\"templateName\":\"模板\"}],\"pplist\":[{\"ppmc\":\"品牌\"}],\"mtlist\":[{\"ModelName\":\"尺码表\"}],\"ckindex\":1,\"yfmbindex\":1,\"ppindex\":1,\"mtindex\":1}", Encoding.UTF8);
+                File.WriteAllText(files[1], "{}\n" + JsonConvert.SerializeObject(new DPALLCS()), Encoding.UTF8);
+                using (var form = new DPXXForm { dp = dp })
+                {
+                    form.Show();
+                    ComboBox[] lists = new[] { "comboBox2", "comboBox3", "comboBox4", "comboBox5" }.Select(n => FormDriver.C<ComboBox>(form, n)).ToArray();
+                    Assert.All(lists, c => Assert.Equal(1, c.SelectedIndex));
+                    FormDriver.C<ComboBox>(form, "comboBox1").SelectedIndex = 2;
+                    Assert.All(lists, c => Assert.Equal("", c.Text + string.Concat(c.Items.Cast<object>())));
+                    form.Close();
+                }
+            }
+            finally
+            {
+                restore();
+            }
+        }
+
+        [Fact]
         public void NormalizeYylx_RecognisesTheTypesItsMessageAccepts()
         {
             Assert.Equal(new[] { "运营", "运营", "代加工", "返佣", null },
