@@ -525,6 +525,7 @@ namespace 客户端
             {
                 string message = hh.JieQu(r, A001.a002.A("360"), A001.a002.A("370"));
                 label17.Text = IsSessionExpired(r) ? ra.ua.bJ() : message;
+                isEarlyExit = true;
             }
             return mTs;
         }
@@ -788,6 +789,7 @@ namespace 客户端
 
         private static void console(string v)
         {
+            WriteQueryLog(v);
         }
 
         /// <summary>

@@ -469,7 +469,7 @@ namespace 客户端
                     "8. 目标货币店铺代加工不可用(目前也没人用)（2026.7.18）",
                     "9. CIF:运费+1% / DDP:运费+商品利润率（2026.7.18）"
                 };
-                for (int i = 0; i < lines.Length; i++) tip.Cells[i + 1, 1].Value = lines[i];
+                for (int i = 0; i < lines.Length; i++) tip.Cells[i + 1, 2].Value = lines[i];
                 tip.Column(1).Width = 12;
                 tip.Column(2).Width = 100;
                 tip.Column(2).Style.WrapText = true;
