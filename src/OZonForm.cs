@@ -207,7 +207,7 @@ namespace 客户端
         {
             GC.Collect();
             string[] lines = File.ReadAllLines(path, Encoding.UTF8);
-            if (lines.Length == 1)
+            if (lines.Length == 1 && lines[0].TrimStart().StartsWith("["))
             {
                 return JsonConvert.DeserializeObject<List<XSp>>(lines[0]);
             }
@@ -712,7 +712,7 @@ namespace 客户端
                 String savepath = "";
                 while (true)
                 {
-                     savepath = AppPaths.Root + FileCatalog.ExcelSubmitDir + DateTime.Now.ToString("yyyy-MM-dd") + mlmc + i.ToString() + "\\" + "OZON电脑端-属性表.xlsx";
+                     savepath = AppPaths.Root + FileCatalog.ExcelSubmitDir + DateTime.Now.ToString("yyyy-MM-dd") + mlmc + i.ToString() + "_0" + "\\" + "OZON电脑端-属性表.xlsx";
                     if (File.Exists(savepath) == false)
                     {
                         break;
@@ -722,7 +722,7 @@ namespace 客户端
                         i++;
                     }
                 }
-                // Only the un-suffixed name was probed. Each group p goes to a folder named i_p,
+                // The probe checks group 0's folder. Each group p goes to a folder named i_p,
                 // starting at _0.
                 List<List<XSp>> splitGroups = spulist.SplitIntoGroups(spulimit);
                 for (int p = 0; p < splitGroups.Count; p++)
@@ -872,9 +872,9 @@ namespace 客户端
                                             //使用标准费用计算
                                             double toOZONval1 = ((cm.price + (cm.zl * 1000) * flcs.标准每克运费 + flcs.标准挂号费) / (1 - flcs.利润率) / (1 - flcs.推广占比 - flcs.佣金 - flcs.货损率) + flcs.杂项) / (1 - flcs.活动折扣);
 
-                                            // With the numbers above, 99.88 × 0.4 = 39.95. If 成交标准
-                                            // is 50, the economy price is kept.
-                                            if (toOZON * flcs.活动折扣 < flcs.成交标准) { price = toOZON; }
+                                            // With the numbers above, 99.88 × 0.6 = 59.93. If 成交标准
+                                            // is 60, the economy price is kept.
+                                            if (toOZON * (1 - flcs.活动折扣) < flcs.成交标准) { price = toOZON; }
                                             else { price = toOZONval1; }
                                             break;
                                         case 2:  //使用运营人员设定的运费计算价格
@@ -923,7 +923,7 @@ namespace 客户端
                                             }
                                             else if (colName == "卖家sku编码 (Offer ID)（必填）")
                                             {
-                                                worksheet.Cell(i, pos).Value = price;
+                                                worksheet.Cell(i, pos).Value = skxx.skumc;
                                             }
                                             else if (colName == "图片（Primary image）（主图）（必填）")
                                             {
@@ -951,7 +951,7 @@ namespace 客户端
                                             }
                                             else if (colName == "商品数量*")
                                             {
-                                                worksheet.Cell(i, pos).Value = picUrl;
+                                                worksheet.Cell(i, pos).Value = cm.kcs;
                                             }
                                             else if (colName == "产品型号")
                                             {
@@ -990,9 +990,8 @@ namespace 客户端
                                             {
                                                 String a1 = wdxx.dbzdlist[pos];
                                                 // Values in these columns must parse as integers. An
-                                                // empty value makes Convert.ToInt32 throw
-                                                // FormatException.
-                                                if (colName.IndexOf("是否") != -1)
+                                                // empty value is written as it is.
+                                                if (colName.IndexOf("是否") != -1 && wdxx.dbzdlist[pos] != "")
                                                 {
                                                     worksheet.Cell(i, pos).Value = Convert.ToInt32(wdxx.dbzdlist[pos]);
                                                 }

@@ -65,7 +65,7 @@ namespace 客户端
                 {
                     string zjyt = ra.ua.G();
                     zwbt = ra.ua.G();
-                    tm = "款型标题生成器（下单设置~可转相似词）、精准大词+品牌+热搜词+属性词。使用说明";
+                    tm = ra.ua.G();
                     int bti = rd.Next(0, btlist.Count);
                     string bt = btlist[bti];
                     HashSet<string> qcsc = new HashSet<string>();
@@ -103,9 +103,12 @@ namespace 客户端
                     {
                         mscchx = msclist[0];
                         // Next's upper bound is exclusive, so this is 1 or 2. Entry 0 always
-                        // leads, followed by entry 1 or entry 2.
-                        int tczs = rd.Next(1, 3);
-                        mscchx = mscchx + " " + msclist[tczs];
+                        // leads, followed by entry 1 or entry 2 where the list has them.
+                        if (msclist.Count > 1)
+                        {
+                            int tczs = rd.Next(1, Math.Min(3, msclist.Count));
+                            mscchx = mscchx + " " + msclist[tczs];
+                        }
                     }
                     string hzci = ra.ua.G();
                     if (qz.Length > 0)
@@ -233,7 +236,7 @@ namespace 客户端
                         }
                     }
                 }
-                while (tm.Length < 50 || tm.Length > 180);
+                while (tm.Length < Math.Min(50, zszs) || tm.Length > 180);
             }
             catch (Exception ee)
             {
@@ -272,9 +275,9 @@ namespace 客户端
                     HashSet<string> qcsc = new HashSet<string>();
                     foreach (char pyk in bt)
                     {
-                        // Zero-width spaces in a template are skipped rather than looked up as a
-                        // field.
-                        if (pyk.ToString() != ra.ua.G() && pyk != '\u200B')
+                        // Zero-width spaces in a template, and letters that name no field (the
+                        // kept lines' \k marker), are skipped rather than looked up as a field.
+                        if (pyk.ToString() != ra.ua.G() && pyk != '\u200B' && btwbzdlist.ContainsKey(pyk.ToString()))
                         {
                             int qjxs = 0;
                             while (true)
@@ -322,8 +325,11 @@ namespace 客户端
                     if (msclist.Count > 0)
                     {
                         btqz = msclist[0];
-                        int tczs = rd.Next(1, 3);
-                        btqz = btqz + " " + msclist[tczs];
+                        if (msclist.Count > 1)
+                        {
+                            int tczs = rd.Next(1, Math.Min(3, msclist.Count));
+                            btqz = btqz + " " + msclist[tczs];
+                        }
                     }
                     // Parts are joined with single spaces even when a part is empty.
                     tm = qz + " " + tcci + " " + btqz + " " + tm;
@@ -377,10 +383,12 @@ namespace 客户端
             int bti = rd.Next(0, btlist.Count);
             string bt = btlist[bti];
             HashSet<string> qcsc = new HashSet<string>();
+            int qcsl;
             try
             {
                 do
                 {
+                    qcsl = qcsc.Count;
                     foreach (char pyk in bt)
                     {
                         // Shuffles the field's words and takes the first one not yet used. If
@@ -397,14 +405,14 @@ namespace 客户端
                         }
                         // Stops as soon as mscsl distinct words have been collected. If the
                         // template ends first, the do-while runs through the template again,
-                        // keeping the words already chosen.
+                        // keeping the words already chosen, until a pass adds no new word.
                         if (qcsc.Count >= mscsl)
                         {
                             break;
                         }
                     }
 
-                } while (qcsc.Count < mscsl);
+                } while (qcsc.Count < mscsl && qcsc.Count > qcsl);
             }
             catch (Exception ee)
             {
@@ -434,10 +442,12 @@ namespace 客户端
             int bti = rd.Next(0, btlist.Count);
             string bt = btlist[bti];
             HashSet<string> qcsc = new HashSet<string>();
+            int qcsl;
             try
             {
                 do
                 {
+                    qcsl = qcsc.Count;
                     foreach (char pyk in bt)
                     {
                         List<string> btcic = btwbzdlist[pyk.ToString()].OrderBy(d => Guid.NewGuid().GetHashCode()).ToList();
@@ -456,7 +466,7 @@ namespace 客户端
                         }
                     }
 
-                } while (qcsc.Count < mscsl);
+                } while (qcsc.Count < mscsl && qcsc.Count > qcsl);
             }
             catch (Exception ee)
             {
@@ -493,10 +503,12 @@ namespace 客户端
             int bti = rd.Next(0, btlist.Count);
             string bt = btlist[bti];
             HashSet<string> qcsc = new HashSet<string>();
+            int qcsl;
             try
             {
                 do
                 {
+                    qcsl = qcsc.Count;
                     foreach (char pyk in bt)
                     {
                         List<string> btcic = btwbzdlist[pyk.ToString()].OrderBy(d => Guid.NewGuid().GetHashCode()).ToList();
@@ -515,7 +527,7 @@ namespace 客户端
                         }
                     }
 
-                } while (qcsc.Count < mscsl);
+                } while (qcsc.Count < mscsl && qcsc.Count > qcsl);
             }
             catch (Exception ee)
             {
@@ -543,10 +555,12 @@ namespace 客户端
             int bti = rd.Next(0, btlist.Count);
             string bt = btlist[bti];
             HashSet<string> qcsc = new HashSet<string>();
+            int qcsl;
             try
             {
                 do
                 {
+                    qcsl = qcsc.Count;
                     foreach (char pyk in bt)
                     {
                         List<string> btcic = btwbzdlist[pyk.ToString()].OrderBy(d => Guid.NewGuid().GetHashCode()).ToList();
@@ -565,7 +579,7 @@ namespace 客户端
                         }
                     }
 
-                } while (qcsc.Count < mscsl);
+                } while (qcsc.Count < mscsl && qcsc.Count > qcsl);
             }
             catch (Exception ee)
             {
