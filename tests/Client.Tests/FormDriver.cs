@@ -24,9 +24,9 @@ namespace Client.Tests
             return () => { foreach (var o in old) if (o.Value == null) File.Delete(o.Key); else File.WriteAllBytes(o.Key, o.Value); };
         }
 
-        /// <summary>Runs act while a timer answers each modal window once: message boxes get their first button (OK or Yes)
-        /// and their text is returned; other dialogs go to handle.</summary>
-        internal static List<string> WithDialogs(Action act, Action<Form> handle = null)
+        /// <summary>Runs act while a timer answers each modal window once: message boxes get their first button (OK or Yes),
+        /// or with cancel their last, and their text is returned; other dialogs go to handle.</summary>
+        internal static List<string> WithDialogs(Action act, Action<Form> handle = null, bool cancel = false)
         {
             var texts = new List<string>();
             var seen = new HashSet<Form>();
@@ -39,7 +39,8 @@ namespace Client.Tests
                     FieldInfo msg = f.GetType().GetField("msgbox_text", Any);
                     if (msg == null) { handle?.Invoke(f); continue; }
                     texts.Add((string)msg.GetValue(f));
-                    Button b = f.Controls.OfType<Button>().OrderBy(x => x.TabIndex).FirstOrDefault();   // OK or Yes
+                    var buttons = f.Controls.OfType<Button>().OrderBy(x => x.TabIndex);
+                    Button b = cancel ? buttons.LastOrDefault() : buttons.FirstOrDefault();   // OK or Yes; Cancel
                     if (b != null) b.PerformClick(); else f.Close();
                 }
             };

@@ -112,19 +112,10 @@ namespace Client.Tests
         public void VideoLibrary_CancelInTheClosePromptKeepsTheFormOpen()
         {
             using (var form = new VideoForm())
-            using (var t = new Timer { Interval = 100 })
             {
                 form.Show();
                 Set(form, "dirty", true);
-                t.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                        if (f.Modal && f.Visible && f.GetType().GetField("msgbox_text", Any) != null)
-                            f.Controls.OfType<Button>().OrderBy(b => b.TabIndex).Last().PerformClick();   // Yes, No, Cancel
-                };
-                t.Start();
-                form.Close();
-                t.Stop();
+                Assert.Single(WithDialogs(() => form.Close(), cancel: true));   // Yes, No, Cancel
                 Assert.False(form.IsDisposed);
                 Assert.True(form.Visible);
                 Set(form, "dirty", false);
