@@ -11,11 +11,11 @@ namespace Client.Tests
     internal static class FormDriver
     {
         internal const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-        internal static object Get(object o, string n) => o.GetType().GetField(n, Any).GetValue(o);
-        internal static void Set(object o, string n, object v) => o.GetType().GetField(n, Any).SetValue(o, v);
-        internal static object Call(object o, string n, params object[] a) => o.GetType().GetMethod(n, Any).Invoke(o, a);
-        internal static void Click(object o, string n) => Call(o, n, null, EventArgs.Empty);
-        internal static T C<T>(object o, string n) where T : class => Get(o, n) as T;
+        internal static object Get(object target, string name) => target.GetType().GetField(name, Any).GetValue(target);
+        internal static void Set(object target, string name, object value) => target.GetType().GetField(name, Any).SetValue(target, value);
+        internal static object Call(object target, string name, params object[] args) => target.GetType().GetMethod(name, Any).Invoke(target, args);
+        internal static void Click(object target, string name) => Call(target, name, null, EventArgs.Empty);
+        internal static T Field<T>(object target, string name) where T : class => Get(target, name) as T;
 
         /// <summary>Keeps the files' contents; the returned action puts them back, deleting those that were not there.</summary>
         internal static Action Keep(params string[] files)

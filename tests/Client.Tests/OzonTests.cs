@@ -98,17 +98,17 @@ namespace Client.Tests
         // Loads the goods tree, checks every node, picks the template and the freight way.
         static void Check(OZonForm f, string name, int fslx)
         {
-            Choose(C<ComboBox>(f, "comboBox1"), "服装");
+            Choose(Field<ComboBox>(f, "comboBox1"), "服装");
             Click(f, "button5_Click");
-            TreeNode top = C<TreeView>(f, "treeView1").Nodes[0];
+            TreeNode top = Field<TreeView>(f, "treeView1").Nodes[0];
             top.Checked = top.Nodes[0].Checked = true;
             foreach (TreeNode file in top.Nodes[0].Nodes)
             {
                 file.Checked = true;
                 foreach (TreeNode spu in file.Nodes) spu.Checked = true;
             }
-            Choose(C<ComboBox>(f, "comboBox5"), name);
-            C<ComboBox>(f, "comboBox2").SelectedIndex = fslx;
+            Choose(Field<ComboBox>(f, "comboBox5"), name);
+            Field<ComboBox>(f, "comboBox2").SelectedIndex = fslx;
         }
 
         [Fact]
@@ -121,14 +121,14 @@ namespace Client.Tests
                 using (OZonForm f = Open())
                 {
                     f.Show();   // Form1_Load lists the template folders
-                    Choose(C<ComboBox>(f, "comboBox5"), name);
+                    Choose(Field<ComboBox>(f, "comboBox5"), name);
                     var ozon = (OZON)Get(f, "ozon");
                     Assert.Equal(new[] { "红色\tred\\k", "蓝色\tblue\\k" }, ozon.sbt.Btwbzdlist["A"]);
                     Assert.Equal(2, ozon.sbt.slzdlist["B"]);
                     Assert.Equal(new[] { "夏季->" }, ozon.btqzlist);
                     Assert.Equal("<div><posturl>accessories", ozon.fnr);
                     Assert.Equal("https://v.example/1.mp4", ozon.spurl);
-                    Assert.Equal("演示.mp4", C<Label>(f, "label13").Text);
+                    Assert.Equal("演示.mp4", Field<Label>(f, "label13").Text);
                 }
             }
             finally
@@ -207,7 +207,7 @@ namespace Client.Tests
                     File.WriteAllLines(Freight, lines);
                     f.Show();
                     Check(f, name, 1);   // the formula
-                    C<NumericUpDown>(f, "numericUpDown1").Value = 1;
+                    Field<NumericUpDown>(f, "numericUpDown1").Value = 1;
                     Assert.Empty(WithDialogs(() => Click(f, "button2_Click")));
                     Assert.Empty(WithDialogs(() => Click(f, "button2_Click")));
                 }

@@ -17,7 +17,7 @@ namespace Client.Tests
                 Assert.Equal(new[] { A.F.A(288) }, Refusal(f, "demo123", "x", ""));
                 Assert.Equal(new[] { A.F.A(310) }, Refusal(f, "demo123", "abcdef", "y"));
                 Assert.Equal(new[] { A.F.A(336) }, Refusal(f, "demo123", "abcdef", "abcdeg"));
-                Assert.Equal(A.F.A(630), C<Label>(f, "resultLabel").Text);   // nothing was sent
+                Assert.Equal(A.F.A(630), Field<Label>(f, "resultLabel").Text);   // nothing was sent
             }
         }
 
@@ -26,14 +26,14 @@ namespace Client.Tests
         {
             using (var f = new ChangePassForm())
                 foreach (string box in new[] { "oldPassBox", "newPassBox", "confirmPassBox" })
-                    Assert.True(C<TextBox>(f, box).UseSystemPasswordChar, box);
+                    Assert.True(Field<TextBox>(f, box).UseSystemPasswordChar, box);
         }
 
         static System.Collections.Generic.List<string> Refusal(ChangePassForm f, string oldPass, string newPass, string confirm)
         {
-            C<TextBox>(f, "oldPassBox").Text = oldPass;
-            C<TextBox>(f, "newPassBox").Text = newPass;
-            C<TextBox>(f, "confirmPassBox").Text = confirm;
+            Field<TextBox>(f, "oldPassBox").Text = oldPass;
+            Field<TextBox>(f, "newPassBox").Text = newPass;
+            Field<TextBox>(f, "confirmPassBox").Text = confirm;
             return WithDialogs(() => Click(f, "ConfirmButton_Click"));
         }
     }

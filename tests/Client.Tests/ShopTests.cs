@@ -89,9 +89,9 @@ namespace Client.Tests
                 using (var form = new DPXXForm { dp = dp })
                 {
                     form.Show();
-                    ComboBox[] lists = new[] { "comboBox2", "comboBox3", "comboBox4", "comboBox5" }.Select(n => FormDriver.C<ComboBox>(form, n)).ToArray();
+                    ComboBox[] lists = new[] { "comboBox2", "comboBox3", "comboBox4", "comboBox5" }.Select(n => FormDriver.Field<ComboBox>(form, n)).ToArray();
                     Assert.All(lists, c => Assert.Equal(1, c.SelectedIndex));
-                    FormDriver.C<ComboBox>(form, "comboBox1").SelectedIndex = 2;
+                    FormDriver.Field<ComboBox>(form, "comboBox1").SelectedIndex = 2;
                     Assert.All(lists, c => Assert.Equal("", c.Text + string.Concat(c.Items.Cast<object>())));
                     form.Close();
                 }

@@ -90,19 +90,19 @@ namespace Client.Tests
             using (var f = new LoginForm())
             {
                 f.Show();
-                C<TextBox>(f, "zhBox").Text = "demo";
-                C<TextBox>(f, "passBox").Text = "wrong-pass";
-                C<CheckBox>(f, "rememberBox").Checked = false;
+                Field<TextBox>(f, "zhBox").Text = "demo";
+                Field<TextBox>(f, "passBox").Text = "wrong-pass";
+                Field<CheckBox>(f, "rememberBox").Checked = false;
                 Assert.Equal(new[] { "密码错误" }, WithDialogs(() => Click(f, "LoginButton_Click")));
                 Assert.True(f.Visible);
                 Assert.Empty(Application.OpenForms.OfType<MainForm>());
 
-                C<TextBox>(f, "passBox").Text = "demo123";
+                Field<TextBox>(f, "passBox").Text = "demo123";
                 WithDialogs(() => Click(f, "LoginButton_Click"));
                 Assert.False(f.Visible);
                 Assert.Equal(1, AppApi.CurUid);
                 MainForm main = Application.OpenForms.OfType<MainForm>().Single();
-                Assert.Equal("试用版", C<ToolStripStatusLabel>(main, "toolStripStatusLabel5").Text);
+                Assert.Equal("试用版", Field<ToolStripStatusLabel>(main, "toolStripStatusLabel5").Text);
                 main.Hide();   // closing it ends the process
             }
         }

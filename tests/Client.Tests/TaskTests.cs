@@ -36,22 +36,22 @@ namespace Client.Tests
                 using (var form = new RWForm(u))
                 {
                     form.Show();   // runs RWForm_Load
-                    C<ComboBox>(form, "cbbZdm").SelectedIndex = 1;
-                    C<ComboBox>(form, "cbbFblx").SelectedIndex = 1;
-                    C<ComboBox>(form, "cbbSource").Text = "24";   // typed over the selected entry, as on Windows
-                    C<TextBox>(form, "textBox2").Text = "0";   // the prompt asks for 0 when the rate does not change
-                    C<ComboBox>(form, "cbbZd").SelectedIndex = 1;
-                    C<ComboBox>(form, "cbbStoreType").SelectedIndex = 1;   // 服装: the two clothing shops
-                    ListView shops = C<ListView>(form, "listView1");
+                    Field<ComboBox>(form, "cbbZdm").SelectedIndex = 1;
+                    Field<ComboBox>(form, "cbbFblx").SelectedIndex = 1;
+                    Field<ComboBox>(form, "cbbSource").Text = "24";   // typed over the selected entry, as on Windows
+                    Field<TextBox>(form, "textBox2").Text = "0";   // the prompt asks for 0 when the rate does not change
+                    Field<ComboBox>(form, "cbbZd").SelectedIndex = 1;
+                    Field<ComboBox>(form, "cbbStoreType").SelectedIndex = 1;   // 服装: the two clothing shops
+                    ListView shops = Field<ListView>(form, "listView1");
                     Assert.Equal(2, shops.Items.Count);
                     Click(form, "button21_Click");
-                    ComboBox cat = C<ComboBox>(form, "cbbTaskCategory");
+                    ComboBox cat = Field<ComboBox>(form, "cbbTaskCategory");
                     cat.SelectedIndex = cat.Items.IndexOf("服装");
                     Click(form, "button80_Click");
-                    TreeNode top = C<TreeView>(form, "dZEleParameterTree").Nodes[0];
+                    TreeNode top = Field<TreeView>(form, "dZEleParameterTree").Nodes[0];
                     foreach (TreeNode n in new[] { top }.Concat(Flat(top))) n.Checked = true;
 
-                    ListView rows = C<ListView>(form, "listView5");
+                    ListView rows = Field<ListView>(form, "listView5");
                     WithDialogs(() => Click(form, "button17_Click"));
                     // 7 strategies at 5 per task: 5 to the first shop, 2 to the second
                     Assert.Equal(new[] { "5", "2" }, rows.Items.Cast<ListViewItem>().Select(r => r.SubItems[4].Text));
@@ -91,14 +91,14 @@ namespace Client.Tests
             {
                 using (var form = new VideoForm())
                 {
-                    var list = C<System.Collections.Generic.List<Video>>(form, "videos");
+                    var list = Field<System.Collections.Generic.List<Video>>(form, "videos");
                     list.Clear();
                     list.Add(video);
                     Assert.True((bool)form.GetType().GetMethod("Save_", Any).Invoke(form, new object[] { false }));
                 }
                 using (var form = new VideoForm())
                 {
-                    ListViewItem item = C<ListView>(form, "lvVideo").Items.Cast<ListViewItem>().Single();
+                    ListViewItem item = Field<ListView>(form, "lvVideo").Items.Cast<ListViewItem>().Single();
                     Assert.Equal(new[] { video.name, "v9", "http://v/9" }, item.SubItems.Cast<ListViewItem.ListViewSubItem>().Take(3).Select(s => s.Text));
                 }
             }

@@ -27,10 +27,10 @@ namespace Client.Tests
         static LMForm Open(LMInfo t)
         {
             var f = new LMForm();
-            C<ComboBox>(f, "cbx_btqz").Items.Add(StringSource.G(19712));   // Load's "no prefix" entry
+            Field<ComboBox>(f, "cbx_btqz").Items.Add(StringSource.G(19712));   // Load's "no prefix" entry
             ((List<LMInfo>)Get(f, "TFFALIST")).Add(t);
             Call(f, "BindTableTFFA");
-            ListView list = C<ListView>(f, "dg_TFFALIST");
+            ListView list = Field<ListView>(f, "dg_TFFALIST");
             IntPtr h = list.Handle;   // selection needs the list's window
             list.Items[0].Selected = true;
             Click(f, "menu_edit_Click");
@@ -41,21 +41,21 @@ namespace Client.Tests
         public void SaveOpenDelete_RefusesShortNameAndRoundTripsTheFile()
         {
             LMForm f = Open(Template("连衣裙"));       // saved without gg: opens with no spec rows
-            Assert.Equal("连衣裙" + StringSource.G(19778) + "12345", C<ListView>(f, "dg_TFFALIST").Items[0].SubItems[1].Text);
-            Assert.Empty(C<ListView>(f, "dg_AttrSizeGrpList").Items);
-            C<ComboBox>(f, "cbx_bzlx").SelectedIndex = 1;
-            C<ComboBox>(f, "cbx_bzxz").SelectedIndex = 1;
-            C<ComboBox>(f, "cbx_PARENTTPSC").SelectedIndex = 1;
-            C<TextBox>(f, "txt_cat_name").Text = "裙";
+            Assert.Equal("连衣裙" + StringSource.G(19778) + "12345", Field<ListView>(f, "dg_TFFALIST").Items[0].SubItems[1].Text);
+            Assert.Empty(Field<ListView>(f, "dg_AttrSizeGrpList").Items);
+            Field<ComboBox>(f, "cbx_bzlx").SelectedIndex = 1;
+            Field<ComboBox>(f, "cbx_bzxz").SelectedIndex = 1;
+            Field<ComboBox>(f, "cbx_PARENTTPSC").SelectedIndex = 1;
+            Field<TextBox>(f, "txt_cat_name").Text = "裙";
             Assert.Equal(new[] { StringSource.G(22428) }, WithDialogs(() => Click(f, "btn_save_Click")));
 
-            C<TextBox>(f, "txt_cat_name").Text = "长裙";
+            Field<TextBox>(f, "txt_cat_name").Text = "长裙";
             string file = AppPaths.Root + ra.ua.FG() + "长裙" + StringSource.G(22670) + "12345" + StringSource.G(22722);
             WithDialogs(() => Record.Exception(() => Click(f, "btn_save_Click")));   // the reload after it reads a hidden folder
             LMInfo saved = JsonConvert.DeserializeObject<LMInfo>(File.ReadAllText(file));
             LMForm g = Open(saved);
-            Assert.Equal("长裙", C<TextBox>(g, "txt_cat_name").Text);
-            Assert.Equal("7", C<ListView>(g, "dg_AttrList").Items[0].SubItems[1].Text);
+            Assert.Equal("长裙", Field<TextBox>(g, "txt_cat_name").Text);
+            Assert.Equal("7", Field<ListView>(g, "dg_AttrList").Items[0].SubItems[1].Text);
 
             WithDialogs(() => Record.Exception(() => Click(g, "menu_delete_Click")));
             Assert.False(File.Exists(file));
@@ -68,13 +68,13 @@ namespace Client.Tests
             var bad = new DPinfo { dpname = "A", dxmzh = "nobody", dxmpass = "x" };
             var good = new DPinfo { dpname = "B", dxmzh = "dxm_demo", dxmpass = "dxm123" };
             Set(f, "DPLIST", new List<DPinfo> { bad, good });
-            ComboBox shops = C<ComboBox>(f, "cbx_W_DianPuCN");
+            ComboBox shops = Field<ComboBox>(f, "cbx_W_DianPuCN");
             shops.Items.AddRange(new object[] { "A", "B" });
             shops.SelectedIndex = 1;
             Call(f, "SwitchEditPanel", StringSource.G(21870));   // the value editor must leave the shop combo alone
             Call(f, "RegisterThread", (object)null);
             Assert.Same(good, ((DLXX)Get(f, "CLIENT_DLXX")).dp);
-            Assert.Equal(new DLXX { dp = good }.Login(), C<Label>(f, "lbl_LoginStatus").Text);
+            Assert.Equal(new DLXX { dp = good }.Login(), Field<Label>(f, "lbl_LoginStatus").Text);
         }
 
         [Fact]
@@ -84,28 +84,28 @@ namespace Client.Tests
             var dl = new DLXX { dp = new DPinfo { dxmzh = "dxm_demo", dxmpass = "dxm123" } };
             dl.Login();
             Set(f, "CLIENT_DLXX", dl);
-            C<Button>(f, "btn_register").Text = StringSource.G(20398);   // the logged-in state the button checks
+            Field<Button>(f, "btn_register").Text = StringSource.G(20398);   // the logged-in state the button checks
             WithDialogs(() => Click(f, "btn_search_Click"), d =>
             {
-                C<TextBox>(d, "txt_keyword").Text = "卫衣";
+                Field<TextBox>(d, "txt_keyword").Text = "卫衣";
                 Click(d, "btn_search_Click");
-                C<ListView>(d, "lv_lm").Items[0].Selected = true;
+                Field<ListView>(d, "lv_lm").Items[0].Selected = true;
                 Click(d, "btn_pick_Click");
             });
-            Assert.Equal("30003", C<TextBox>(f, "txt_cat_id").Text);
-            Assert.Equal("男装/卫衣", C<TextBox>(f, "txt_cat_name").Text);
+            Assert.Equal("30003", Field<TextBox>(f, "txt_cat_id").Text);
+            Assert.Equal("男装/卫衣", Field<TextBox>(f, "txt_cat_name").Text);
         }
 
         [Fact]
         public void FetchAttributes_RefusesNoLoginAndShortIdAndReportsAFailedRequest()
         {
             var f = new LMForm();
-            C<TextBox>(f, "txt_cat_id").Text = "12345";
+            Field<TextBox>(f, "txt_cat_id").Text = "12345";
             Assert.Equal(new[] { StringSource.G(20410) }, WithDialogs(() => Click(f, "btn_classAttrList_Click")));   // no shop logged in yet
             Set(f, "CLIENT_DLXX", new DLXX { dp = new DPinfo { dpid = "880001" } });
-            C<TextBox>(f, "txt_cat_id").Text = "12";
+            Field<TextBox>(f, "txt_cat_id").Text = "12";
             Assert.Equal(new[] { StringSource.G(20770) }, WithDialogs(() => Click(f, "btn_classAttrList_Click")));
-            C<TextBox>(f, "txt_cat_id").Text = "12345";
+            Field<TextBox>(f, "txt_cat_id").Text = "12345";
             List<string> shown = WithDialogs(() => Click(f, "btn_classAttrList_Click"));
             Assert.StartsWith(StringSource.G(21316), Assert.Single(shown));
         }
@@ -116,13 +116,13 @@ namespace Client.Tests
             var b = new BtEditForm();
             string name = "p" + Guid.NewGuid().ToString("N").Substring(0, 6);
             string file = Path.Combine((string)Get(b, "templateFolder"), name + ra.ua.aj());
-            C<TextBox>(b, "newNameBox").Text = name;
+            Field<TextBox>(b, "newNameBox").Text = name;
             WithDialogs(() => Click(b, "CreateButton_Click"));
             Assert.True(File.Exists(file));
             Assert.Equal(new[] { ra.ua.aL() + name }, WithDialogs(() => Click(b, "CreateButton_Click")));
 
             File.WriteAllText(file, "前缀");
-            ListBox list = C<ListBox>(b, "templateList");
+            ListBox list = Field<ListBox>(b, "templateList");
             list.Items.Add(name);
             using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
                 WithDialogs(() => list.SelectedItem = name);   // the read fails while the file is locked
@@ -173,7 +173,7 @@ namespace Client.Tests
                 clb.SetItemChecked(1, true);
                 all.OfType<Button>().First().PerformClick();
             });
-            ListViewItem row = C<ListView>(f, "dg_AttrList").Items[0];
+            ListViewItem row = Field<ListView>(f, "dg_AttrList").Items[0];
             Assert.True(row.Checked);
             Assert.Equal("S,M", row.SubItems[5].Text);
             Assert.Equal(new[] { "S", "M" }, shown);
@@ -195,7 +195,7 @@ namespace Client.Tests
             m[ra.ua.Ft()] = true;
             m[ra.ua.FU()] = "52";
             f.ApplyWebBridgeJson(data.ToString());
-            ListViewItem row = C<ListView>(f, "dg_AttrList").Items[0];
+            ListViewItem row = Field<ListView>(f, "dg_AttrList").Items[0];
             Assert.True(row.Checked);
             Assert.Equal("M" + StringSource.G(22232) + "52", row.SubItems[5].Text);
         }
