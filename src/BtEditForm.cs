@@ -110,7 +110,7 @@ namespace 客户端
 		{
 			// The current selection is captured before the list is cleared, so it can be
 			// reselected after reloading.
-			string text = templateList.Text;
+			string selected = templateList.Text;
 			templateList.BeginUpdate();
 			templateList.Items.Clear();
 			FileInfo[] files = new DirectoryInfo(templateFolder).GetFiles(ua.aJ());
@@ -122,9 +122,9 @@ namespace 客户端
 			// Keeps the old selection if that template still exists. Otherwise it picks the first
 			// entry, or -1 when the folder is empty. Changing the selection raises
 			// SelectedIndexChanged, which loads the file.
-			if (text != ua.G() && templateList.Items.Contains(text))
+			if (selected != ua.G() && templateList.Items.Contains(selected))
 			{
-				templateList.SelectedItem = text;
+				templateList.SelectedItem = selected;
 			}
 			else
 			{
@@ -134,9 +134,9 @@ namespace 客户端
 
 		private void TemplateList_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			string text = templateList.Text;
+			string templateName = templateList.Text;
 			// With no selection, the editor is emptied and locked.
-			if (text == ua.G())
+			if (templateName == ua.G())
 			{
 				contentBox.Text = ua.G();
 				contentBox.Enabled = false;
@@ -146,7 +146,7 @@ namespace 客户端
 			{
 				// On a read failure the editor is cleared and disabled, so it never shows another
 				// template's text.
-				contentBox.Text = File.ReadAllText(Path.Combine(templateFolder, text + ua.aj()), Encoding.UTF8);
+				contentBox.Text = File.ReadAllText(Path.Combine(templateFolder, templateName + ua.aj()), Encoding.UTF8);
 				contentBox.Enabled = true;
 			}
 			catch (Exception ex)
@@ -181,17 +181,17 @@ namespace 客户端
 		private void CreateButton_Click(object sender, EventArgs e)
 		{
 			// Trimmed before validation, so leading or trailing spaces never reach the file name.
-			string text = newNameBox.Text.Trim();
-			if (!IsValidName(text))
+			string templateName = newNameBox.Text.Trim();
+			if (!IsValidName(templateName))
 			{
 				MessageBox.Show(ua.ak());
 				return;
 			}
-			string path = Path.Combine(templateFolder, text + ua.aj());
+			string path = Path.Combine(templateFolder, templateName + ua.aj());
 			// An existing template is never overwritten by Create.
 			if (File.Exists(path))
 			{
-				MessageBox.Show(ua.aL() + text);
+				MessageBox.Show(ua.aL() + templateName);
 				return;
 			}
 			try
@@ -199,8 +199,8 @@ namespace 客户端
 				File.WriteAllText(path, ua.G(), Encoding.UTF8);
 				// Refresh before selecting, so the new entry exists in the list and gets loaded.
 				RefreshList();
-				templateList.SelectedItem = text;
-				MessageBox.Show(ua.al() + text + ua.aM());
+				templateList.SelectedItem = templateName;
+				MessageBox.Show(ua.al() + templateName + ua.aM());
 			}
 			catch (Exception ex)
 			{
@@ -210,9 +210,9 @@ namespace 客户端
 
 		private void SaveButton_Click(object sender, EventArgs e)
 		{
-			string text = templateList.Text;
+			string templateName = templateList.Text;
 			// A template whose read failed has a cleared, disabled editor, which is never saved.
-			if (text == ua.G() || !contentBox.Enabled)
+			if (templateName == ua.G() || !contentBox.Enabled)
 			{
 				MessageBox.Show(ua.aN());
 				return;
@@ -221,8 +221,8 @@ namespace 客户端
 			{
 				// Replaces the whole file with the editor text. Encoding.UTF8 writes a byte-order
 				// mark, which ReadAllText with UTF8 strips on load.
-				File.WriteAllText(Path.Combine(templateFolder, text + ua.aj()), contentBox.Text, Encoding.UTF8);
-				MessageBox.Show(ua.an() + text);
+				File.WriteAllText(Path.Combine(templateFolder, templateName + ua.aj()), contentBox.Text, Encoding.UTF8);
+				MessageBox.Show(ua.an() + templateName);
 			}
 			catch (Exception ex)
 			{
@@ -232,15 +232,15 @@ namespace 客户端
 
 		private void DeleteButton_Click(object sender, EventArgs e)
 		{
-			string text = templateList.Text;
-			if (text == ua.G())
+			string templateName = templateList.Text;
+			if (templateName == ua.G())
 			{
 				MessageBox.Show(ua.aN());
 			}
 			else
 			{
 				// Only an explicit Yes proceeds.
-				if (MessageBox.Show(ua.ao() + text + ua.aP(), ua.ap(), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) != DialogResult.Yes)
+				if (MessageBox.Show(ua.ao() + templateName + ua.aP(), ua.ap(), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) != DialogResult.Yes)
 				{
 					return;
 				}
@@ -248,7 +248,7 @@ namespace 客户端
 				{
 					// File.Delete does not throw when the file is already gone. The editor is
 					// cleared before the refresh picks a new selection.
-					File.Delete(Path.Combine(templateFolder, text + ua.aj()));
+					File.Delete(Path.Combine(templateFolder, templateName + ua.aj()));
 					contentBox.Text = ua.G();
 					contentBox.Enabled = false;
 					RefreshList();
