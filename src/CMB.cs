@@ -143,20 +143,20 @@ namespace 客户端
 			this.Cmgrplist = new List<CMSX>();
 			this.Cmsxlist = new List<CMSX>();
 			this.Cmindexlist = new List<CMSX>();
-			HttpHelper s = new HttpHelper();
+			HttpHelper http = new HttpHelper();
 			JObject json = JObject.Parse(jsnr);
-			this.catId = s.JieQu(jsnr, "cat_id\":", ",");
-			this.classId = s.JieQu(jsnr, "class_id\":\"", "\"");
+			this.catId = http.JieQu(jsnr, "cat_id\":", ",");
+			this.classId = http.JieQu(jsnr, "class_id\":\"", "\"");
 			_ = (JObject)json["data"];
 			// These JSON-path reads replace the values taken from the raw text above; a missing
 			// data or item node throws here.
 			this.catId = json["data"]["item"]["cat_id"].ToString();
 			this.classId = json["data"]["item"]["class_id"].ToString();
 			this.SizeGroupName = json["data"]["sizemap"]["size_group_name"].ToString();
-			s.JieQu(jsnr, "sizeMapData\": ", ",\"styleNo\"");
+			http.JieQu(jsnr, "sizeMapData\": ", ",\"styleNo\"");
 			string cmggs = json["data"]["sizemap"]["sizeMapData"]["sizeGroups"].ToString();
-			string cmszs = "[" + s.JieQu(cmggs, "sizeGroup\":[", "],\"version\"") + "]";
-			string cmmcs = "[" + s.JieQu(cmggs, "groupDims\":[", "]}],\"name\":") + "]";
+			string cmszs = "[" + http.JieQu(cmggs, "sizeGroup\":[", "],\"version\"") + "]";
+			string cmmcs = "[" + http.JieQu(cmggs, "groupDims\":[", "]}],\"name\":") + "]";
 			string cmgzs = json["data"]["sizemap"]["sizeOptions"]["sizeOptions"].ToString();
 			this.Cmgrplist = JsonConvert.DeserializeObject<List<CMSX>>(cmszs);
 			this.Cmsxlist = JsonConvert.DeserializeObject<List<CMSX>>(cmmcs);

@@ -43,11 +43,11 @@ namespace 客户端
         {
         }
 
-        public CMItem(string mc1, string mc2, string vl)
+        public CMItem(string enName, string cnName, string value)
         {
-            enmc = mc1;
-            cnmc = mc2;
-            values = vl;
+            enmc = enName;
+            cnmc = cnName;
+            values = value;
             GetZSNR();
         }
 
@@ -55,11 +55,11 @@ namespace 客户端
         /// Pre-cut text is used only for these two rows and only when the value is positive, so
         /// GetYCCK must run on cm first. Other rows get the inch form.
         /// </summary>
-        public CMItem(string mc1, string mc2, string vl, CMinfo cm)
+        public CMItem(string enName, string cnName, string value, CMinfo cm)
         {
-            enmc = mc1;
-            cnmc = mc2;
-            values = vl;
+            enmc = enName;
+            cnmc = cnName;
+            values = value;
             if (cnmc == "后计算中心距" && cm.ycc > 0)
             {
                 GetZSNR(cm.ycc);

@@ -184,29 +184,29 @@ namespace 客户端
         /// </summary>
         public string GetCMItemValue(string cnmc)
         {
-            string na = cnmc;
+            string storedName = cnmc;
 
             if (cnmc == "后中心距")
             {
-                na = "后计算中心距";
+                storedName = "后计算中心距";
             }
             else if (cnmc == "体重Kg")
             {
-                na = "体重";
+                storedName = "体重";
             }
 
-            string vlu = "";
+            string value = "";
 
             foreach (CMItem item in cmsxlist)
             {
-                if (item.cnmc == na)
+                if (item.cnmc == storedName)
                 {
-                    vlu = item.values;
+                    value = item.values;
                     break;
                 }
             }
 
-            return vlu;
+            return value;
         }
 
         /// <summary>
@@ -237,9 +237,9 @@ namespace 客户端
         {
             if (yccmmc != null && yccmmc.IndexOf("x") != -1 && yccmmc.IndexOf("*") != -1 && yccmmc.IndexOf("体重") == -1)
             {
-                string[] data = yccmmc.Replace("cm", "").Split('x', '*');
-                this.ycc = Convert.ToInt32(data[0]);
-                this.yck = Convert.ToInt32(data[1]);
+                string[] parts = yccmmc.Replace("cm", "").Split('x', '*');
+                this.ycc = Convert.ToInt32(parts[0]);
+                this.yck = Convert.ToInt32(parts[1]);
             }
 
         }
