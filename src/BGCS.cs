@@ -9,19 +9,19 @@ namespace 客户端
     /// </summary>
     public class BGCS
     {
-        private Dictionary<string, WDXX> WD;
-        private List<BGXX> BT;
+        private Dictionary<string, WDXX> _wdzdlist;
+        private List<BGXX> _btxxlist;
 
         public Dictionary<string, WDXX> wdzdlist
         {
-            get { return WD; }
-            set { WD = value; }
+            get { return _wdzdlist; }
+            set { _wdzdlist = value; }
         }
 
         public List<BGXX> btxxlist
         {
-            get { return BT; }
-            set { BT = value; }
+            get { return _btxxlist; }
+            set { _btxxlist = value; }
         }
 
         /// <summary>
@@ -31,11 +31,9 @@ namespace 客户端
         [MethodImpl(MethodImplOptions.NoInlining)]
         public BGCS()
         {
-            var wd = new Dictionary<string, WDXX>();
-            this.wdzdlist = wd;
+            this.wdzdlist = new Dictionary<string, WDXX>();
 
-            var bt = new List<BGXX>();
-            this.btxxlist = bt;
+            this.btxxlist = new List<BGXX>();
         }
     }
 

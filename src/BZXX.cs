@@ -86,16 +86,16 @@ namespace 客户端
 		public BZXX(string bzxznr, string bzlxnr, string tpurl)
 		{
 			global::A.e.A();
-			int b;
-			string text;
-			ParseIdAndName(bzxznr, out b, out text);
-			int b2;
-			string text2;
-			ParseIdAndName(bzlxnr, out b2, out text2);
-			bzxzid = b;
-			bzxzmc = text;
-			bzlxid = b2;
-			bzlxmc = text2;
+			int xzid;
+			string xzmc;
+			ParseIdAndName(bzxznr, out xzid, out xzmc);
+			int lxid;
+			string lxmc;
+			ParseIdAndName(bzlxnr, out lxid, out lxmc);
+			bzxzid = xzid;
+			bzxzmc = xzmc;
+			bzlxid = lxid;
+			bzlxmc = lxmc;
 			bztpurl = tpurl;
 		}
 
@@ -110,13 +110,13 @@ namespace 客户端
 			name = ua.G();
 			if (!string.IsNullOrEmpty(source))
 			{
-				string[] array = source.Split('-');
-				if (array.Length != 0)
+				string[] parts = source.Split('-');
+				if (parts.Length != 0)
 				{
-					if (int.TryParse(array[0].Trim(), out var result))
+					if (int.TryParse(parts[0].Trim(), out var parsedId))
 					{
-						id = result;
-						name = ((array.Length > 1) ? array[1].Trim() : ua.G());
+						id = parsedId;
+						name = ((parts.Length > 1) ? parts[1].Trim() : ua.G());
 					}
 					else
 					{
