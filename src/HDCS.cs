@@ -94,36 +94,36 @@ namespace 客户端
     /// </summary>
     public class HDJG
     {
-        private string Name;
-        private string Value;
-        private double CBprice;
-        private double Jkbprice;
+        private string _ccmc;
+        private string _ccbm;
+        private double _cbprice;
+        private double _ykjprice;
 
         public string ccmc
         {
-            get { return Name; }
-            set { Name = value; }
+            get { return _ccmc; }
+            set { _ccmc = value; }
 
         }
 
         public string ccbm
         {
-            get { return Value; }
-            set { Value = value; }
+            get { return _ccbm; }
+            set { _ccbm = value; }
 
         }
 
         public double cbprice
         {
-            get { return CBprice; }
-            set { CBprice = value; }
+            get { return _cbprice; }
+            set { _cbprice = value; }
 
         }
 
         public double ykjprice
         {
-            get { return Jkbprice; }
-            set { Jkbprice = value; }
+            get { return _ykjprice; }
+            set { _ykjprice = value; }
 
         }
 
