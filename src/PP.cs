@@ -39,9 +39,9 @@ namespace 客户端
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)] public PP(string[] arr) { A.e.A(); this.sfgx = false; this.dpid = arr[0]; this.ppmc = arr[1]; this.ppid = arr[2]; }
         /// <summary>
-        /// shopId goes to dpid, brandNameEn to ppmc and vid to ppid. dd must not be null.
+        /// shopId goes to dpid, brandNameEn to ppmc and vid to ppid. ppData must not be null.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)] public PP(PPData dd) { A.e.A(); this.sfgx = false; this.dpid = dd.shopId; this.ppmc = dd.brandNameEn; this.ppid = dd.vid; }
+        [MethodImpl(MethodImplOptions.NoInlining)] public PP(PPData ppData) { A.e.A(); this.sfgx = false; this.dpid = ppData.shopId; this.ppmc = ppData.brandNameEn; this.ppid = ppData.vid; }
         public bool sfgx { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
         public string dpid { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
         public string ppmc { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
