@@ -68,12 +68,12 @@ namespace 客户端
             name = wbpt.Name.Split('.')[0];
             string[] lines = File.ReadAllLines(wbpt.FullName, Encoding.UTF8);
             int lineIndex = 0;
-            foreach (string item in lines)
+            foreach (string line in lines)
             {
                 // Lines without this marker are skipped but still advance lineIndex.
-                if (item.IndexOf(global::A.F.A(6966)) != -1)
+                if (line.IndexOf(global::A.F.A(6966)) != -1)
                 {
-                    string[] parts = item.Split('|');
+                    string[] parts = line.Split('|');
                     string[] keys = parts[1].Split(' ');
                     // Only the first two lines of the file, counted before filtering, are treated
                     // this way. They list space-separated keys, so "A|x y" adds A under both "x"

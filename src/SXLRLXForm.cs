@@ -514,7 +514,7 @@ namespace 客户端
         /// </summary>
         private static string BuildSelected(SXItem item)
         {
-            string s = Tools.stringkj();
+            string joined = Tools.stringkj();
             foreach (var vl in item.Vllist)
             {
                 if (vl.Sfgx)
@@ -525,10 +525,10 @@ namespace 客户端
                         one = one + "=" + vl.NumberInputValue + "cm";
                     }
                     // The first chosen value starts the string, so there is no leading comma.
-                    s = s.Length == 0 ? one : s + "," + one;
+                    joined = joined.Length == 0 ? one : joined + "," + one;
                 }
             }
-            return s;
+            return joined;
         }
     }
 
