@@ -160,55 +160,55 @@ namespace 客户端 {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Double getCZF(Double zl) {
-            double num = 0;
+            double fee = 0;
             foreach (JGD itemJGD in Czjtxxlist) {
                 if (zl >= itemJGD.begdb && zl < itemJGD.enddb) {
                     czf = itemJGD.jg;
-                    num = czf;
+                    fee = czf;
                     break;
                 }
             }
-            return num;
+            return fee;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Double getXJF(Double zl) {
-            double num = 0;
+            double fee = 0;
             foreach (JGD itemJGD in Czjtxxlist) {
                 if (zl >= itemJGD.begdb && zl < itemJGD.enddb) {
                     // The xjf and phf lookups also overwrite czf with the value they find, so czf
                     // holds whichever lookup ran last.
                     czf = itemJGD.xjf;
-                    num = czf;
+                    fee = czf;
                     break;
                 }
             }
 
-            return num;
+            return fee;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Double getPHF(Double zl) {
-            double num = 0;
+            double fee = 0;
             foreach (JGD itemJGD in Czjtxxlist) {
                 if (zl >= itemJGD.begdb && zl < itemJGD.enddb) {
                     czf = itemJGD.phf;
-                    num = czf;
+                    fee = czf;
                     break;
                 }
             }
-            return num;
+            return fee;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Double getWCYF(Double zl) {
-            double num = 0;
+            double fee = 0;
             // This lookup uses Yf2jtxxlist, not Czjtxxlist, and stores the match in yf2.
             foreach (JGD itemJGD in Yf2jtxxlist) {
                 if (zl >= itemJGD.begdb && zl < itemJGD.enddb) {
                     yf2 = itemJGD.jg;
-                    num = yf2;
+                    fee = yf2;
                     break;
                 }
             }
-            return num;
+            return fee;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public double GetTCYF(double zl) {
