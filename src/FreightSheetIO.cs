@@ -58,17 +58,17 @@ namespace 客户端
                 {
                     if (package.Workbook.Worksheets.Count == 0) { result.Message = "Excel 文件中没有工作表"; return result; }
 
-                    ExcelWorksheet t1 = package.Workbook.Worksheets["经济款&标准款"];
-                    ExcelWorksheet t2 = package.Workbook.Worksheets["促销满减"];
+                    ExcelWorksheet jjSheet = package.Workbook.Worksheets["经济款&标准款"];
+                    ExcelWorksheet bzSheet = package.Workbook.Worksheets["促销满减"];
 
                     // The two-block path needs both named sheets. If only one is present, the
                     // whole file falls back to the single 7-column read.
-                    if (t1 != null && t2 != null)
+                    if (jjSheet != null && bzSheet != null)
                     {
                         string err;
-                        List<string[]> jj = ReadBlock(t1, 3, "经济款&标准款", out err);
+                        List<string[]> jj = ReadBlock(jjSheet, 3, "经济款&标准款", out err);
                         if (err != null) { result.Message = err; return result; }
-                        List<string[]> bz = ReadBlock(t2, 4, "促销满减", out err);
+                        List<string[]> bz = ReadBlock(bzSheet, 4, "促销满减", out err);
                         if (err != null) { result.Message = err; return result; }
 
                         int n = Math.Max(jj.Count, bz.Count);
@@ -102,8 +102,8 @@ namespace 客户端
                     // having no data.
                     if (lastRow < 2) { result.Message = "工作表没有数据"; return result; }
 
-                    List<string> lines2 = new List<string>();
-                    lines2.Add(string.Join(",", Headers));
+                    List<string> fallbackLines = new List<string>();
+                    fallbackLines.Add(string.Join(",", Headers));
                     for (int r = 2; r <= lastRow; r++)
                     {
                         string[] cells = new string[7];
@@ -122,13 +122,13 @@ namespace 客户端
                         // The first invalid cell aborts the whole import, and no partial lines are
                         // returned.
                         if (!ValidateNumericRow(cells, r, out err)) { result.Message = err; return result; }
-                        lines2.Add(string.Join(",", cells));
+                        fallbackLines.Add(string.Join(",", cells));
                     }
 
-                    if (lines2.Count < 2) { result.Message = "未读取到有效数据行"; return result; }
-                    result.Lines = lines2;
+                    if (fallbackLines.Count < 2) { result.Message = "未读取到有效数据行"; return result; }
+                    result.Lines = fallbackLines;
                     result.Ok = true;
-                    result.Message = "已读取 " + (lines2.Count - 1) + " 行";
+                    result.Message = "已读取 " + (fallbackLines.Count - 1) + " 行";
                     return result;
                 }
             }
@@ -227,18 +227,18 @@ namespace 客户端
                     // A plain comma split with no quoting, so a comma inside a value shifts the
                     // later columns. Short lines are padded with "".
                     string[] parts = line.Split(',');
-                    string[] a7 = new string[7];
+                    string[] cells = new string[7];
                     for (int i = 0; i < 7; i++)
                     {
-                        a7[i] = i < parts.Length ? parts[i].Trim() : "";
+                        cells[i] = i < parts.Length ? parts[i].Trim() : "";
                     }
                     // Each half goes to its own list independently. Line A with only columns 1-3
                     // and line B with only columns 4-7 land in row 1 of each sheet, and Read then
                     // merges them back into one line.
-                    bool hasJj = (a7[0] != "" || a7[1] != "" || a7[2] != "");
-                    bool hasBz = (a7[3] != "" || a7[4] != "" || a7[5] != "" || a7[6] != "");
-                    if (hasJj) jj.Add(new string[] { a7[0], a7[1], a7[2] });
-                    if (hasBz) bz.Add(new string[] { a7[3], a7[4], a7[5], a7[6] });
+                    bool hasJj = (cells[0] != "" || cells[1] != "" || cells[2] != "");
+                    bool hasBz = (cells[3] != "" || cells[4] != "" || cells[5] != "" || cells[6] != "");
+                    if (hasJj) jj.Add(new string[] { cells[0], cells[1], cells[2] });
+                    if (hasBz) bz.Add(new string[] { cells[3], cells[4], cells[5], cells[6] });
                 }
             }
 
