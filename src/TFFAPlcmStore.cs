@@ -93,8 +93,8 @@ namespace 客户端
             string temp = path + ".tmp";
             // The same filter as the local save applies, but the content is passed through
             // TFFASealed.SealToText, and no backup is taken.
-            string sens = TFFASealed.SealToText(JsonConvert.SerializeObject((prods ?? new List<TFFAPlcm>()).Where(p => p != null && p.St != 0).Select(r => r.Normalize()).ToList(), Formatting.None, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore }));
-            File.WriteAllText(temp, sens, new UTF8Encoding(false));
+            string sealedText = TFFASealed.SealToText(JsonConvert.SerializeObject((prods ?? new List<TFFAPlcm>()).Where(p => p != null && p.St != 0).Select(r => r.Normalize()).ToList(), Formatting.None, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore }));
+            File.WriteAllText(temp, sealedText, new UTF8Encoding(false));
             if (File.Exists(path)) File.Delete(path);
             File.Move(temp, path);
             return true;
@@ -165,8 +165,8 @@ namespace 客户端
                 {
                     // With no cached document, this reload also refreshes the cache, version and
                     // hash.
-                    old = LoadDoc(out var om);
-                    if (old == null) { msg = "保存失败：当前文档读取失败 " + om; return false; }
+                    old = LoadDoc(out var loadMsg);
+                    if (old == null) { msg = "保存失败：当前文档读取失败 " + loadMsg; return false; }
                 }
                 if (old.Count(p => p != null) > 0)
                 {
@@ -288,7 +288,7 @@ namespace 客户端
         {
             msg = "";
             if (m_http == null) { msg = "产品库：未连接服务器"; return null; }
-            var prods = LoadDoc(out var m); if (prods == null) { msg = "保存失败：" + m; return null; }
+            var prods = LoadDoc(out var loadMsg); if (prods == null) { msg = "保存失败：" + loadMsg; return null; }
             var incoming = (all ?? new List<TFFAPlcm>()).Where(p => p != null).ToList();
             int add = 0, upd = 0;
             // Counts only. The whole document is still replaced by the incoming list below.
@@ -309,14 +309,14 @@ namespace 客户端
         {
             // Returns -1 when there is no transport or the load fails. localOnly is always 0.
             localOnly = 0; if (m_http == null) return -1;
-            var prods = LoadDoc(out var m);
-            if (prods == null) { if (m.Length > 0) LastErrors.Add(m); return -1; }
+            var prods = LoadDoc(out var loadMsg);
+            if (prods == null) { if (loadMsg.Length > 0) LastErrors.Add(loadMsg); return -1; }
             return prods.Count(d => d.St == 1);
         }
         /// <summary>
         /// A reply without "ok" takes its value from "lianHe" when that is present. Unparseable or
         /// non-object replies give null.
         /// </summary>
-        private static JObject ParseResult(string resp) { if (string.IsNullOrWhiteSpace(resp)) return null; try { var o = JObject.Parse(resp); if (!o.ContainsKey("ok")) { var lu = o.Value<bool?>("lianHe"); if (lu.HasValue) o["ok"] = lu.Value; } return o; } catch { return null; } }
+        private static JObject ParseResult(string resp) { if (string.IsNullOrWhiteSpace(resp)) return null; try { var o = JObject.Parse(resp); if (!o.ContainsKey("ok")) { var lianHe = o.Value<bool?>("lianHe"); if (lianHe.HasValue) o["ok"] = lianHe.Value; } return o; } catch { return null; } }
     }
 }
