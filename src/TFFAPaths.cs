@@ -3,7 +3,6 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.IO;
-using 客户端;
 using System.Windows.Forms;
 
 namespace 客户端
@@ -378,14 +377,14 @@ namespace 客户端
         {
             get
             {
-                var o = new List<string>();
+                var codes = new List<string>();
                 // This yields distinct non-empty cmmc values in first-seen order, skipping null
                 // items.
                 foreach (var c in cmlist ?? new List<TFFACm>())
                 {
-                    if (c != null && !string.IsNullOrEmpty(c.cmmc) && !o.Contains(c.cmmc)) o.Add(c.cmmc);
+                    if (c != null && !string.IsNullOrEmpty(c.cmmc) && !codes.Contains(c.cmmc)) codes.Add(c.cmmc);
                 }
-                return o;
+                return codes;
             }
         }
         [JsonIgnore] public string Summary
@@ -442,30 +441,30 @@ namespace 客户端
         /// </summary>
         public List<string> Validate()
         {
-            var r = new List<string>();
-            if (string.IsNullOrWhiteSpace(cpmc)) r.Add("品牌(cpmc)不能为空");
-            if (cptpsl <= 0) r.Add("cptpsl 必须 >0 (每提对应件数)");
+            var messages = new List<string>();
+            if (string.IsNullOrWhiteSpace(cpmc)) messages.Add("品牌(cpmc)不能为空");
+            if (cptpsl <= 0) messages.Add("cptpsl 必须 >0 (每提对应件数)");
             if (cmlist != null)
             {
                 var seen = new HashSet<string>();
                 foreach (var cm in cmlist)
                 {
                     if (cm == null) continue;
-                    if (string.IsNullOrWhiteSpace(cm.cmmc)) r.Add("cmlist 含非 PLCM 形项(缺 cmmc)");
-                    else if (!seen.Add(cm.cmmc)) r.Add("cmlist 存在重复 cmmc=" + cm.cmmc + " (会被单次出库 400)");
+                    if (string.IsNullOrWhiteSpace(cm.cmmc)) messages.Add("cmlist 含非 PLCM 形项(缺 cmmc)");
+                    else if (!seen.Add(cm.cmmc)) messages.Add("cmlist 存在重复 cmmc=" + cm.cmmc + " (会被单次出库 400)");
                 }
             }
-            return r;
+            return messages;
         }
         public string ToJson()
         {
             // Null properties are left out. Extra entries are written as top-level properties.
-            var st = new JsonSerializerSettings
+            var settings = new JsonSerializerSettings
             {
                 NullValueHandling = NullValueHandling.Ignore,
                 DefaultValueHandling = DefaultValueHandling.Include
             };
-            return JsonConvert.SerializeObject(this, Formatting.Indented, st);
+            return JsonConvert.SerializeObject(this, Formatting.Indented, settings);
         }
         public static TFFAPlcm FromJson(string json)
         {
@@ -484,12 +483,12 @@ namespace 客户端
         public static List<TFFAPlcm> ListFromJson(string json, out List<string> errors)
         {
             errors = new List<string>();
-            var o = new List<TFFAPlcm>();
+            var list = new List<TFFAPlcm>();
             // Empty input gives an empty list with no errors.
-            if (string.IsNullOrWhiteSpace(json)) return o;
+            if (string.IsNullOrWhiteSpace(json)) return list;
             JArray arr;
             try { arr = JArray.Parse(json); }
-            catch (Exception ex) { errors.Add("JSON 解析失败: " + ex.Message); return o; }
+            catch (Exception ex) { errors.Add("JSON 解析失败: " + ex.Message); return list; }
             // Item numbers in the messages start at 1. A bad item is skipped while the good ones
             // are kept.
             int i = 0;
@@ -502,11 +501,11 @@ namespace 客户端
                     if (obj == null) { errors.Add("第" + i + "项不是对象"); continue; }
                     var p = obj.ToObject<TFFAPlcm>();
                     if (p == null) { errors.Add("第" + i + "项反序列化为空"); continue; }
-                    o.Add(p.Normalize());
+                    list.Add(p.Normalize());
                 }
                 catch (Exception ex) { errors.Add("第" + i + "项解析失败: " + ex.Message); }
             }
-            return o;
+            return list;
         }
         public TFFAPlcm Clone()
         {
