@@ -964,40 +964,39 @@ namespace 客户端
             return d != 0 ? d.ToString() : ra.ua.G();
         }
 
-        static int ToInt(string d)
+        static int ToInt(string text)
         {
-            int e;
+            int value;
             // Text that does not parse, "12.0" or a value beyond int range, becomes 0 without an
             // error.
-            if (!int.TryParse((d ?? ra.ua.G()).Trim(), out e)) {
+            if (!int.TryParse((text ?? ra.ua.G()).Trim(), out value)) {
                 return 0;
             }
-            return e;
+            return value;
         }
 
-        static double ToDouble(string d) {
-            double e;
+        static double ToDouble(string text) {
+            double value;
             // This uses the current culture, as NumText does, so a sheet reads back correctly
             // under the culture that wrote it.
-            if (!double.TryParse((d ?? ra.ua.G()).Trim(), out e)) {
+            if (!double.TryParse((text ?? ra.ua.G()).Trim(), out value)) {
                 return 0d;
             }
-            return e;
+            return value;
         }
 
-        public static string SafeName(string n) {
-            if (string.IsNullOrEmpty(n)) {
+        public static string SafeName(string name) {
+            if (string.IsNullOrEmpty(name)) {
                 return ra.ua.NT();
             }
-            System.Text.StringBuilder d = new System.Text.StringBuilder(n.Length);
-            string text = n;
-            for (int i = 0; i < text.Length; i++) {
-                char c = text[i];
+            System.Text.StringBuilder sb = new System.Text.StringBuilder(name.Length);
+            for (int i = 0; i < name.Length; i++) {
+                char c = name[i];
                 // Each invalid file-name character becomes '_', so the length is unchanged. A null
                 // or empty name gets a fixed fallback.
-                d.Append(Array.IndexOf<char>(Path.GetInvalidFileNameChars(), c) >= 0 ? '_' : c);
+                sb.Append(Array.IndexOf(Path.GetInvalidFileNameChars(), c) >= 0 ? '_' : c);
             }
-            return d.ToString();
+            return sb.ToString();
         }
     }
 }
