@@ -278,7 +278,7 @@ namespace 客户端
             order.AddRange(preferred.Where(i => i >= 0));
             // Only the first 19 columns can be filter columns. The preferred ones come first and
             // are not listed twice.
-            for (int i = 0; i < 19; i++)
+            for (int i = 0; i < TFFAPlcmIo.RequiredCols; i++)
                 if (!order.Contains(i)) order.Add(i);
             foreach (int i in order)
             {
@@ -443,7 +443,7 @@ namespace 客户端
                     float scale = g.DpiX / 96f;
                     // Widths are given at 96 DPI. For example, a width of 100 at 144 DPI becomes
                     // 150.
-                    w = (int)Math.Round((double)(col.Width * scale));
+                    w = (int)Math.Round(col.Width * scale);
                     // The width never drops below the field name on one line plus 18 px of
                     // padding.
                     int textW = TextRenderer.MeasureText(g, col.Name, hdrFontR, new Size(int.MaxValue, 0), TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine).Width + 18;
@@ -1131,11 +1131,11 @@ namespace 客户端
             List<string> issues = new List<string>();
             // Before submitting, every product is checked for brackets in its name. Any hit blocks
             // the whole submission.
-            foreach (TFFAPlcm vu in snap)
+            foreach (TFFAPlcm p in snap)
             {
-                if (vu == null) continue;
-                string bracket = BracketIssue((vu.cpmc ?? ra.ua.G()).Trim());
-                if (bracket != null) issues.Add(ra.ua.lf() + vu.cpmc + ra.ua.lG() + bracket);
+                if (p == null) continue;
+                string bracket = BracketIssue((p.cpmc ?? ra.ua.G()).Trim());
+                if (bracket != null) issues.Add(ra.ua.lf() + p.cpmc + ra.ua.lG() + bracket);
             }
             if (issues.Count > 0)
             {
@@ -1146,8 +1146,8 @@ namespace 客户端
             if (MessageBox.Show(this, ra.ua.lJ() + snap.Count.ToString() + ra.ua.lj(), ra.ua.kg(), MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
             try
             {
-                int okCount; string msg;
-                if (store.SaveDoc(snap, out okCount, out msg, false))
+                int newVersion; string msg;
+                if (store.SaveDoc(snap, out newVersion, out msg, false))
                 {
                     // After a successful save, the data is reloaded. Keeping the current product
                     // lets the reload reselect it by name and code.
@@ -1181,9 +1181,9 @@ namespace 客户端
                 if (!ValidateCurrent()) { e.Cancel = true; return; }
                 try
                 {
-                    int _ok; string _err;
-                    if (!store.SaveServer(current, out _ok, out _err))
-                    { MessageBox.Show(this, ra.ua.MH() + _err, ra.ua.ai(), MessageBoxButtons.OK, MessageBoxIcon.Error); e.Cancel = true; }
+                    int newVersion; string err;
+                    if (!store.SaveServer(current, out newVersion, out err))
+                    { MessageBox.Show(this, ra.ua.MH() + err, ra.ua.ai(), MessageBoxButtons.OK, MessageBoxIcon.Error); e.Cancel = true; }
                 }
                 catch (Exception ex) { AppGuard.Warn(this, ra.ua.Mh(), ex); e.Cancel = true; }
             }
