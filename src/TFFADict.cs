@@ -13,14 +13,14 @@ namespace 客户端
 
         public static string Text(string name)
         {
-            string p = TFFAPaths.DataPath(name);
-            return File.Exists(p) ? File.ReadAllText(p, Encoding.UTF8) : "";
+            string path = TFFAPaths.DataPath(name);
+            return File.Exists(path) ? File.ReadAllText(path, Encoding.UTF8) : "";
         }
 
         public static string[] Lines(string name)
         {
-            string p = TFFAPaths.DataPath(name);
-            return File.Exists(p) ? File.ReadAllLines(p, Encoding.UTF8) : new string[0];
+            string path = TFFAPaths.DataPath(name);
+            return File.Exists(path) ? File.ReadAllLines(path, Encoding.UTF8) : new string[0];
         }
     }
 }
