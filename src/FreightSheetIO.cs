@@ -155,9 +155,9 @@ namespace 客户端
             // in row 1, the header is found in row 2, and data starts at row 3.
             for (int r = 1; r <= lastRow; r++)
             {
-                object hv = ws.Cells[r, 1].Value;
-                string hs = hv == null ? "" : Convert.ToString(hv).Trim();
-                if (hs.IndexOf("重量范围", StringComparison.Ordinal) >= 0) { headerRow = r; break; }
+                object headerValue = ws.Cells[r, 1].Value;
+                string headerText = headerValue == null ? "" : Convert.ToString(headerValue).Trim();
+                if (headerText.IndexOf("重量范围", StringComparison.Ordinal) >= 0) { headerRow = r; break; }
             }
             // rows is returned empty together with err, and callers check err first.
             if (headerRow < 0) { err = "工作表「" + blockName + "」未找到表头(数据区应以「重量范围」开头)"; return rows; }
