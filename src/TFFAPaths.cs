@@ -82,14 +82,14 @@ namespace 客户端
         {
             try
             {
-                string w = (want ?? "").Trim();
+                string wanted = (want ?? "").Trim();
                 // An existing requested folder wins over the fallback root.
-                if (w.Length > 0 && Directory.Exists(w)) { openDir(w); return w; }
-                string f = (fallbackRoot ?? "").Trim();
-                if (f.Length > 0 && Directory.Exists(f)) { openDir(f); return f; }
+                if (wanted.Length > 0 && Directory.Exists(wanted)) { openDir(wanted); return wanted; }
+                string fallback = (fallbackRoot ?? "").Trim();
+                if (fallback.Length > 0 && Directory.Exists(fallback)) { openDir(fallback); return fallback; }
 
                 // 自由地址：最长存在的祖先目录（文件路径被退回所在文件夹）
-                string p = w;
+                string p = wanted;
                 // Only the requested path is walked upward, never fallbackRoot.
                 while (p.Length > 2)
                 {
