@@ -157,16 +157,16 @@ namespace 客户端
         {
             try
             {
-                Rectangle wa = Screen.FromControl(this).WorkingArea;
+                Rectangle workArea = Screen.FromControl(this).WorkingArea;
                 // The size limit is the working area minus 80, but never below 1000×620. For
                 // example, a 1366×728 area gives 1286×648, so a taller window is shrunk to fit.
-                int maxW = Math.Max(1000, wa.Width - 80), maxH = Math.Max(620, wa.Height - 80);
+                int maxW = Math.Max(1000, workArea.Width - 80), maxH = Math.Max(620, workArea.Height - 80);
                 if (Width <= maxW && Height <= maxH) return;
                 WindowState = FormWindowState.Normal;
                 Size = new Size(Math.Min(Width, maxW), Math.Min(Height, maxH));
                 // The window is centered in the working area. Max(0, ...) keeps its top-left
                 // corner on screen when the window is larger than the area.
-                Location = new Point(wa.Left + Math.Max(0, (wa.Width - Width) / 2), wa.Top + Math.Max(0, (wa.Height - Height) / 2));
+                Location = new Point(workArea.Left + Math.Max(0, (workArea.Width - Width) / 2), workArea.Top + Math.Max(0, (workArea.Height - Height) / 2));
             }
             catch { }
         }
@@ -881,12 +881,12 @@ namespace 客户端
             TFFACm tmp = current.cmlist[i];
             current.cmlist[i] = current.cmlist[ni];
             current.cmlist[ni] = tmp;
-            int cc = grid.CurrentCell != null ? grid.CurrentCell.ColumnIndex : 0;
+            int colIndex = grid.CurrentCell != null ? grid.CurrentCell.ColumnIndex : 0;
             MarkDirty();
             RefreshForm();
             // After the refresh, the row that moved is current and highlighted again, so the next
             // move acts on it.
-            if (ni < grid.Rows.Count) { grid.CurrentCell = grid.Rows[ni].Cells[cc]; grid.Rows[ni].Selected = true; }
+            if (ni < grid.Rows.Count) { grid.CurrentCell = grid.Rows[ni].Cells[colIndex]; grid.Rows[ni].Selected = true; }
         }
 
         TFFACm CurrentSku()
