@@ -30,11 +30,11 @@ namespace 客户端
        public VideoForm()
         {
             BuildUI();
-            Load();
+            LoadLibrary();
         }
 
         /// <summary>视频库文件路径。</summary>
-       private static string VDir() { return Path.Combine(AppPaths.Root, ra.ua.pT()); }
+       private static string LibraryFile() { return Path.Combine(AppPaths.Root, ra.ua.pT()); }
 
         private void BuildUI()
         {
@@ -101,7 +101,7 @@ namespace 客户端
             Controls.AddRange(new Control[] { lbl0, lvVideo, btnAdd, btnUpVideo, btnEdit, btnDel, btnSave, btnClose,
                                               lbl1, chkDp, btnLogin, lblUp });
             // This runs here because it needs chkDp, and lblUp for its error text. It also runs
-            // before Load(), so Refresh_ can resolve shop names.
+            // before LoadLibrary(), so Refresh_ can resolve shop names.
             LoadDps();
         }
 
@@ -134,12 +134,12 @@ namespace 客户端
 
         // ------------------------------------------------------------ 读写视频库
 
-        private void Load()
+        private void LoadLibrary()
         {
             videos.Clear();
             try
             {
-                string f = VDir();
+                string f = LibraryFile();
                 if (File.Exists(f))
                 {
                     foreach (var line in File.ReadAllLines(f, Encoding.UTF8))
@@ -195,7 +195,7 @@ namespace 客户端
         {
             try
             {
-                string f = VDir();
+                string f = LibraryFile();
                 string d = Path.GetDirectoryName(f);
                 // The target directory is created before writing the file.
                 if (!Directory.Exists(d)) Directory.CreateDirectory(d);
@@ -207,7 +207,7 @@ namespace 客户端
                       .Append('|').Append(v.vurl ?? ra.ua.G()).Append('|').Append(v.shopId ?? ra.ua.G())
                       .Append('|').Append(ra.ua.aB());
                 }
-                ConfigIO.A(VDir(), sb.ToString());
+                ConfigIO.A(LibraryFile(), sb.ToString());
 
                 // dirty is cleared only after the write succeeds. On an exception it stays set.
                 dirty = false;
@@ -313,10 +313,10 @@ namespace 客户端
             try
             {
                 var dl = new DLXX(); dl.dp = dp;
-                var ok = dl.Login();
+                var result = dl.Login();
                 // Any result other than the success value is returned with a prefix, as the
                 // failure reason.
-                if (ok != ra.ua.Gj()) return ra.ua.Qf() + ok;
+                if (result != ra.ua.Gj()) return ra.ua.Qf() + result;
 
                 // LoginShop saves the cookie and user agent under dp.dpid, where EnsureLogin and
                 // UpVideo look them up later.
@@ -356,7 +356,7 @@ namespace 客户端
 
             SetBusy(true);
             btnLogin.Text = ra.ua.Rf();
-            var heads = new List<string>();
+            var results = new List<string>();
             try
             {
                 for (int i = 0; i < dps.Count; i++)
@@ -367,8 +367,8 @@ namespace 客户端
 
                     // LoginShop runs on the pool thread to keep the UI responsive. dp is declared
                     // inside the loop, so each lambda gets its own shop.
-                    string head = await Task.Run(() => LoginShop(dp));
-                    heads.Add(dp.dpname + ra.ua.GV() + (head.Length == 0 ? ra.ua.gj() : head));
+                    string error = await Task.Run(() => LoginShop(dp));
+                    results.Add(dp.dpname + ra.ua.GV() + (error.Length == 0 ? ra.ua.gj() : error));
                 }
             }
             finally
@@ -379,8 +379,8 @@ namespace 客户端
                 btnLogin.Text = ra.ua.pZ();
             }
 
-            lblUp.Text      = string.Join(ra.ua.Lj(), heads);
-            lblUp.ForeColor = heads.TrueForAll(h => h.EndsWith(ra.ua.gj())) ? Color.DimGray : Color.DarkRed;
+            lblUp.Text      = string.Join(ra.ua.Lj(), results);
+            lblUp.ForeColor = results.TrueForAll(h => h.EndsWith(ra.ua.gj())) ? Color.DimGray : Color.DarkRed;
         }
 
         // 逐家上传视频：确认登录 → 上传(进度) → 写回视频库并存盘。
@@ -416,10 +416,10 @@ namespace 客户端
                         + ra.ua.EA() + dps.Count.ToString() + ra.ua.dU();
 
                     // ① 这家店铺必须已登录
-                    string head0 = await EnsureLogin(dp);
+                    string error = await EnsureLogin(dp);
                     // A shop that cannot log in is recorded as failed, and the loop moves on to
                     // the next one.
-                    if (head0.Length > 0) { fail.Add(dp.dpname + ra.ua.GV() + head0); continue; }
+                    if (error.Length > 0) { fail.Add(dp.dpname + ra.ua.GV() + error); continue; }
 
                     // ② 按文件上传
                     string ck = DxmCookieStore.Load(dp.dpid);
@@ -455,15 +455,15 @@ namespace 客户端
                 SetBusy(false);
             }
 
-            string msgTail = ra.ua.RK() + ok.Count.ToString() + ra.ua.Rk();
-            foreach (var s in ok) msgTail += ra.ua.aB() + s;
-            if (fail.Count > 0) msgTail += ra.ua.RL() + fail.Count.ToString() + ra.ua.Rk();
-            foreach (var s in fail) msgTail += ra.ua.aB() + s;
+            string msg = ra.ua.RK() + ok.Count.ToString() + ra.ua.Rk();
+            foreach (var s in ok) msg += ra.ua.aB() + s;
+            if (fail.Count > 0) msg += ra.ua.RL() + fail.Count.ToString() + ra.ua.Rk();
+            foreach (var s in fail) msg += ra.ua.aB() + s;
 
             lblUp.Text      = ra.ua.BY() + ok.Count.ToString() + ra.ua.Rl() + fail.Count.ToString() +ra.ua.Rk();
             lblUp.ForeColor = fail.Count == 0 ? Color.DimGray : Color.DarkRed;
 
-            MessageBox.Show(msgTail, ra.ua.RM());
+            MessageBox.Show(msg, ra.ua.RM());
         }
 
         // ------ 关窗：有未保存修改时询问 ------
@@ -514,10 +514,10 @@ namespace 客户端
                     Text      = ra.ua.RC(),
                 };
 
-                var bt = new Button { Text = ra.ua.Fa(), Location = new Point(246, 106), Size = new Size(78, 30), DialogResult = DialogResult.OK };
+                var btnOk = new Button { Text = ra.ua.Fa(), Location = new Point(246, 106), Size = new Size(78, 30), DialogResult = DialogResult.OK };
                 // The button has DialogResult.OK, so any validation failure must reset
                 // DialogResult to None to keep the dialog open.
-                bt.Click += (s, e) =>
+                btnOk.Click += (s, e) =>
                 {
                     // 商品名非空 + 同一个店铺内不重复
                     string nm = txtName.Text.Trim();
@@ -547,14 +547,14 @@ namespace 客户端
                     }
                 };
 
-                var bc = new Button { Text = ra.ua.FB(), Location = new Point(334, 106), Size = new Size(78, 30), DialogResult = DialogResult.Cancel };
+                var btnCancel = new Button { Text = ra.ua.FB(), Location = new Point(334, 106), Size = new Size(78, 30), DialogResult = DialogResult.Cancel };
 
                 // 预填当前值
                 if (cur != null) txtName.Text = cur.name;
 
-                Controls.AddRange(new Control[] { l1, txtName, l2, bt, bc });
+                Controls.AddRange(new Control[] { l1, txtName, l2, btnOk, btnCancel });
                 // Enter confirms and Esc cancels.
-                AcceptButton = bt; CancelButton = bc;
+                AcceptButton = btnOk; CancelButton = btnCancel;
             }
         }
     }
