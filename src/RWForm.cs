@@ -1482,7 +1482,7 @@ namespace 客户端
 
         }
 
-        private void sCBdzcj_CheckedChanged(object sender, EventArgs e)
+        private void sCBECommerce_CheckedChanged(object sender, EventArgs e)
         {
             if (!sCBECommerce.Checked)
             {
@@ -1542,7 +1542,7 @@ namespace 客户端
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void cbbBusinessType_SelectedIndexChanged(object sender, EventArgs e)
+        private void cbbStoreType_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Shops are listed only after a site is chosen, because their parameters are read per
             // site.
@@ -1572,7 +1572,7 @@ namespace 客户端
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void label9_Click(object sender, EventArgs e)
+        private void cbbZdm_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Wired to the column combo's SelectedIndexChanged. It shows the chosen column's
             // btqzlist count.
@@ -1705,7 +1705,7 @@ namespace 客户端
             }
         }
 
-        private void button19_Click(object sender, EventArgs e)
+        private void 复制账号ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (listView1.SelectedItems.Count == 1)
             {
@@ -1962,7 +1962,7 @@ namespace 客户端
             this.cbbZdm.Name = "cbbZdm";
             this.cbbZdm.Size = new System.Drawing.Size(771, 20);
             this.cbbZdm.TabIndex = 0;
-            this.cbbZdm.SelectedIndexChanged += new System.EventHandler(this.label9_Click);
+            this.cbbZdm.SelectedIndexChanged += new System.EventHandler(this.cbbZdm_SelectedIndexChanged);
             // 
             // label1
             // 
@@ -2092,7 +2092,7 @@ namespace 客户端
             this.sCBECommerce.TabIndex = 50;
             this.sCBECommerce.Text = "";
             this.sCBECommerce.UseVisualStyleBackColor = true;
-            this.sCBECommerce.CheckedChanged += new System.EventHandler(this.sCBdzcj_CheckedChanged);
+            this.sCBECommerce.CheckedChanged += new System.EventHandler(this.sCBECommerce_CheckedChanged);
             // 
             // cBFrontendReply
             // 
@@ -2267,7 +2267,7 @@ namespace 客户端
             this.复制账号ToolStripMenuItem.Name = "复制账号ToolStripMenuItem";
             this.复制账号ToolStripMenuItem.Size = new System.Drawing.Size(160, 22);
             this.复制账号ToolStripMenuItem.Text = "";
-            this.复制账号ToolStripMenuItem.Click += new System.EventHandler(this.button19_Click);
+            this.复制账号ToolStripMenuItem.Click += new System.EventHandler(this.复制账号ToolStripMenuItem_Click);
             // 
             // 复制密码ToolStripMenuItem
             // 
@@ -2492,7 +2492,7 @@ namespace 客户端
             this.cbbStoreType.Name = "cbbStoreType";
             this.cbbStoreType.Size = new System.Drawing.Size(151, 20);
             this.cbbStoreType.TabIndex = 44;
-            this.cbbStoreType.SelectedIndexChanged += new System.EventHandler(this.cbbBusinessType_SelectedIndexChanged);
+            this.cbbStoreType.SelectedIndexChanged += new System.EventHandler(this.cbbStoreType_SelectedIndexChanged);
             // 
             // label8
             // 
