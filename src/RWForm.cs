@@ -646,11 +646,11 @@ namespace 客户端
         /// <summary>
         /// 检查店铺是否缺少播出视频
         /// </summary>
-        /// <param name="taskus"></param>
-        private String CheckVideoIdle(List<DPinfo> taskus)
+        /// <param name="shops"></param>
+        private String CheckVideoIdle(List<DPinfo> shops)
         {
             List<string> lackItems = new List<string>();
-            foreach (DPinfo dp in taskus)
+            foreach (DPinfo dp in shops)
             {
                 // Blank video choices are not checked. An empty return means every listed shop has
                 // each chosen video.
@@ -686,7 +686,7 @@ namespace 客户端
         /// 获取用户选中的店铺
         /// </summary>
         /// <returns></returns>
-        private List<DPinfo> getTasks()
+        private List<DPinfo> getCheckedShops()
         {
             List<DPinfo> dpinfos = new List<DPinfo>();//任务类型实体
             foreach (ListViewItem item in listView1.Items)
@@ -725,7 +725,7 @@ namespace 客户端
                 {
                     setChildsNotChecked(e.Node);//设置节点下所有节点不选中
                     //父节点下没有被选中的节点时，父节点取消选中
-                    setParentsChecked1(e.Node);//设置节点下所有父节点不选中
+                    setParentsNotChecked(e.Node);//设置节点下所有父节点不选中
                 }
 
             }
@@ -929,15 +929,14 @@ namespace 客户端
         /// 取消父节点选中
         /// </summary>
         /// <param name="treeNode"></param>
-        private void setParentsChecked1(TreeNode treeNode)
+        private void setParentsNotChecked(TreeNode treeNode)
         {
             // Climbing continues only while the parent has no checked children left.
             if (treeNode.Parent != null && isAllChildNotChecked(treeNode.Parent))
             {
                 //再判断它是否还有自己的父节点
                 treeNode.Parent.Checked = false;
-                TreeNode tn1 = treeNode.Parent;
-                setParentsChecked1(tn1);
+                setParentsNotChecked(treeNode.Parent);
             }
         }
 
@@ -969,8 +968,8 @@ namespace 客户端
                 MessageBox.Show("请选择飞机类型");
                 return;
             }
-            List<DPinfo> taskus = getTasks();
-            if (taskus.Count == 0)
+            List<DPinfo> shops = getCheckedShops();
+            if (shops.Count == 0)
             {
                 MessageBox.Show("请选择要发布的飞机");
                 return;
@@ -1066,7 +1065,7 @@ namespace 客户端
 
             plcm = getSpecifiedElectronicParam(cate_small);
 
-            String mm = "需要" + xq.Count.ToString() + "条搜索策略~每个任务" + size.ToString() + "条查询词共需要" + taskcount.ToString() + "个任务~实限量" + taskus.Count.ToString() + "个,共需要视频(";
+            String mm = "需要" + xq.Count.ToString() + "条搜索策略~每个任务" + size.ToString() + "条查询词共需要" + taskcount.ToString() + "个任务~实限量" + shops.Count.ToString() + "个,共需要视频(";
             var rw = createTaskEntity1();
             if (rw == null)
             {
@@ -1092,9 +1091,9 @@ namespace 客户端
             // The task count is capped at the number of checked shops, and strategies past
             // taskcount * size are not sent. For example, 12 strategies at 5 per task with 2 shops
             // give 2 tasks of 5, and the last 2 strategies go unused.
-            if (taskus.Count < taskcount)
+            if (shops.Count < taskcount)
             {
-                taskcount = taskus.Count;
+                taskcount = shops.Count;
             }
 
             #region 判断店铺中有无组织数据
@@ -1103,9 +1102,9 @@ namespace 客户端
             // receive tasks.
             for (int i = 0; i < taskcount && dp == null; i++)
             {
-                if (taskus[i].dpid == null || taskus[i].dpid.Trim().Length == 0)
+                if (shops[i].dpid == null || shops[i].dpid.Trim().Length == 0)
                 {
-                    dp = taskus[i];
+                    dp = shops[i];
                 }
             }
 
@@ -1119,7 +1118,7 @@ namespace 客户端
             #region 检测播出视频存不存在
             // Videos are checked only for the shops that will get a task. A shortage only extends
             // the confirmation text and does not stop publishing.
-            String msg = CheckVideoIdle(taskus.Take(taskcount).ToList());
+            String msg = CheckVideoIdle(shops.Take(taskcount).ToList());
 
             if (msg.Length > 0)
             {
@@ -1136,7 +1135,7 @@ namespace 客户端
                 // the other fields stay the same for the whole batch.
                 for (int i = 0; i < taskcount; i++)//循环指定次数
                 {
-                    DPinfo dpinfox = taskus[i];//当前店铺
+                    DPinfo shop = shops[i];//当前店铺
                     //每任务量条数
                     int c1 = size;
                     // Shop i gets the slice [i*size, min((i+1)*size, xq.Count)). For example, i =
@@ -1152,9 +1151,9 @@ namespace 客户端
                     {
                         xq1.Add(xq[j]);
                     }
-                    ApplyDianDianProductVideos(rw, dpinfox);
-                    rw.fbdp = dpinfox;
-                    rw.jgjs = getJGJS(dpinfox);
+                    ApplyDianDianProductVideos(rw, shop);
+                    rw.fbdp = shop;
+                    rw.jgjs = getJGJS(shop);
                     rw.splist = xq1;
                     rw.xq = cate_Large + " ===> " + cate_small + " ===>" + cate_Params + " ==> " + rw.splist.Count;
                     rw.scsl = xq1.Count;
@@ -1335,8 +1334,8 @@ namespace 客户端
                 MessageBox.Show("请选择飞机类型");
                 return;
             }
-            List<DPinfo> taskus = getTasks();
-            if (taskus.Count == 0)
+            List<DPinfo> shops = getCheckedShops();
+            if (shops.Count == 0)
             {
                 MessageBox.Show("请选择要发布的飞机");
                 return;
@@ -1414,7 +1413,7 @@ namespace 客户端
             #endregion
 
             #region  判断店铺中有无组织数据
-            DPinfo dp = taskus.FirstOrDefault(o => o.dpid == null || o.dpid.Trim().Length == 0);
+            DPinfo dp = shops.FirstOrDefault(o => o.dpid == null || o.dpid.Trim().Length == 0);
 
             if (dp != null)
             {
@@ -1424,11 +1423,11 @@ namespace 客户端
             #endregion
 
             #region 
-            foreach (DPinfo item in taskus)
+            foreach (DPinfo shop in shops)
             {
-                ApplyDianDianProductVideos(rw, item);
-                rw.fbdp = item;
-                rw.jgjs = getJGJS(item);
+                ApplyDianDianProductVideos(rw, shop);
+                rw.fbdp = shop;
+                rw.jgjs = getJGJS(shop);
                 rw.GetBT();
                 Msg kk1 = Manger.ADDRW(rw, user);
                 // The pause blocks the UI thread between sends.
@@ -1640,8 +1639,8 @@ namespace 客户端
                 kl++;
             }
 
-            List<DPinfo> taskus = getTasks();
-            MessageBox.Show("需要搜索策略数为：" + nn.Count.ToString() + "==》每任务数为：" + mmmm.ToString() + "==》总任务数为：" + kl.ToString() + "===》实际发布任务数为：" + taskus.Count.ToString() + "个" + "，共需要视频(", "检测条数", MessageBoxButtons.YesNo);
+            List<DPinfo> shops = getCheckedShops();
+            MessageBox.Show("需要搜索策略数为：" + nn.Count.ToString() + "==》每任务数为：" + mmmm.ToString() + "==》总任务数为：" + kl.ToString() + "===》实际发布任务数为：" + shops.Count.ToString() + "个" + "，共需要视频(", "检测条数", MessageBoxButtons.YesNo);
 
         }
 
