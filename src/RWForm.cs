@@ -342,20 +342,20 @@ namespace 客户端
                     LMForm.清理淘床配置值(g);
                 }
             }
-            List<string> ll = copy?.gdtplist;
+            List<string> images = copy?.gdtplist;
             // An empty image list is stored as null. Five or fewer images are kept in order, and
             // more than five are cut to 5 random distinct ones, for example 8 images become 5
             // random ones.
-            if (ll == null || ll.Count == 0)
+            if (images == null || images.Count == 0)
             {
                 if (copy != null)
                 {
                     copy.gdtplist = null;
                 }
             }
-            else if (ll.Count > 5)
+            else if (images.Count > 5)
             {
-                copy.gdtplist = ll.OrderBy(r => Guid.NewGuid()).Take(5).ToList();
+                copy.gdtplist = images.OrderBy(r => Guid.NewGuid()).Take(5).ToList();
             }
 
             return copy;
@@ -588,7 +588,7 @@ namespace 客户端
         /// 创建任务实体方法,与上一个方法的区别就是该方法不读取搜索策略。
         /// </summary>
         /// <returns></returns>
-        private RW createTaskEntity1()
+        private RW createTaskEntityWithoutStrategies()
         {
             string err;
             if (!ValidateDianDianInputs(out err))
@@ -632,15 +632,15 @@ namespace 客户端
         /// <summary>
         /// 获取店铺的播出视频
         /// </summary>
-        /// <param name="str"></param>
-        /// <param name="plcm"></param>
+        /// <param name="name"></param>
+        /// <param name="dp"></param>
         /// <returns></returns>
-        private Video getVideo(string str, DPinfo plcm)
+        private Video getVideo(string name, DPinfo dp)
         {
             // An empty name or null shop gives null. Otherwise both name and shopId must match and
             // the vid must be non-empty.
-            if (string.IsNullOrEmpty(str) || plcm == null) return null;
-            return videoCache.FirstOrDefault(v => v.name == str && v.shopId == plcm.dpid && !string.IsNullOrEmpty(v.vid));
+            if (string.IsNullOrEmpty(name) || dp == null) return null;
+            return videoCache.FirstOrDefault(v => v.name == name && v.shopId == dp.dpid && !string.IsNullOrEmpty(v.vid));
         }
 
         /// <summary>
@@ -950,7 +950,7 @@ namespace 客户端
 
         private void button17_Click(object sender, EventArgs e)
         {
-            // Prices are loaded here for the checks, and createTaskEntity1 reloads them again
+            // Prices are loaded here for the checks, and createTaskEntityWithoutStrategies reloads them again
             // before the entity is built.
             this.initJGJS(); //加载数据
             if (!checkDianDian())
@@ -1066,7 +1066,7 @@ namespace 客户端
             plcm = getSpecifiedElectronicParam(cate_small);
 
             String mm = "需要" + xq.Count.ToString() + "条搜索策略~每个任务" + size.ToString() + "条查询词共需要" + taskcount.ToString() + "个任务~实限量" + shops.Count.ToString() + "个,共需要视频(";
-            var rw = createTaskEntity1();
+            var rw = createTaskEntityWithoutStrategies();
             if (rw == null)
             {
                 return;
@@ -1547,17 +1547,17 @@ namespace 客户端
             // site.
             if (cbbZd.SelectedIndex > 0)
             {
-                ZD dd = zdList[cbbZd.SelectedIndex - 1];
-                string dp = "";
+                ZD zd = zdList[cbbZd.SelectedIndex - 1];
+                string business = "";
                 if (cbbStoreType.SelectedIndex > 0)
                 {
-                    dp = cbbStoreType.Text;
+                    business = cbbStoreType.Text;
                 }
-                List<DPinfo> dss = ScreenByBusiness(dp);
-                if (dss.Count > 0)
+                List<DPinfo> list = ScreenByBusiness(business);
+                if (list.Count > 0)
                 {
                     //加载店铺信息
-                    fillStoreList(dss, dd);
+                    fillStoreList(list, zd);
                 }
                 else
                 {
@@ -1577,8 +1577,8 @@ namespace 客户端
             // btqzlist count.
             if (cbbZdm.SelectedIndex > 0)
             {
-                LMInfo i = LMList[cbbZdm.SelectedIndex - 1];
-                label33.Text = (i.btqzlist.Count).ToString();
+                LMInfo lm = LMList[cbbZdm.SelectedIndex - 1];
+                label33.Text = lm.btqzlist.Count.ToString();
             }
         }
 
@@ -1651,12 +1651,12 @@ namespace 客户端
         /// <param name="e"></param>
         private void faButton_Click(object sender, EventArgs e)
         {
-            string t1 = dateTimePicker1.Value.ToString("yyyy-MM-dd") + " " + "00:00:00";
-            string t2 = dateTimePicker2.Value.ToString("yyyy-MM-dd") + " " + "00:00:00";
-            List<TasK> ll = Manger.SearchRW(t1, t2, "", user);
+            string from = dateTimePicker1.Value.ToString("yyyy-MM-dd") + " " + "00:00:00";
+            string to = dateTimePicker2.Value.ToString("yyyy-MM-dd") + " " + "00:00:00";
+            List<TasK> tasks = Manger.SearchRW(from, to, "", user);
 
             //将这些任务显示出来
-            fillRWList(ll);
+            fillRWList(tasks);
         }
 
         /// <summary>
@@ -1748,15 +1748,15 @@ namespace 客户端
                     System.Windows.Forms.ListViewItem listViewItem = listView5.SelectedItems[0];
 
                     //获取当前任务的发布id
-                    Msg kk = Manger.QXRW(listViewItem.SubItems[1].Text, user);
-                    if (kk.zt == "取消成功")
+                    Msg res = Manger.QXRW(listViewItem.SubItems[1].Text, user);
+                    if (res.zt == "取消成功")
                     {
                         MessageBox.Show("取消任务成功");
                         listViewItem.SubItems[11].Text = "已取消";
                     }
                     else
                     {
-                        MessageBox.Show(kk.msg);
+                        MessageBox.Show(res.msg);
                     }
 
                 }
@@ -1807,18 +1807,18 @@ namespace 客户端
         {
             if (cbbZd.SelectedIndex > 0)
             {
-                ZD dd = zdList[cbbZd.SelectedIndex - 1];
+                ZD zd = zdList[cbbZd.SelectedIndex - 1];
                 //按业态筛选店铺
-                string dp = "";
+                string business = "";
                 if (cbbStoreType.SelectedIndex > 0)
                 {
-                    dp = cbbStoreType.Text;
+                    business = cbbStoreType.Text;
                 }
-                List<DPinfo> dss = ScreenByBusiness(dp);
-                if (dss.Count > 0)
+                List<DPinfo> list = ScreenByBusiness(business);
+                if (list.Count > 0)
                 {
                     //加载店铺信息
-                    fillStoreList(dss, dd);
+                    fillStoreList(list, zd);
                 }
                 else
                 {
