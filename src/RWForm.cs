@@ -1003,16 +1003,16 @@ namespace 客户端
             string cate_Params = "";
 
             //汇总搜索策略信息
-            int z = 0;
-            int c = 0;
+            int rootCount = 0;
+            int subCount = 0;
             int size = (int)numericUpDown2.Value;//每个任务的查询词条数
             List<XSp> xq = new List<XSp>();
             foreach (TreeNode node in dZEleParameterTree.Nodes)
             {
-                if (node.Checked) z++;
+                if (node.Checked) rootCount++;
                 foreach (TreeNode node1 in node.Nodes)
                 {
-                    if (node1.Checked) c++;
+                    if (node1.Checked) subCount++;
                     foreach (TreeNode node2 in node1.Nodes)
                     {
 
@@ -1049,12 +1049,12 @@ namespace 客户端
             {
                 taskcount++;
             }
-            if (z != 1)
+            if (rootCount != 1)
             {
                 MessageBox.Show("一级目录不止一个，请选择一个一级目录");
                 return;
             }
-            if (c != 1)
+            if (subCount != 1)
             {
                 MessageBox.Show("二级目录选中不止一个，请选择一个二级目录");
                 return;
@@ -1065,7 +1065,7 @@ namespace 客户端
 
             plcm = getSpecifiedElectronicParam(cate_small);
 
-            String mm = "需要" + xq.Count.ToString() + "条搜索策略~每个任务" + size.ToString() + "条查询词共需要" + taskcount.ToString() + "个任务~实限量" + shops.Count.ToString() + "个,共需要视频(";
+            String confirmText = "需要" + xq.Count.ToString() + "条搜索策略~每个任务" + size.ToString() + "条查询词共需要" + taskcount.ToString() + "个任务~实限量" + shops.Count.ToString() + "个,共需要视频(";
             var rw = createTaskEntityWithoutStrategies();
             if (rw == null)
             {
@@ -1122,13 +1122,13 @@ namespace 客户端
 
             if (msg.Length > 0)
             {
-                mm = mm + msg;
+                confirmText = confirmText + msg;
             }
             #endregion
 
             #region
 
-            if (MessageBox.Show(mm, "任务信息", MessageBoxButtons.YesNo) == DialogResult.Yes)//选择实际发布任务数
+            if (MessageBox.Show(confirmText, "任务信息", MessageBoxButtons.YesNo) == DialogResult.Yes)//选择实际发布任务数
             {
                 // The same rw object is reused for every shop. Each pass overwrites the videos,
                 // shop, pricing, strategy slice, count and summary before sending, while rwbh and
@@ -1136,37 +1136,35 @@ namespace 客户端
                 for (int i = 0; i < taskcount; i++)//循环指定次数
                 {
                     DPinfo shop = shops[i];//当前店铺
-                    //每任务量条数
-                    int c1 = size;
                     // Shop i gets the slice [i*size, min((i+1)*size, xq.Count)). For example, i =
                     // 2, size 5 and 12 strategies gives items 10 and 11.
-                    int b = i * c1; //初始索引
-                    int d1 = (i + 1) * c1; //最大索引
-                    if (d1 > xq.Count)
+                    int start = i * size; //初始索引
+                    int end = (i + 1) * size; //最大索引
+                    if (end > xq.Count)
                     {
-                        d1 = xq.Count;
+                        end = xq.Count;
                     }
-                    List<XSp> xq1 = new List<XSp>();
-                    for (int j = b; j < d1; j++)
+                    List<XSp> slice = new List<XSp>();
+                    for (int j = start; j < end; j++)
                     {
-                        xq1.Add(xq[j]);
+                        slice.Add(xq[j]);
                     }
                     ApplyDianDianProductVideos(rw, shop);
                     rw.fbdp = shop;
                     rw.jgjs = getJGJS(shop);
-                    rw.splist = xq1;
+                    rw.splist = slice;
                     rw.xq = cate_Large + " ===> " + cate_small + " ===>" + cate_Params + " ==> " + rw.splist.Count;
-                    rw.scsl = xq1.Count;
+                    rw.scsl = slice.Count;
                     rw.GetBT();
                     //数据保存到服务端，并获取到了服务端的响应
-                    Msg kk1 = Manger.ADDRW(rw, user);
+                    Msg res = Manger.ADDRW(rw, user);
                     // This pause runs on the UI thread between sends, so a batch of n tasks
                     // freezes the form for at least 2n seconds.
                     System.Threading.Thread.Sleep(2000);
-                    if (kk1.zt == "发布成功")
+                    if (res.zt == "发布成功")
                     {
                         //再次搜索数据
-                        List<TasK> tasks = Manger.SearchRW("", "", kk1.tasl.Remarks, user);
+                        List<TasK> tasks = Manger.SearchRW("", "", res.tasl.Remarks, user);
                         // Result columns are 0 index, 1 task id, 2 title, 3 type, 4 count, 5
                         // hours, 6 rate, 7-9 flags, 10 remarks, 11 status. The cancel and update
                         // menus read columns 1, 10 and 11, so the order must match addRWItem and
@@ -1182,7 +1180,7 @@ namespace 客户端
                         item.SubItems.Add(rw.sfdpp.ToString());
                         item.SubItems.Add(rw.sfcmtj.ToString());
                         item.SubItems.Add(rw.sfdz.ToString());
-                        item.SubItems.Add(kk1.tasl.Remarks);
+                        item.SubItems.Add(res.tasl.Remarks);
                         item.SubItems.Add("未完成");
                         this.listView5.Items.Add(item);
                     }
@@ -1205,7 +1203,7 @@ namespace 客户端
                         item.SubItems.Add(rw.sfcmtj.ToString());
                         item.SubItems.Add(rw.sfdz.ToString());
                         item.SubItems.Add("");
-                        item.SubItems.Add(kk1.msg);
+                        item.SubItems.Add(res.msg);
                         this.listView5.Items.Add(item);
                     }
                 }
@@ -1360,14 +1358,14 @@ namespace 客户端
                 return;
             }
             string cate_small = "";
-            int z = 0;
-            int c = 0;
+            int rootCount = 0;
+            int subCount = 0;
             foreach (TreeNode node in dZEleParameterTree.Nodes)
             {
-                if (node.Checked) z++;
+                if (node.Checked) rootCount++;
                 foreach (TreeNode node1 in node.Nodes)
                 {
-                    if (node1.Checked) c++;
+                    if (node1.Checked) subCount++;
                     foreach (TreeNode node2 in node1.Nodes)//遍历小类
                     {
                         if (node2.Checked)
@@ -1377,12 +1375,12 @@ namespace 客户端
                     }
                 }
             }
-            if (z != 1)
+            if (rootCount != 1)
             {
                 MessageBox.Show("一级目录不止一个，请选择一个一级目录");
                 return;
             }
-            if (c != 1)
+            if (subCount != 1)
             {
                 MessageBox.Show("二级目录选中不止一个，请选择一个二级目录");
                 return;
@@ -1429,15 +1427,15 @@ namespace 客户端
                 rw.fbdp = shop;
                 rw.jgjs = getJGJS(shop);
                 rw.GetBT();
-                Msg kk1 = Manger.ADDRW(rw, user);
+                Msg res = Manger.ADDRW(rw, user);
                 // The pause blocks the UI thread between sends.
                 System.Threading.Thread.Sleep(2000);
 
 
-                if (kk1.zt == "发布成功")
+                if (res.zt == "发布成功")
                 {
 
-                    List<TasK> tasks = Manger.SearchRW("", "", kk1.tasl.Remarks, user);
+                    List<TasK> tasks = Manger.SearchRW("", "", res.tasl.Remarks, user);
                     ListViewItem item1 = new ListViewItem();
                     item1.SubItems[0].Text = (this.listView5.Items.Count + 1).ToString() + "";
                     item1.SubItems.Add(tasks[0].TaskId.ToString());
@@ -1449,7 +1447,7 @@ namespace 客户端
                     item1.SubItems.Add(rw.sfdpp.ToString());
                     item1.SubItems.Add(rw.sfcmtj.ToString());
                     item1.SubItems.Add(rw.sfdz.ToString());
-                    item1.SubItems.Add(kk1.tasl.Remarks);
+                    item1.SubItems.Add(res.tasl.Remarks);
                     item1.SubItems.Add("未完成");
                     this.listView5.Items.Add(item1);
                 }
@@ -1468,7 +1466,7 @@ namespace 客户端
                     item1.SubItems.Add(rw.sfcmtj.ToString());
                     item1.SubItems.Add(rw.sfdz.ToString());
                     item1.SubItems.Add("");
-                    item1.SubItems.Add(kk1.msg);
+                    item1.SubItems.Add(res.msg);
                     this.listView5.Items.Add(item1);
                 }
 
@@ -1590,9 +1588,9 @@ namespace 客户端
         private void button81_Click(object sender, EventArgs e)
         {
             // Hidden button that only counts, using the same ceiling formula as publishing.
-            int mmmm = (int)numericUpDown2.Value;
+            int size = (int)numericUpDown2.Value;
 
-            if (mmmm <= 0)
+            if (size <= 0)
             {
                 MessageBox.Show("不能小于1个搜索策略");
                 return;
@@ -1601,7 +1599,7 @@ namespace 客户端
             int xl = 0;
             int lj = 0;
             int zk = 0;
-            List<XSp> nn = new List<XSp>();
+            List<XSp> strategies = new List<XSp>();
             foreach (TreeNode node in dZEleParameterTree.Nodes)
             {
                 if (node.Checked) xl++;
@@ -1621,7 +1619,7 @@ namespace 客户端
                                     {
                                         if (node4.Checked)
                                         {
-                                            nn.Add(node4.Tag as XSp);
+                                            strategies.Add(node4.Tag as XSp);
                                         }
                                     }
                                 }
@@ -1632,15 +1630,15 @@ namespace 客户端
             }
 
             //算出个数
-            int kl = 0;
-            kl = nn.Count / mmmm;
-            if ((nn.Count % mmmm) > 0)
+            int taskcount = 0;
+            taskcount = strategies.Count / size;
+            if ((strategies.Count % size) > 0)
             {
-                kl++;
+                taskcount++;
             }
 
             List<DPinfo> shops = getCheckedShops();
-            MessageBox.Show("需要搜索策略数为：" + nn.Count.ToString() + "==》每任务数为：" + mmmm.ToString() + "==》总任务数为：" + kl.ToString() + "===》实际发布任务数为：" + shops.Count.ToString() + "个" + "，共需要视频(", "检测条数", MessageBoxButtons.YesNo);
+            MessageBox.Show("需要搜索策略数为：" + strategies.Count.ToString() + "==》每任务数为：" + size.ToString() + "==》总任务数为：" + taskcount.ToString() + "===》实际发布任务数为：" + shops.Count.ToString() + "个" + "，共需要视频(", "检测条数", MessageBoxButtons.YesNo);
 
         }
 
