@@ -1226,18 +1226,18 @@ namespace 客户端
             spCache.Clear();
             dZEleParameterTree.Nodes.Clear();
             string dir = config.get("策略路径");
-            var path1 = cbbTaskCategory.Text;//获取当前选中的搜索策略名
-            DirectoryInfo dict = new DirectoryInfo(dir + "" + path1);
-            TreeNode node = new TreeNode(dict.Name);
+            var category = cbbTaskCategory.Text;//获取当前选中的搜索策略名
+            DirectoryInfo rootDir = new DirectoryInfo(dir + "" + category);
+            TreeNode node = new TreeNode(rootDir.Name);
 
-            node.Name = dict.Name;
-            node.Text = dict.Name;
-            foreach (DirectoryInfo one in dict.GetDirectories())//遍历目录下一级子目录，即搜索策略名类
+            node.Name = rootDir.Name;
+            node.Text = rootDir.Name;
+            foreach (DirectoryInfo subDir in rootDir.GetDirectories())//遍历目录下一级子目录，即搜索策略名类
             {
-                TreeNode node1 = new TreeNode(one.Name);//创建一个节点
-                node1.Name = one.Name;
-                node1.Text = one.Name;
-                foreach (FileInfo fi in one.GetFiles("*.spa"))
+                TreeNode node1 = new TreeNode(subDir.Name);//创建一个节点
+                node1.Name = subDir.Name;
+                node1.Text = subDir.Name;
+                foreach (FileInfo fi in subDir.GetFiles("*.spa"))
                 {
                     // Replace removes every ".spa" in the name, not only the extension.
                     String fileName = fi.Name.Replace(".spa", "");//获取文件名字
@@ -1263,31 +1263,31 @@ namespace 客户端
 
                     foreach (var row in xsplist)
                     {
-                        string row1 = row.Key;
-                        List<XSp> row2 = row.Value;
+                        string groupKey = row.Key;
+                        List<XSp> groupRows = row.Value;
 
-                        var mmm = dict.Name + "/" + one.Name + "/" + fileName + "/" + row1;
+                        var key = rootDir.Name + "/" + subDir.Name + "/" + fileName + "/" + groupKey;
                         // Keys are root/subfolder/file/group and are unique within one load,
                         // because folder names, file names in one folder and group keys in one
                         // file are each distinct. Add would throw on a repeat.
-                        spCache.Add(mmm, row2);
+                        spCache.Add(key, groupRows);
 
-                        TreeNode node22 = new TreeNode(row1.Length > 0 ? row1 : "(无查询词)");
-                        node22.Name = row1;
-                        node22.Text = (row1.Length > 0 ? row1 : "(无查询词)") + "——(" + row2.Count + "条数据)";
+                        TreeNode groupNode = new TreeNode(groupKey.Length > 0 ? groupKey : "(无查询词)");
+                        groupNode.Name = groupKey;
+                        groupNode.Text = (groupKey.Length > 0 ? groupKey : "(无查询词)") + "——(" + groupRows.Count + "条数据)";
 
-                        foreach (var opss in row2)
+                        foreach (var sp in groupRows)
                         {
-                            TreeNode node99 = new TreeNode(opss.spumc);
-                            node99.Name = opss.spumc;
+                            TreeNode leaf = new TreeNode(sp.spumc);
+                            leaf.Name = sp.spumc;
                             // The leaf keeps its XSp in Tag, and the publish and count handlers
                             // read it back from there.
-                            node99.Tag = opss;
-                            node99.Text = opss.spumc;
-                            node22.Nodes.Add(node99);
+                            leaf.Tag = sp;
+                            leaf.Text = sp.spumc;
+                            groupNode.Nodes.Add(leaf);
                         }
 
-                        node2.Nodes.Add(node22);
+                        node2.Nodes.Add(groupNode);
                     }
 
                     node2.Name = fileName;
