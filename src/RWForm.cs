@@ -37,8 +37,8 @@ namespace 客户端
         /// Set when an entity is built, and read later by CheckVideoIdle and
         /// ApplyDianDianProductVideos.
         /// </summary>
-        string task_Category_Large = "";//主视频名称
-        string task_Category_Small = "";//副视频名称
+        string mainVideoName = "";//主视频名称
+        string subVideoName = "";//副视频名称
 
         /// <summary>
         /// 指定指定用户的发布任务窗口
@@ -497,8 +497,8 @@ namespace 客户端
             rw.lm = lmInfo;
             ApplyDianDianFlags(rw);
             rw.zd = zdList[cbbZd.SelectedIndex - 1];//站点对象
-            task_Category_Large = cbbCate_Level_Large.SelectedIndex > 0 ? cbbCate_Level_Large.SelectedItem.ToString() : "";
-            task_Category_Small = cbbCate_Level_Small.SelectedIndex > 0 ? cbbCate_Level_Small.SelectedItem.ToString() : "";
+            mainVideoName = cbbCate_Level_Large.SelectedIndex > 0 ? cbbCate_Level_Large.SelectedItem.ToString() : "";
+            subVideoName = cbbCate_Level_Small.SelectedIndex > 0 ? cbbCate_Level_Small.SelectedItem.ToString() : "";
             rw.xqms = cbbTitleSimilar.SelectedIndex == 1 ? "型" : "式";
             rw.fblx = cbbFblx.Text;
             rw.scsl = (int)numericUpDown2.Value;
@@ -525,9 +525,9 @@ namespace 客户端
             TryParsePositive(textBox2.Text, out zlbl);
             rw.zlblv = zlbl;
             //搜索策略查找
-            string task_Category_Large_1 = "";
-            string task_Category_Small_1 = "";
-            string task_Category_Parm_1 = "";
+            string cate_Large = "";
+            string cate_Small = "";
+            string cate_Params = "";
             foreach (TreeNode node in dZEleParameterTree.Nodes)//遍历大类
             {
                 foreach (TreeNode node1 in node.Nodes)//遍历二级目录
@@ -538,9 +538,9 @@ namespace 客户端
                         {
                             // The category and subcategory are overwritten by each checked file,
                             // so the last one wins, while file names are concatenated.
-                            task_Category_Large_1 = node.Name;
-                            task_Category_Small_1 = node1.Name;
-                            task_Category_Parm_1 = task_Category_Parm_1 != "" ? task_Category_Parm_1 + "" + node2.Name : node2.Name;
+                            cate_Large = node.Name;
+                            cate_Small = node1.Name;
+                            cate_Params = cate_Params != "" ? cate_Params + "" + node2.Name : node2.Name;
                             if (node2.Nodes.Count > 0)//有查询词分组
                             {
                                 foreach (TreeNode node3 in node2.Nodes)
@@ -550,7 +550,7 @@ namespace 客户端
                                         // This key is built the same way as the spCache keys in
                                         // button80_Click, root/subfolder/file/group, so a checked
                                         // group finds its rows.
-                                        string key = task_Category_Large_1 + "/" + task_Category_Small_1 + "/" + node2.Name + "/" + node3.Name;//获取该节点的完整路径
+                                        string key = cate_Large + "/" + cate_Small + "/" + node2.Name + "/" + node3.Name;//获取该节点的完整路径
                                         List<XSp> val;
                                         if (spCache.TryGetValue(key, out val))
                                         {
@@ -564,7 +564,7 @@ namespace 客户端
                             else
                             {
                                 string task_Category_Parm = node2.Name;//文件的名称（策略）
-                                string key = task_Category_Large_1 + "/" + task_Category_Small_1 + "/" + task_Category_Parm;
+                                string key = cate_Large + "/" + cate_Small + "/" + task_Category_Parm;
                                 List<XSp> val;
                                 if (spCache.TryGetValue(key, out val))
                                 {
@@ -577,7 +577,7 @@ namespace 客户端
                 }
             }
 
-            rw.xq = task_Category_Large_1 + " ===> " + task_Category_Small_1 + " ===>" + task_Category_Parm_1 + " ==> " + rw.splist.Count;
+            rw.xq = cate_Large + " ===> " + cate_Small + " ===>" + cate_Params + " ==> " + rw.splist.Count;
             // The count is replaced by the number of strategies actually collected, overriding the
             // numericUpDown value set above.
             rw.scsl = rw.splist.Count;
@@ -606,8 +606,8 @@ namespace 客户端
             rw.lm = lmInfo;
             ApplyDianDianFlags(rw);
             rw.zd = zdList[cbbZd.SelectedIndex - 1];//站点对象
-            task_Category_Large = cbbCate_Level_Large.SelectedIndex > 0 ? cbbCate_Level_Large.SelectedItem.ToString() : "";
-            task_Category_Small = cbbCate_Level_Small.SelectedIndex > 0 ? cbbCate_Level_Small.SelectedItem.ToString() : "";
+            mainVideoName = cbbCate_Level_Large.SelectedIndex > 0 ? cbbCate_Level_Large.SelectedItem.ToString() : "";
+            subVideoName = cbbCate_Level_Small.SelectedIndex > 0 ? cbbCate_Level_Small.SelectedItem.ToString() : "";
             rw.xqms = cbbTitleSimilar.SelectedIndex == 1 ? "型" : "式";
             rw.fblx = cbbFblx.Text;
             rw.scsl = (int)numericUpDown2.Value;
@@ -654,13 +654,13 @@ namespace 客户端
             {
                 // Blank video choices are not checked. An empty return means every listed shop has
                 // each chosen video.
-                if (!string.IsNullOrEmpty(task_Category_Large) && getVideo(task_Category_Large, dp) == null)
+                if (!string.IsNullOrEmpty(mainVideoName) && getVideo(mainVideoName, dp) == null)
                 {
-                    lackItems.Add("店铺" + dp.dpname + "缺"+task_Category_Large+"播出视频");
+                    lackItems.Add("店铺" + dp.dpname + "缺"+mainVideoName+"播出视频");
                 }
-                if (!string.IsNullOrEmpty(task_Category_Small) && getVideo(task_Category_Small, dp) == null)
+                if (!string.IsNullOrEmpty(subVideoName) && getVideo(subVideoName, dp) == null)
                 {
-                    lackItems.Add("店铺" + dp.dpname + "缺"+task_Category_Small+"播出视频");
+                    lackItems.Add("店铺" + dp.dpname + "缺"+subVideoName+"播出视频");
                 }
             }
             if (lackItems.Count == 0)
@@ -678,8 +678,8 @@ namespace 客户端
         {
             // Uses the names captured when the entity was built, not the current combo state. A
             // missing video gives null.
-            rw.sp = getVideo(task_Category_Large, dp);
-            rw.msjsp = getVideo(task_Category_Small, dp);
+            rw.sp = getVideo(mainVideoName, dp);
+            rw.msjsp = getVideo(subVideoName, dp);
         }
 
         /// <summary>
