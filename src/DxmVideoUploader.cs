@@ -27,8 +27,8 @@ namespace 客户端
         {
             HttpHelper http = new HttpHelper();
             if (!string.IsNullOrEmpty(ua)) http.UserAgentText = ua;
-            string r = http.DoGetBT(CheckUrl, ck, 1, "");
-            try { JObject j = JObject.Parse(r); return j["code"] != null && j["code"].ToString() == "0"; }
+            string body = http.DoGetBT(CheckUrl, ck, 1, "");
+            try { JObject j = JObject.Parse(body); return j["code"] != null && j["code"].ToString() == "0"; }
             catch { return false; }
         }
 
