@@ -221,7 +221,7 @@ namespace 客户端
             }
         }
 
-        private Video CurV()
+        private Video SelectedVideo()
         {
             // Returns null when nothing is selected. Callers then show a message.
             if (lvVideo.SelectedItems.Count == 0) return null;
@@ -246,7 +246,7 @@ namespace 客户端
 
         private void EditVideo()
         {
-            Video v = CurV();
+            Video v = SelectedVideo();
             if (v == null) { MessageBox.Show(ra.ua.QD()); return; }
             using (var f = new VideoEditForm(v, videos))
             {
@@ -266,7 +266,7 @@ namespace 客户端
 
         private void DeleteVideo()
         {
-            Video v = CurV();
+            Video v = SelectedVideo();
             if (v == null) { MessageBox.Show(ra.ua.QD()); return; }
             if (MessageBox.Show(ra.ua.Qd() + v.name + ra.ua.QE(), ra.ua.Qe(), MessageBoxButtons.YesNo) != DialogResult.Yes) return;
             videos.Remove(v);
@@ -388,7 +388,7 @@ namespace 客户端
         {
             if (busy) return;
 
-            Video vc = CurV();
+            Video vc = SelectedVideo();
             if (vc == null) { MessageBox.Show(ra.ua.Rg(), ra.ua.px()); return; }
             var dps = CheckedDps();
             if (dps.Count == 0) { MessageBox.Show(ra.ua.RH(), ra.ua.px()); return; }
