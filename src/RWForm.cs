@@ -563,8 +563,8 @@ namespace 客户端
                             }
                             else
                             {
-                                string task_Category_Parm = node2.Name;//文件的名称（策略）
-                                string key = cate_Large + "/" + cate_Small + "/" + task_Category_Parm;
+                                string cate_Param = node2.Name;//文件的名称（策略）
+                                string key = cate_Large + "/" + cate_Small + "/" + cate_Param;
                                 List<XSp> val;
                                 if (spCache.TryGetValue(key, out val))
                                 {
