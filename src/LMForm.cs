@@ -126,17 +126,17 @@ namespace 客户端
             // Index 0 is a placeholder that btn_save_Click refuses; 1 and 2 map to the two tpbl
             // values.
             cbx_PARENTTPSC.SelectedIndex = 0;
-            btn_v144OpenEditor = new Button();
-            btn_v144OpenEditor.Name = ra.ua.eK();
-            btn_v144OpenEditor.Text = ra.ua.ek();
-            btn_v144OpenEditor.Location = new System.Drawing.Point(820, 12);
-            btn_v144OpenEditor.Size = new System.Drawing.Size(130, 26);
-            btn_v144OpenEditor.UseVisualStyleBackColor = true;
-            btn_v144OpenEditor.Click += new System.EventHandler(this.OpenV144Editor);
-            this.Controls.Add(btn_v144OpenEditor);
-            btn_v144OpenEditor.BringToFront();
-            // Must run after btn_v144OpenEditor exists, because the layout positions that button.
-            ApplyV144EditorLayout();
+            btn_openWebEditor = new Button();
+            btn_openWebEditor.Name = ra.ua.eK();
+            btn_openWebEditor.Text = ra.ua.ek();
+            btn_openWebEditor.Location = new System.Drawing.Point(820, 12);
+            btn_openWebEditor.Size = new System.Drawing.Size(130, 26);
+            btn_openWebEditor.UseVisualStyleBackColor = true;
+            btn_openWebEditor.Click += new System.EventHandler(this.OpenWebEditor);
+            this.Controls.Add(btn_openWebEditor);
+            btn_openWebEditor.BringToFront();
+            // Must run after btn_openWebEditor exists, because the layout positions that button.
+            ApplyCompactLayout();
         }
 
         //初始化店铺列表
@@ -564,11 +564,11 @@ namespace 客户端
             URL = CLIENT_DLXX.dp.yylx == 客户端.StringSource.G(20890) ? 客户端.StringSource.G(20904) : 客户端.StringSource.G(21034);
             string postdata = 客户端.StringSource.G(21168) + CLIENT_DLXX.dp.dpid + 客户端.StringSource.G(21186) + TRLMID;
 
-            if (lbl_v144Status != null)
+            if (lbl_fetchStatus != null)
             {
-                lbl_v144Status.ForeColor = System.Drawing.SystemColors.GrayText;
-                lbl_v144Status.Text = ra.ua.ep();
-                lbl_v144Status.Refresh();
+                lbl_fetchStatus.ForeColor = System.Drawing.SystemColors.GrayText;
+                lbl_fetchStatus.Text = ra.ua.ep();
+                lbl_fetchStatus.Refresh();
                 // DoEvents lets the status label paint before DoPost blocks the UI thread for the
                 // request.
                 Application.DoEvents();
@@ -721,17 +721,17 @@ namespace 客户端
                 TJSXCUNLIANG = sxlst.Count;
                 UNTJSXCUNLIANG = tlmlst.Count;
 
-                if (lbl_v144Status != null)
+                if (lbl_fetchStatus != null)
                 {
-                    lbl_v144Status.Text = ra.ua.eu() + TJSXCUNLIANG.ToString() + ra.ua.eV() + UNTJSXCUNLIANG.ToString() + ra.ua.ev();
-                    lbl_v144Status.Refresh();
+                    lbl_fetchStatus.Text = ra.ua.eu() + TJSXCUNLIANG.ToString() + ra.ua.eV() + UNTJSXCUNLIANG.ToString() + ra.ua.ev();
+                    lbl_fetchStatus.Refresh();
                 }
             } catch (Exception exC)
             {
-                if (lbl_v144Status != null)
+                if (lbl_fetchStatus != null)
                 {
-                    lbl_v144Status.ForeColor = System.Drawing.Color.Firebrick;
-                    lbl_v144Status.Text = ra.ua.eW() + exC.Message;
+                    lbl_fetchStatus.ForeColor = System.Drawing.Color.Firebrick;
+                    lbl_fetchStatus.Text = ra.ua.eW() + exC.Message;
                 }
                 MessageBox.Show(客户端.StringSource.G(21316) + exC.Message);
                 // Stops here so the size-chart request below never runs after the attribute part
@@ -754,10 +754,10 @@ namespace 客户端
                 if (tlmymjsonresult.IndexOf(客户端.StringSource.G(21554)) != -1)
                 {
                     lbl_cmbInfo.Text = 客户端.StringSource.G(21580);
-                    if (lbl_v144Status != null)
+                    if (lbl_fetchStatus != null)
                     {
-                        lbl_v144Status.ForeColor = System.Drawing.SystemColors.ControlText;
-                        lbl_v144Status.Text = ra.ua.ew() + TJSXCUNLIANG.ToString() + ra.ua.eV() + UNTJSXCUNLIANG.ToString() + ra.ua.eX();
+                        lbl_fetchStatus.ForeColor = System.Drawing.SystemColors.ControlText;
+                        lbl_fetchStatus.Text = ra.ua.ew() + TJSXCUNLIANG.ToString() + ra.ua.eV() + UNTJSXCUNLIANG.ToString() + ra.ua.eX();
                     }
 
                     return;
@@ -820,20 +820,20 @@ namespace 客户端
                     cmsxindex += 1;
                 }
 
-                if (lbl_v144Status != null)
+                if (lbl_fetchStatus != null)
                 {
-                    lbl_v144Status.ForeColor = System.Drawing.SystemColors.ControlText;
-                    lbl_v144Status.Text = ra.ua.ew() + TJSXCUNLIANG.ToString() + ra.ua.eV() + UNTJSXCUNLIANG.ToString() + ra.ua.ex() + this.CMBLIST.Count.ToString() + ra.ua.dR();
+                    lbl_fetchStatus.ForeColor = System.Drawing.SystemColors.ControlText;
+                    lbl_fetchStatus.Text = ra.ua.ew() + TJSXCUNLIANG.ToString() + ra.ua.eV() + UNTJSXCUNLIANG.ToString() + ra.ua.ex() + this.CMBLIST.Count.ToString() + ra.ua.dR();
                 }
 
 
             }
             catch (Exception exUbi)
             {
-                if (lbl_v144Status != null)
+                if (lbl_fetchStatus != null)
                 {
-                    lbl_v144Status.ForeColor = System.Drawing.Color.Firebrick;
-                    lbl_v144Status.Text = ra.ua.eY() + exUbi.Message;
+                    lbl_fetchStatus.ForeColor = System.Drawing.Color.Firebrick;
+                    lbl_fetchStatus.Text = ra.ua.eY() + exUbi.Message;
                 }
                 MessageBox.Show(客户端.StringSource.G(21608) + exUbi.Message);
             }
@@ -1867,7 +1867,7 @@ namespace 客户端
             // problem. An unticked row reports as unticked even if it also has no value. Returns
             // empty text when nothing is missing.
             string text = ra.ua.G();
-            bool v144HasMissingAttr = false;
+            bool hasMissingAttr = false;
 
             foreach (System.Windows.Forms.ListViewItem item in dg_AttrList.Items)
             {
@@ -1882,10 +1882,10 @@ namespace 客户端
                 string values = item.SubItems.Count > 5 ? item.SubItems[5].Text : ra.ua.G();
                 if (!isChecked || values.Length == 0)
                 {
-                    if (!v144HasMissingAttr)
+                    if (!hasMissingAttr)
                     {
                         text = ra.ua.Fg();
-                        v144HasMissingAttr = true;
+                        hasMissingAttr = true;
                     }
 
                     string tipType = !isChecked ? ra.ua.Fh() : ra.ua.FH();
@@ -1893,7 +1893,7 @@ namespace 客户端
                 }
             }
 
-            if (v144HasMissingAttr)
+            if (hasMissingAttr)
             {
                 text += ra.ua.Fi();
             }
@@ -4010,10 +4010,10 @@ namespace 客户端
         }
 
         //精简界面布局
-        private void ApplyV144EditorLayout()
+        private void ApplyCompactLayout()
         {
             // Hides the detailed panels and lays out a compact form. The extra controls are
-            // created only once, guarded by btn_v144EditBtqz being null, so repeated calls just
+            // created only once, guarded by btn_editBtqz being null, so repeated calls just
             // move them. Failures are logged, and the form keeps whatever layout was reached.
             try
             {
@@ -4024,53 +4024,53 @@ namespace 客户端
                 grp_bz.Visible = false;
                 lbl_attrTip.Visible = false;
                 btn_clear.Visible = false;
-                if (btn_v144EditBtqz == null)
+                if (btn_editBtqz == null)
                 {
-                    btn_v144EditBtqz = new Button();
-                    btn_v144EditBtqz.Name = ra.ua.fJ();
-                    btn_v144EditBtqz.Text = ra.ua.fj();
-                    btn_v144EditBtqz.UseVisualStyleBackColor = true;
-                    btn_v144EditBtqz.Click += new System.EventHandler(this.btn_v144EditBtqz_Click);
-                    this.Controls.Add(btn_v144EditBtqz);
-                    lbl_v144EditorTip = new Label();
-                    lbl_v144EditorTip.Text = ra.ua.fK();
-                    lbl_v144EditorTip.ForeColor = System.Drawing.SystemColors.GrayText;
-                    this.Controls.Add(lbl_v144EditorTip);
-                    lbl_v144BtqzTip = new Label();
-                    lbl_v144BtqzTip.Text = ra.ua.fk();
-                    lbl_v144BtqzTip.ForeColor = System.Drawing.SystemColors.GrayText;
-                    this.Controls.Add(lbl_v144BtqzTip);
-                    lbl_v144TpblTip = new Label();
-                    lbl_v144TpblTip.Text = ra.ua.fL();
-                    lbl_v144TpblTip.ForeColor = System.Drawing.SystemColors.GrayText;
-                    this.Controls.Add(lbl_v144TpblTip);
-                    // Other handlers test lbl_v144Status for null because it exists only after
+                    btn_editBtqz = new Button();
+                    btn_editBtqz.Name = ra.ua.fJ();
+                    btn_editBtqz.Text = ra.ua.fj();
+                    btn_editBtqz.UseVisualStyleBackColor = true;
+                    btn_editBtqz.Click += new System.EventHandler(this.btn_editBtqz_Click);
+                    this.Controls.Add(btn_editBtqz);
+                    lbl_editorHelp = new Label();
+                    lbl_editorHelp.Text = ra.ua.fK();
+                    lbl_editorHelp.ForeColor = System.Drawing.SystemColors.GrayText;
+                    this.Controls.Add(lbl_editorHelp);
+                    lbl_btqzHelp = new Label();
+                    lbl_btqzHelp.Text = ra.ua.fk();
+                    lbl_btqzHelp.ForeColor = System.Drawing.SystemColors.GrayText;
+                    this.Controls.Add(lbl_btqzHelp);
+                    lbl_tpblHelp = new Label();
+                    lbl_tpblHelp.Text = ra.ua.fL();
+                    lbl_tpblHelp.ForeColor = System.Drawing.SystemColors.GrayText;
+                    this.Controls.Add(lbl_tpblHelp);
+                    // Other handlers test lbl_fetchStatus for null because it exists only after
                     // this runs.
-                    lbl_v144Status = new Label();
-                    lbl_v144Status.Text = ra.ua.G();
-                    lbl_v144Status.ForeColor = System.Drawing.SystemColors.GrayText;
-                    this.Controls.Add(lbl_v144Status);
+                    lbl_fetchStatus = new Label();
+                    lbl_fetchStatus.Text = ra.ua.G();
+                    lbl_fetchStatus.ForeColor = System.Drawing.SystemColors.GrayText;
+                    this.Controls.Add(lbl_fetchStatus);
                 }
-                // btn_v144OpenEditor must already exist, which LMForm_Load ensures.
-                btn_v144OpenEditor.SetBounds(110, 110, 130, 30);
+                // btn_openWebEditor must already exist, which LMForm_Load ensures.
+                btn_openWebEditor.SetBounds(110, 110, 130, 30);
                 btn_save.SetBounds(248, 110, 114, 30);
-                lbl_v144EditorTip.SetBounds(110, 146, 520, 28);
+                lbl_editorHelp.SetBounds(110, 146, 520, 28);
                 lbl_btqz.SetBounds(43, 194, 65, 12);
                 cbx_btqz.SetBounds(112, 190, 190, 21);
                 lbl_btqzCount.SetBounds(307, 195, 40, 12);
-                btn_v144EditBtqz.SetBounds(360, 187, 85, 26);
-                lbl_v144BtqzTip.SetBounds(43, 220, 530, 12);
+                btn_editBtqz.SetBounds(360, 187, 85, 26);
+                lbl_btqzHelp.SetBounds(43, 220, 530, 12);
                 lbl_tpbl.SetBounds(43, 269, 65, 12);
                 cbx_PARENTTPSC.SetBounds(112, 265, 190, 21);
                 lbl_tpblTip.SetBounds(307, 270, 11, 12);
-                lbl_v144TpblTip.SetBounds(43, 295, 530, 12);
+                lbl_tpblHelp.SetBounds(43, 295, 530, 12);
                 lbl_gdtp.SetBounds(43, 346, 60, 12);
                 txt_gdtplist.SetBounds(107, 342, 520, 21);
                 lbl_gdtpTip.SetBounds(107, 370, 520, 12);
-                lbl_v144Status.SetBounds(470, 96, 300, 14);
+                lbl_fetchStatus.SetBounds(470, 96, 300, 14);
                 dg_TFFALIST.SetBounds(640, 40, 665, 390);
                 // Brought to front so the kept controls sit above hidden or overlapping ones.
-                foreach (Control ctrl in new Control[] { btn_save, btn_v144OpenEditor, lbl_v144EditorTip, lbl_btqz, cbx_btqz, lbl_btqzCount, btn_v144EditBtqz, lbl_v144BtqzTip, lbl_tpbl, cbx_PARENTTPSC, lbl_tpblTip, lbl_v144TpblTip, lbl_gdtp, txt_gdtplist, lbl_gdtpTip, lbl_v144Status, dg_TFFALIST })
+                foreach (Control ctrl in new Control[] { btn_save, btn_openWebEditor, lbl_editorHelp, lbl_btqz, cbx_btqz, lbl_btqzCount, btn_editBtqz, lbl_btqzHelp, lbl_tpbl, cbx_PARENTTPSC, lbl_tpblTip, lbl_tpblHelp, lbl_gdtp, txt_gdtplist, lbl_gdtpTip, lbl_fetchStatus, dg_TFFALIST })
                 {
                     ctrl.BringToFront();
                 }
@@ -4085,7 +4085,7 @@ namespace 客户端
         }
 
         //打开标题前缀编辑窗口
-        private void btn_v144EditBtqz_Click(object sender, EventArgs e)
+        private void btn_editBtqz_Click(object sender, EventArgs e)
         {
             try
             {
@@ -4104,7 +4104,7 @@ namespace 客户端
         }
 
         //打开网页编辑器
-        private void OpenV144Editor(object sender, EventArgs e)
+        private void OpenWebEditor(object sender, EventArgs e)
         {
             try
             {
@@ -4144,12 +4144,12 @@ namespace 客户端
         private Button btn_shopList;
         private Label lbl_LoginStatus;
         private Button btn_classAttrList;
-        private Button btn_v144OpenEditor;
-        private Button btn_v144EditBtqz;
-        private Label lbl_v144BtqzTip;
-        private Label lbl_v144Status;
-        private Label lbl_v144EditorTip;
-        private Label lbl_v144TpblTip;
+        private Button btn_openWebEditor;
+        private Button btn_editBtqz;
+        private Label lbl_btqzHelp;
+        private Label lbl_fetchStatus;
+        private Label lbl_editorHelp;
+        private Label lbl_tpblHelp;
         private ComboBox cbx_sxlx;
         private ComboBox cbx_sxz;
         private Label lbl_sxlx;
