@@ -1640,9 +1640,9 @@ namespace 客户端
                 return;
             }
 
-            // ChecekShuXing and CheckRequiredAttr only warn: a non-empty message asks Yes/No, and
+            // CheckShuXing and CheckRequiredAttr only warn: a non-empty message asks Yes/No, and
             // Yes continues the save.
-            string CheckShuXingMsg = ChecekShuXing();
+            string CheckShuXingMsg = CheckShuXing();
             if (CheckShuXingMsg.Length > 0 && MessageBox.Show(CheckShuXingMsg, 客户端.StringSource.G(22608), MessageBoxButtons.YesNo) == DialogResult.No)
             {
                 return;
@@ -1836,7 +1836,7 @@ namespace 客户端
         }
 
         //判断属性的值是否完成
-        private string ChecekShuXing()
+        private string CheckShuXing()
         {
             // Collects two warnings: a ticked row with an empty summary, and a row with a summary
             // but no tick. Names come from column 2, so they carry the required marker. Empty text
@@ -1946,7 +1946,7 @@ namespace 客户端
                     foreach (JProperty item in controlTypeObj.Properties())
                     {
                         // Stored values that are null or not integers become 0.
-                        BJCMSXD_CONTROLTYPE[item.Name] = CloneJSONObj(item.Value, 0);
+                        BJCMSXD_CONTROLTYPE[item.Name] = TokenToInt(item.Value, 0);
                     }
                 }
                 JObject indexObj = webMeta[ra.ua.FF()] as JObject;
@@ -1954,7 +1954,7 @@ namespace 客户端
                 {
                     foreach (JProperty item in indexObj.Properties())
                     {
-                        BJCMSXD_INDEX[item.Name] = CloneJSONObj(item.Value, 0);
+                        BJCMSXD_INDEX[item.Name] = TokenToInt(item.Value, 0);
                     }
                 }
                 JObject styleObj = webMeta[ra.ua.Ff()] as JObject;
@@ -3704,7 +3704,7 @@ namespace 客户端
             return root.ToString(Formatting.None);
         }
 
-        private static int CloneJSONObj(JToken jsonToken, int defaultValue)
+        private static int TokenToInt(JToken jsonToken, int defaultValue)
         {
 
             // Reads a token as an int. Null, JSON null, or text that int.TryParse rejects gives
@@ -3718,13 +3718,13 @@ namespace 客户端
                 return defaultValue;
             }
 
-            int valueint;
+            int value;
 
-            if (!int.TryParse(jsonToken.ToString(), out valueint))
+            if (!int.TryParse(jsonToken.ToString(), out value))
             {
                 return defaultValue;
             }
-            return valueint;
+            return value;
 
         }
 
@@ -3745,7 +3745,7 @@ namespace 客户端
                     // Rows are matched by the position BuildWebBridgeJson exported as li.Index, so
                     // dg_AttrList must keep the same rows in the same order between export and
                     // apply. A missing, non-integer or out-of-range index skips the entry.
-                    int idx = CloneJSONObj(p[ra.ua.FO()], -1);
+                    int idx = TokenToInt(p[ra.ua.FO()], -1);
                     if (idx < 0 || idx >= dg_AttrList.Items.Count)
                     {
                         continue;
@@ -3819,7 +3819,7 @@ namespace 客户端
                             // their current tick and input.
                             foreach (JObject vl in vlArr)
                             {
-                                int vid = CloneJSONObj(vl[ra.ua.Cr()], -1);
+                                int vid = TokenToInt(vl[ra.ua.Cr()], -1);
                                 bool sfgx = vl[ra.ua.Ft()] != null && (bool)vl[ra.ua.Ft()];
                                 string numIn = vl[ra.ua.FU()] == null ? ra.ua.G() : (string)vl[ra.ua.FU()];
                                 VL targetVl = null;
@@ -3886,7 +3886,7 @@ namespace 客户端
                     g2.sxid = g[ra.ua.FW()] == null ? ra.ua.G() : (string)g[ra.ua.FW()];
                     g2.type = g[ra.ua.Fw()] == null ? ra.ua.G() : (string)g[ra.ua.Fw()];
                     g2.Zdmc = g[ra.ua.FX()] == null ? ra.ua.G() : (string)g[ra.ua.FX()];
-                    g2.ColorMode = CloneJSONObj(g[ra.ua.Fx()], g2.ColorMode);
+                    g2.ColorMode = TokenToInt(g[ra.ua.Fx()], g2.ColorMode);
                     if (g[ra.ua.FY()] != null) g2.ColorPrefix = (string)g[ra.ua.FY()];
                     清理淘床配置值(g2);
 
@@ -3920,8 +3920,8 @@ namespace 客户端
             JObject bzObj = root[ra.ua.fE()] as JObject;
             if (bzObj != null)
             {
-                int bzlxIdx = CloneJSONObj(bzObj[ra.ua.fC()], -1);
-                int bzxzIdx = CloneJSONObj(bzObj[ra.ua.fc()], -1);
+                int bzlxIdx = TokenToInt(bzObj[ra.ua.fC()], -1);
+                int bzxzIdx = TokenToInt(bzObj[ra.ua.fc()], -1);
                 // An index outside the item range leaves the combo as it is.
                 if (bzlxIdx >= 0 && bzlxIdx < cbx_bzlx.Items.Count)
                 {
@@ -3945,7 +3945,7 @@ namespace 客户端
             JObject cmbObj = root[ra.ua.fi()] as JObject;
             if (cmbObj != null)
             {
-                int activeIdx = CloneJSONObj(cmbObj[ra.ua.fg()], -1);
+                int activeIdx = TokenToInt(cmbObj[ra.ua.fg()], -1);
                 if (activeIdx >= 0 && activeIdx < cbx_cmb.Items.Count)
                 {
                     // Selecting the chart first runs cbx_cmb_SelectedIndexChanged, which rebuilds
@@ -3990,7 +3990,7 @@ namespace 客户端
                         }
                     }
                 }
-                int selIdx = CloneJSONObj(cmbObj[ra.ua.fh()], -1);
+                int selIdx = TokenToInt(cmbObj[ra.ua.fh()], -1);
                 if (selIdx >= 0 && selIdx < cbx_cmb2.Items.Count)
                 {
                     cbx_cmb2.SelectedIndex = selIdx;
