@@ -847,58 +847,58 @@ namespace 客户端
             {
                 return;
             }
-            GGXX _ggObj = dg_AttrSizeGrpList.SelectedItems[0].Tag as GGXX;
-            if (_ggObj == null)
+            GGXX ggObj = dg_AttrSizeGrpList.SelectedItems[0].Tag as GGXX;
+            if (ggObj == null)
             {
                 return;
             }
             // 构造 UI
-            Form _f = new Form();
-            _f.Text = ra.ua.ey();
-            _f.FormBorderStyle = FormBorderStyle.FixedToolWindow;
-            _f.StartPosition = FormStartPosition.CenterParent;
-            _f.Size = new System.Drawing.Size(330, 190);
-            _f.MaximizeBox = false;
-            _f.MinimizeBox = false;
-            _f.ShowInTaskbar = false;
+            Form dialog = new Form();
+            dialog.Text = ra.ua.ey();
+            dialog.FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            dialog.StartPosition = FormStartPosition.CenterParent;
+            dialog.Size = new System.Drawing.Size(330, 190);
+            dialog.MaximizeBox = false;
+            dialog.MinimizeBox = false;
+            dialog.ShowInTaskbar = false;
 
-            Label _l1 = new Label(); _l1.Text = ra.ua.eZ(); _l1.Location = new System.Drawing.Point(12, 14); _l1.AutoSize = true;
-            TextBox _t1 = new TextBox(); _t1.Location = new System.Drawing.Point(100, 11); _t1.Width = 200; _t1.Text = _ggObj.name;
-            Label _l2 = new Label(); _l2.Text = ra.ua.ez(); _l2.Location = new System.Drawing.Point(12, 44); _l2.AutoSize = true;
-            TextBox _t2 = new TextBox(); _t2.Location = new System.Drawing.Point(100, 41); _t2.Width = 200; _t2.Text = _ggObj.type; _t2.ReadOnly = true;
-            Label _l3 = new Label(); _l3.Text = ra.ua.FA(); _l3.Location = new System.Drawing.Point(12, 74); _l3.AutoSize = true;
-            TextBox _t3 = new TextBox(); _t3.Location = new System.Drawing.Point(100, 71); _t3.Width = 200; _t3.Text = _ggObj.Zdmc;
+            Label lblName = new Label(); lblName.Text = ra.ua.eZ(); lblName.Location = new System.Drawing.Point(12, 14); lblName.AutoSize = true;
+            TextBox txtName = new TextBox(); txtName.Location = new System.Drawing.Point(100, 11); txtName.Width = 200; txtName.Text = ggObj.name;
+            Label lblType = new Label(); lblType.Text = ra.ua.ez(); lblType.Location = new System.Drawing.Point(12, 44); lblType.AutoSize = true;
+            TextBox txtType = new TextBox(); txtType.Location = new System.Drawing.Point(100, 41); txtType.Width = 200; txtType.Text = ggObj.type; txtType.ReadOnly = true;
+            Label lblZdmc = new Label(); lblZdmc.Text = ra.ua.FA(); lblZdmc.Location = new System.Drawing.Point(12, 74); lblZdmc.AutoSize = true;
+            TextBox txtZdmc = new TextBox(); txtZdmc.Location = new System.Drawing.Point(100, 71); txtZdmc.Width = 200; txtZdmc.Text = ggObj.Zdmc;
 
-            Button _okBtn = new Button(); _okBtn.Text = ra.ua.Fa(); _okBtn.Location = new System.Drawing.Point(120, 118);
-            Button _cancelBtn = new Button(); _cancelBtn.Text = ra.ua.FB(); _cancelBtn.Location = new System.Drawing.Point(210, 118);
-            _okBtn.Click += delegate
+            Button okBtn = new Button(); okBtn.Text = ra.ua.Fa(); okBtn.Location = new System.Drawing.Point(120, 118);
+            Button cancelBtn = new Button(); cancelBtn.Text = ra.ua.FB(); cancelBtn.Location = new System.Drawing.Point(210, 118);
+            okBtn.Click += delegate
             {
                 // Values are normalized after the edit, so type and, for most rows, Zdmc follow
                 // the rule in 清理淘床配置值 before the grid shows them.
-                _ggObj.name = _t1.Text;
-                _ggObj.type = _t2.Text;
-                _ggObj.Zdmc = _t3.Text;
-                清理淘床配置值(_ggObj);
+                ggObj.name = txtName.Text;
+                ggObj.type = txtType.Text;
+                ggObj.Zdmc = txtZdmc.Text;
+                清理淘床配置值(ggObj);
                 // Writes into the row that is still selected; the dialog is modal, so the
                 // selection cannot change meanwhile.
-                dg_AttrSizeGrpList.SelectedItems[0].SubItems[2].Text = _ggObj.name;
-                dg_AttrSizeGrpList.SelectedItems[0].SubItems[3].Text = _ggObj.type;
-                dg_AttrSizeGrpList.SelectedItems[0].SubItems[4].Text = _ggObj.Zdmc;
-                _f.Close();
+                dg_AttrSizeGrpList.SelectedItems[0].SubItems[2].Text = ggObj.name;
+                dg_AttrSizeGrpList.SelectedItems[0].SubItems[3].Text = ggObj.type;
+                dg_AttrSizeGrpList.SelectedItems[0].SubItems[4].Text = ggObj.Zdmc;
+                dialog.Close();
             };
-            _cancelBtn.Click += delegate { _f.Close(); };
-            _f.Controls.Add(_l1); _f.Controls.Add(_t1);
-            _f.Controls.Add(_l2); _f.Controls.Add(_t2);
-            _f.Controls.Add(_l3); _f.Controls.Add(_t3);
-            _f.Controls.Add(_okBtn); _f.Controls.Add(_cancelBtn);
-            _f.ShowDialog(this);
+            cancelBtn.Click += delegate { dialog.Close(); };
+            dialog.Controls.Add(lblName); dialog.Controls.Add(txtName);
+            dialog.Controls.Add(lblType); dialog.Controls.Add(txtType);
+            dialog.Controls.Add(lblZdmc); dialog.Controls.Add(txtZdmc);
+            dialog.Controls.Add(okBtn); dialog.Controls.Add(cancelBtn);
+            dialog.ShowDialog(this);
         }
 
         // 根据 classId 查名称映射表得到名称
-        private string GetCmbName(CMB c)
+        private string GetCmbName(CMB cmb)
         {
             // Every chart whose classId is not in CMB_NAME_MAP shows the same fallback name.
-            string __tmp; if (c != null && CMB_NAME_MAP != null && CMB_NAME_MAP.TryGetValue(c.classId.ToString(), out __tmp)) return __tmp;
+            string name; if (cmb != null && CMB_NAME_MAP != null && CMB_NAME_MAP.TryGetValue(cmb.classId.ToString(), out name)) return name;
             return ra.ua.Fb();
         }
 
