@@ -167,8 +167,8 @@ namespace 客户端
             }
 
             BindTableTFFA();
-            string strJsonText3 = 客户端.TFFADict.Text(ra.ua.el());
-            ZDYBZSXLIST = JsonConvert.DeserializeObject<List<ZDYBZSX>>(strJsonText3);
+            string zdybzsxJson = 客户端.TFFADict.Text(ra.ua.el());
+            ZDYBZSXLIST = JsonConvert.DeserializeObject<List<ZDYBZSX>>(zdybzsxJson);
 
             // Entry 0 is a placeholder, so in btn_addGG_Click combo index i maps to ZDYBZSXLIST[i
             // - 1].
@@ -362,8 +362,8 @@ namespace 客户端
                 // order, as LMForm_Load adds them.
                 CLIENT_DLXX.dp = DPLIST[cbx_W_DianPuCN.SelectedIndex];
                 lbl_LoginStatus.Text = 客户端.StringSource.G(19968);
-                string _AuthDlResult = CLIENT_DLXX.Login();
-                if (_AuthDlResult == 客户端.StringSource.G(19986))
+                string loginResult = CLIENT_DLXX.Login();
+                if (loginResult == 客户端.StringSource.G(19986))
                 {
                     lbl_LoginStatus.Text = 客户端.StringSource.G(19994);
                     btn_register.Text = 客户端.StringSource.G(20006);
@@ -371,7 +371,7 @@ namespace 客户端
                 else
                 {
                     btn_register.Text = 客户端.StringSource.G(20018);
-                    lbl_LoginStatus.Text = _AuthDlResult;
+                    lbl_LoginStatus.Text = loginResult;
                 }
             }
             catch (Exception ex)
@@ -465,13 +465,13 @@ namespace 客户端
         ///  把搜索到的类目填入界面
         /// </summary>
         private void BindTableDetailInfo(
-            DataSSLM TMPMFOBJ)
+            DataSSLM category)
         {
 
-            txt_cat_id.Text = TMPMFOBJ.catId;
-            txt_cat_type.Text = TMPMFOBJ.catType;
-            txt_cat_name.Text = TMPMFOBJ.catName;
-            chk_LM_isShowModel.Checked = TMPMFOBJ.enabledModel;
+            txt_cat_id.Text = category.catId;
+            txt_cat_type.Text = category.catType;
+            txt_cat_name.Text = category.catName;
+            chk_LM_isShowModel.Checked = category.enabledModel;
         }
 
         /// <summary>
@@ -645,18 +645,18 @@ namespace 客户端
                     TMPLCLISTITEM.Checked = item.Sfxz;
                     TMPLCLISTITEM.SubItems[0].Text = (dg_AttrList.Items.Count + 1).ToString();
 
-                    string tmpidck = ra.ua.G();
+                    string requiredMark = ra.ua.G();
                     //如果必选(显示)
                     if(item.sfbx)
                     {
-                        tmpidck = 客户端.StringSource.G(21234);
+                        requiredMark = 客户端.StringSource.G(21234);
                     }
                     // dg_AttrList columns: 0 is the 1-based row number, which the edit handlers
                     // read back as an index; 1 is arrtNameId; 2 is the required marker plus the
                     // name; 3 is the input type; 4 is the value count; 5 is the chosen-value
                     // summary (gxzs) that the checks and save read.
                     TMPLCLISTITEM.SubItems.Add(item.arrtNameId.ToString());
-                    TMPLCLISTITEM.SubItems.Add(tmpidck +item.nameZh);
+                    TMPLCLISTITEM.SubItems.Add(requiredMark +item.nameZh);
 
                     TMPLCLISTITEM.SubItems.Add(item.inputType.ToString());
                     TMPLCLISTITEM.SubItems.Add(item.Vllist.Count.ToString());
@@ -679,14 +679,14 @@ namespace 客户端
                     tlmlst.Reverse();
                 }
 
-                foreach (TLM wbjson in tlmlst)
+                foreach (TLM spec in tlmlst)
                 {
                     GGXX ggxxitem = new GGXX();
-                    ggxxitem.name = wbjson.name;
-                    ggxxitem.sxid = wbjson.templatePid.ToString();
+                    ggxxitem.name = spec.name;
+                    ggxxitem.sxid = spec.templatePid.ToString();
 
                     JArray jarr = new JArray();
-                    foreach (VL vlitem in wbjson.Vllist)
+                    foreach (VL vlitem in spec.Vllist)
                     {
                         JObject jo = new JObject();
                         jo[ra.ua.et()] = vlitem.value ?? ra.ua.G();
@@ -697,8 +697,8 @@ namespace 客户端
                     // (templatePid as text). BuildWebBridgeJson looks rows up by the same key.
                     BJCMSXD[ggxxitem.sxid] = jarr;
 
-                    BJCMSXD_INDEX[ggxxitem.sxid] = wbjson.parentSpecId;
-                    BJCMSXD_CONTROLTYPE[ggxxitem.sxid] = wbjson.controlType;
+                    BJCMSXD_INDEX[ggxxitem.sxid] = spec.parentSpecId;
+                    BJCMSXD_CONTROLTYPE[ggxxitem.sxid] = spec.controlType;
 
                     // Type and Zdmc are normalized before the row shows them, so the grid matches
                     // what btn_save_Click will store.
@@ -726,14 +726,14 @@ namespace 客户端
                     lbl_fetchStatus.Text = ra.ua.eu() + TJSXCUNLIANG.ToString() + ra.ua.eV() + UNTJSXCUNLIANG.ToString() + ra.ua.ev();
                     lbl_fetchStatus.Refresh();
                 }
-            } catch (Exception exC)
+            } catch (Exception ex)
             {
                 if (lbl_fetchStatus != null)
                 {
                     lbl_fetchStatus.ForeColor = System.Drawing.Color.Firebrick;
-                    lbl_fetchStatus.Text = ra.ua.eW() + exC.Message;
+                    lbl_fetchStatus.Text = ra.ua.eW() + ex.Message;
                 }
-                MessageBox.Show(客户端.StringSource.G(21316) + exC.Message);
+                MessageBox.Show(客户端.StringSource.G(21316) + ex.Message);
                 // Stops here so the size-chart request below never runs after the attribute part
                 // has failed.
                 return;
@@ -828,14 +828,14 @@ namespace 客户端
 
 
             }
-            catch (Exception exUbi)
+            catch (Exception ex)
             {
                 if (lbl_fetchStatus != null)
                 {
                     lbl_fetchStatus.ForeColor = System.Drawing.Color.Firebrick;
-                    lbl_fetchStatus.Text = ra.ua.eY() + exUbi.Message;
+                    lbl_fetchStatus.Text = ra.ua.eY() + ex.Message;
                 }
-                MessageBox.Show(客户端.StringSource.G(21608) + exUbi.Message);
+                MessageBox.Show(客户端.StringSource.G(21608) + ex.Message);
             }
         }
 
@@ -1307,12 +1307,12 @@ namespace 客户端
                             }
                             else
                             {
-                                string mTmp = 客户端.StringSource.G(22214) + vlObj.value;
+                                string part = 客户端.StringSource.G(22214) + vlObj.value;
                                 if (vlObj.NumberInputValue != ra.ua.G())
                                 {
-                                    mTmp = 客户端.StringSource.G(22220) + vlObj.value + 客户端.StringSource.G(22226) + vlObj.NumberInputValue;
+                                    part = 客户端.StringSource.G(22220) + vlObj.value + 客户端.StringSource.G(22226) + vlObj.NumberInputValue;
                                 }
-                                gxzs += mTmp;
+                                gxzs += part;
                             }
                         }
                         else
@@ -1338,12 +1338,12 @@ namespace 客户端
                         }
                         else
                         {
-                            string mTmp = 客户端.StringSource.G(22238) + vlObj.value;
+                            string part = 客户端.StringSource.G(22238) + vlObj.value;
                             if (vlObj.NumberInputValue != ra.ua.G())
                             {
-                                mTmp = 客户端.StringSource.G(22244) + vlObj.value + 客户端.StringSource.G(22250) + vlObj.NumberInputValue;
+                                part = 客户端.StringSource.G(22244) + vlObj.value + 客户端.StringSource.G(22250) + vlObj.NumberInputValue;
                             }
-                            gxzs += mTmp;
+                            gxzs += part;
                         }
                     }
                 }
@@ -1992,14 +1992,14 @@ namespace 客户端
                 ListViewItem li = new ListViewItem();
                 li.Checked = sxObj.Sfxz;
                 li.SubItems[0].Text = (dg_AttrList.Items.Count + 1).ToString();
-                string tmpidck = ra.ua.G();
+                string requiredMark = ra.ua.G();
                 if (sxObj.sfbx)
                 {
-                    tmpidck = 客户端.StringSource.G(22846);
+                    requiredMark = 客户端.StringSource.G(22846);
                 }
                 sxObj.GetSXZ();
                 li.SubItems.Add(sxObj.arrtNameId);
-                li.SubItems.Add(tmpidck + sxObj.nameZh);
+                li.SubItems.Add(requiredMark + sxObj.nameZh);
                 li.SubItems.Add(sxObj.attributeShowTypeValue);
                 li.SubItems.Add(sxObj.Vllist.Count.ToString());
                 li.SubItems.Add(sxObj.gxzs);
@@ -3854,12 +3854,12 @@ namespace 客户端
                                 }
                                 else
                                 {
-                                    string mTmp = 客户端.StringSource.G(22238) + ck.value;
+                                    string part = 客户端.StringSource.G(22238) + ck.value;
                                     if (ck.NumberInputValue != ra.ua.G())
                                     {
-                                        mTmp = 客户端.StringSource.G(22244) + ck.value + 客户端.StringSource.G(22250) + ck.NumberInputValue;
+                                        part = 客户端.StringSource.G(22244) + ck.value + 客户端.StringSource.G(22250) + ck.NumberInputValue;
                                     }
-                                    multiZs += mTmp;
+                                    multiZs += part;
                                 }
                             }
                         }
