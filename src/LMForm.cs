@@ -3879,19 +3879,19 @@ namespace 客户端
                 // BJCMSXD_CONTROLTYPE are left as they are; only BJCMSXD_STYLE is updated, per
                 // sxid.
                 dg_AttrSizeGrpList.Items.Clear();
-                foreach (JObject g in ggArr)
+                foreach (JObject ggJson in ggArr)
                 {
-                    GGXX g2 = new GGXX();
-                    g2.name = g[ra.ua.Fo()] == null ? ra.ua.G() : (string)g[ra.ua.Fo()];
-                    g2.sxid = g[ra.ua.FW()] == null ? ra.ua.G() : (string)g[ra.ua.FW()];
-                    g2.type = g[ra.ua.Fw()] == null ? ra.ua.G() : (string)g[ra.ua.Fw()];
-                    g2.Zdmc = g[ra.ua.FX()] == null ? ra.ua.G() : (string)g[ra.ua.FX()];
-                    g2.ColorMode = TokenToInt(g[ra.ua.Fx()], g2.ColorMode);
-                    if (g[ra.ua.FY()] != null) g2.ColorPrefix = (string)g[ra.ua.FY()];
-                    清理淘床配置值(g2);
+                    GGXX ggObj = new GGXX();
+                    ggObj.name = ggJson[ra.ua.Fo()] == null ? ra.ua.G() : (string)ggJson[ra.ua.Fo()];
+                    ggObj.sxid = ggJson[ra.ua.FW()] == null ? ra.ua.G() : (string)ggJson[ra.ua.FW()];
+                    ggObj.type = ggJson[ra.ua.Fw()] == null ? ra.ua.G() : (string)ggJson[ra.ua.Fw()];
+                    ggObj.Zdmc = ggJson[ra.ua.FX()] == null ? ra.ua.G() : (string)ggJson[ra.ua.FX()];
+                    ggObj.ColorMode = TokenToInt(ggJson[ra.ua.Fx()], ggObj.ColorMode);
+                    if (ggJson[ra.ua.FY()] != null) ggObj.ColorPrefix = (string)ggJson[ra.ua.FY()];
+                    清理淘床配置值(ggObj);
 
-                    string bgxksxbdid = g2.sxid ?? ra.ua.G();
-                    JObject styleObj = g[ra.ua.FZ()] as JObject;
+                    string bgxksxbdid = ggObj.sxid ?? ra.ua.G();
+                    JObject styleObj = ggJson[ra.ua.FZ()] as JObject;
                     if (string.IsNullOrEmpty(bgxksxbdid))
                     {
                         // A row without sxid removes the fallback key instead of storing a style
@@ -3903,16 +3903,16 @@ namespace 客户端
                         BJCMSXD_STYLE[bgxksxbdid] = styleObj ?? new JObject();
                     }
 
-                    System.Windows.Forms.ListViewItem li3 = new System.Windows.Forms.ListViewItem();
-                    li3.SubItems[0].Text = (dg_AttrSizeGrpList.Items.Count + 1).ToString();
-                    li3.SubItems.Add(g2.sxid);
-                    li3.SubItems.Add(g2.name);
-                    li3.SubItems.Add(g2.type);
-                    li3.SubItems.Add(g2.Zdmc);
-                    li3.SubItems.Add(ra.ua.G());
-                    li3.SubItems.Add(ra.ua.G());
-                    li3.Tag = g2;
-                    dg_AttrSizeGrpList.Items.Add(li3);
+                    System.Windows.Forms.ListViewItem li = new System.Windows.Forms.ListViewItem();
+                    li.SubItems[0].Text = (dg_AttrSizeGrpList.Items.Count + 1).ToString();
+                    li.SubItems.Add(ggObj.sxid);
+                    li.SubItems.Add(ggObj.name);
+                    li.SubItems.Add(ggObj.type);
+                    li.SubItems.Add(ggObj.Zdmc);
+                    li.SubItems.Add(ra.ua.G());
+                    li.SubItems.Add(ra.ua.G());
+                    li.Tag = ggObj;
+                    dg_AttrSizeGrpList.Items.Add(li);
                 }
             }
 
@@ -3957,34 +3957,34 @@ namespace 客户端
                 JArray cmbList = cmbObj[ra.ua.fG()] as JArray;
                 if (cmbList != null && activeIdx >= 0 && activeIdx < cmbList.Count)
                 {
-                    JObject cmbObjX = cmbList[activeIdx] as JObject;
-                    if (cmbObjX != null && activeIdx < CMBLIST.Count)
+                    JObject activeCmbJson = cmbList[activeIdx] as JObject;
+                    if (activeCmbJson != null && activeIdx < CMBLIST.Count)
                     {
                         // A flag that is present but not convertible to bool makes the explicit
                         // cast throw. The same holds for every (bool) read in this method.
-                        if (cmbObjX[ra.ua.fe()] != null) CMBLIST[activeIdx].hascmb = (bool)cmbObjX[ra.ua.fe()];
-                        if (cmbObjX[ra.ua.fF()] != null) CMBLIST[activeIdx].dcmb = (bool)cmbObjX[ra.ua.fF()];
+                        if (activeCmbJson[ra.ua.fe()] != null) CMBLIST[activeIdx].hascmb = (bool)activeCmbJson[ra.ua.fe()];
+                        if (activeCmbJson[ra.ua.fF()] != null) CMBLIST[activeIdx].dcmb = (bool)activeCmbJson[ra.ua.fF()];
                     }
-                    JArray cmsxArr = cmbObjX == null ? null : cmbObjX[ra.ua.bD()] as JArray;
+                    JArray cmsxArr = activeCmbJson == null ? null : activeCmbJson[ra.ua.bD()] as JArray;
                     if (cmsxArr != null)
                     {
                         // Ticks are copied by position into both the visible rows and
                         // CMBLIST[activeIdx].Cmsxlist. Each loop stops at the shorter list.
                         for (int i = 0; i < cmsxArr.Count && i < dg_AttrSizeInfoList.Items.Count; i++)
                         {
-                            JObject cObj = cmsxArr[i] as JObject;
-                            bool nec = cObj != null && cObj[ra.ua.ff()] != null && (bool)cObj[ra.ua.ff()];
+                            JObject cmsxJson = cmsxArr[i] as JObject;
+                            bool nec = cmsxJson != null && cmsxJson[ra.ua.ff()] != null && (bool)cmsxJson[ra.ua.ff()];
                             dg_AttrSizeInfoList.Items[i].Checked = nec;
                         }
                         if (activeIdx < CMBLIST.Count)
                         {
-                            List<CMSX> cmbLstX = CMBLIST[activeIdx].Cmsxlist;
-                            for (int i = 0; i < cmsxArr.Count && i < cmbLstX.Count; i++)
+                            List<CMSX> activeCmsxList = CMBLIST[activeIdx].Cmsxlist;
+                            for (int i = 0; i < cmsxArr.Count && i < activeCmsxList.Count; i++)
                             {
-                                JObject cObj = cmsxArr[i] as JObject;
-                                if (cObj != null && cObj[ra.ua.ff()] != null)
+                                JObject cmsxJson = cmsxArr[i] as JObject;
+                                if (cmsxJson != null && cmsxJson[ra.ua.ff()] != null)
                                 {
-                                    cmbLstX[i].necessary = (bool)cObj[ra.ua.ff()];
+                                    activeCmsxList[i].necessary = (bool)cmsxJson[ra.ua.ff()];
                                 }
                             }
                         }
