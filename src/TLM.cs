@@ -161,16 +161,16 @@ namespace 客户端
             }
             // The values text must be a JSON array. Any other text, including an object or a bare
             // value, makes JArray.Parse throw, and the exception leaves this method.
-            JArray QJA = JArray.Parse(values);
-            foreach (var q in QJA)
+            JArray options = JArray.Parse(values);
+            foreach (var option in options)
             {
                 // Each array element is turned back into JSON text and deserialized on its own. If
                 // one element fails to map to VL, the exception stops the loop, and the entries
                 // already added stay in the list.
-                VL V = JsonConvert.DeserializeObject<VL>(q.ToString());
+                VL vl = JsonConvert.DeserializeObject<VL>(option.ToString());
                 // Entries are appended and the list is never cleared, so calling GetVL twice on
                 // the same instance duplicates every option.
-                Vllist.Add(V);
+                Vllist.Add(vl);
             }
         }
         public TLM()
