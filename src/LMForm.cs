@@ -577,7 +577,7 @@ namespace 客户端
 
             try
             {
-                int CheckCheckNum = 0;
+                int namedFeaturePos = 0;
                 XRS ZNRSXXOBj = JsonConvert.DeserializeObject<XRS>(ZNResult);
                 List<SXItem> sxlst = new System.Collections.Generic.List<SXItem>();
                 List<TLM> tlmlst = new System.Collections.Generic.List<TLM>();
@@ -627,7 +627,7 @@ namespace 客户端
                         tlmlst.Add(spitem);
                         if (spitem.name == 客户端.StringSource.G(21226))
                         {
-                            CheckCheckNum = tlmlst.Count;
+                            namedFeaturePos = tlmlst.Count;
                         }
                     }
                     if (isFeature == false)
@@ -671,10 +671,10 @@ namespace 客户端
                 BJCMSXD_INDEX.Clear();
                 BJCMSXD_CONTROLTYPE.Clear();
                 BJCMSXD_STYLE.Clear();
-                // CheckCheckNum is the 1-based position that named feature took in tlmlst. When it
+                // namedFeaturePos is the 1-based position that named feature took in tlmlst. When it
                 // was second, the whole list is reversed: [A, B] becomes [B, A], and [A, B, C]
                 // becomes [C, B, A].
-                if (CheckCheckNum == 2)
+                if (namedFeaturePos == 2)
                 {
                     tlmlst.Reverse();
                 }
@@ -3765,11 +3765,11 @@ namespace 客户端
                     {
                         string val = p[ra.ua.Fs()] == null ? ra.ua.G() : (string)p[ra.ua.Fs()];
                         VL cusVl = null;
-                        foreach (VL vI in sxObj.Vllist)
+                        foreach (VL entry in sxObj.Vllist)
                         {
-                            if (vI.vid == 0)
+                            if (entry.vid == 0)
                             {
-                                cusVl = vI;
+                                cusVl = entry;
                                 break;
                             }
                         }
@@ -3786,21 +3786,21 @@ namespace 客户端
                             cusVl.NumberInputValue = val;
                             cusVl.Sfgx = !string.IsNullOrEmpty(val);
                         }
-                        foreach (VL ck in sxObj.Vllist)
+                        foreach (VL entry in sxObj.Vllist)
                         {
-                            if (ck.Sfgx) anyChecked = true;
+                            if (entry.Sfgx) anyChecked = true;
                         }
                         string cusZs = ra.ua.G();
                         // The summary keeps one value: the last ticked entry in Vllist order. It
                         // is written as value, separator, input when an input is present.
-                        foreach (VL ck in sxObj.Vllist)
+                        foreach (VL entry in sxObj.Vllist)
                         {
-                            if (ck.Sfgx)
+                            if (entry.Sfgx)
                             {
-                                cusZs = ck.value;
-                                if (ck.NumberInputValue != ra.ua.G())
+                                cusZs = entry.value;
+                                if (entry.NumberInputValue != ra.ua.G())
                                 {
-                                    cusZs = ck.value + 客户端.StringSource.G(22232) + ck.NumberInputValue;
+                                    cusZs = entry.value + 客户端.StringSource.G(22232) + entry.NumberInputValue;
                                 }
                             }
                         }
@@ -3843,21 +3843,21 @@ namespace 客户端
                         // This uses the same separators as the every-row branch of
                         // btn_saveValue_Click, so summaries from both paths look alike.
                         string multiZs = ra.ua.G();
-                        foreach (VL ck in sxObj.Vllist)
+                        foreach (VL entry in sxObj.Vllist)
                         {
-                            if (ck.Sfgx)
+                            if (entry.Sfgx)
                             {
                                 if (multiZs == ra.ua.G())
                                 {
-                                    multiZs = ck.value;
-                                    if (ck.NumberInputValue != ra.ua.G()) multiZs = ck.value + 客户端.StringSource.G(22232) + ck.NumberInputValue;
+                                    multiZs = entry.value;
+                                    if (entry.NumberInputValue != ra.ua.G()) multiZs = entry.value + 客户端.StringSource.G(22232) + entry.NumberInputValue;
                                 }
                                 else
                                 {
-                                    string part = 客户端.StringSource.G(22238) + ck.value;
-                                    if (ck.NumberInputValue != ra.ua.G())
+                                    string part = 客户端.StringSource.G(22238) + entry.value;
+                                    if (entry.NumberInputValue != ra.ua.G())
                                     {
-                                        part = 客户端.StringSource.G(22244) + ck.value + 客户端.StringSource.G(22250) + ck.NumberInputValue;
+                                        part = 客户端.StringSource.G(22244) + entry.value + 客户端.StringSource.G(22250) + entry.NumberInputValue;
                                     }
                                     multiZs += part;
                                 }
