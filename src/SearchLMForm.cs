@@ -36,21 +36,21 @@ namespace 客户端
             if (kw.Length == 0) { lbl_status.Text = "请输入关键词"; return; }
             if (dlxx == null || dlxx.Http == null) { lbl_status.Text = "店铺未登录"; return; }
             lv_lm.Items.Clear();
-            string r = dlxx.Http.DoPost(SearchUrl, "keyword=" + Uri.EscapeDataString(kw), 1, "");
+            string reply = dlxx.Http.DoPost(SearchUrl, "keyword=" + Uri.EscapeDataString(kw), 1, "");
             RSSSLM rs = null;
-            try { rs = JsonConvert.DeserializeObject<RSSSLM>(r); } catch { }
+            try { rs = JsonConvert.DeserializeObject<RSSSLM>(reply); } catch { }
             if (rs == null || rs.code != 0 || rs.data == null)
             {
                 lbl_status.Text = "搜索失败：" + (rs != null && !string.IsNullOrEmpty(rs.msg) ? rs.msg : "店小秘未返回数据");
                 return;
             }
-            foreach (DataSSLM d in rs.data)
+            foreach (DataSSLM category in rs.data)
             {
-                ListViewItem item = new ListViewItem(d.catId);
-                item.SubItems.Add(d.catName);
-                item.SubItems.Add(d.catType);
-                item.SubItems.Add(d.enabledModel ? "是" : "否");
-                item.Tag = d;
+                ListViewItem item = new ListViewItem(category.catId);
+                item.SubItems.Add(category.catName);
+                item.SubItems.Add(category.catType);
+                item.SubItems.Add(category.enabledModel ? "是" : "否");
+                item.Tag = category;
                 lv_lm.Items.Add(item);
             }
             lbl_status.Text = "找到 " + rs.data.Count + " 个类目";
@@ -59,9 +59,9 @@ namespace 客户端
         private void Pick()
         {
             if (lv_lm.SelectedItems.Count != 1) return;
-            DataSSLM d = lv_lm.SelectedItems[0].Tag as DataSSLM;
-            if (d == null) return;
-            DataUpdated?.Invoke(d);
+            DataSSLM category = lv_lm.SelectedItems[0].Tag as DataSSLM;
+            if (category == null) return;
+            DataUpdated?.Invoke(category);
             Close();
         }
 
