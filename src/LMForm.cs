@@ -639,11 +639,11 @@ namespace 客户端
                 dg_AttrList.Items.Clear();
                 foreach (SXItem item in sxlst)
                 {                       
-                    System.Windows.Forms.ListViewItem TMPLCLISTITEM = new System.Windows.Forms.ListViewItem();
+                    System.Windows.Forms.ListViewItem row = new System.Windows.Forms.ListViewItem();
                     // The row checkbox starts from Sfxz, and btn_save_Click copies it back into
                     // Sfxz.
-                    TMPLCLISTITEM.Checked = item.Sfxz;
-                    TMPLCLISTITEM.SubItems[0].Text = (dg_AttrList.Items.Count + 1).ToString();
+                    row.Checked = item.Sfxz;
+                    row.SubItems[0].Text = (dg_AttrList.Items.Count + 1).ToString();
 
                     string requiredMark = ra.ua.G();
                     //如果必选(显示)
@@ -655,15 +655,15 @@ namespace 客户端
                     // read back as an index; 1 is arrtNameId; 2 is the required marker plus the
                     // name; 3 is the input type; 4 is the value count; 5 is the chosen-value
                     // summary (gxzs) that the checks and save read.
-                    TMPLCLISTITEM.SubItems.Add(item.arrtNameId.ToString());
-                    TMPLCLISTITEM.SubItems.Add(requiredMark +item.nameZh);
+                    row.SubItems.Add(item.arrtNameId.ToString());
+                    row.SubItems.Add(requiredMark +item.nameZh);
 
-                    TMPLCLISTITEM.SubItems.Add(item.inputType.ToString());
-                    TMPLCLISTITEM.SubItems.Add(item.Vllist.Count.ToString());
-                    TMPLCLISTITEM.SubItems.Add(ra.ua.G());
-                    TMPLCLISTITEM.SubItems.Add(ra.ua.G());
-                    TMPLCLISTITEM.Tag = item;
-                    dg_AttrList.Items.Add(TMPLCLISTITEM);
+                    row.SubItems.Add(item.inputType.ToString());
+                    row.SubItems.Add(item.Vllist.Count.ToString());
+                    row.SubItems.Add(ra.ua.G());
+                    row.SubItems.Add(ra.ua.G());
+                    row.Tag = item;
+                    dg_AttrList.Items.Add(row);
                 }
 
                 dg_AttrSizeGrpList.Items.Clear();
@@ -704,18 +704,18 @@ namespace 客户端
                     // what btn_save_Click will store.
                     清理淘床配置值(ggxxitem);
 
-                    System.Windows.Forms.ListViewItem TMPLCLISTITEM = new System.Windows.Forms.ListViewItem();
+                    System.Windows.Forms.ListViewItem row = new System.Windows.Forms.ListViewItem();
                     // dg_AttrSizeGrpList columns: 0 row number, 1 sxid, 2 name, 3 type, 4 Zdmc.
                     // EditSizeGrpItem writes back into columns 2 to 4.
-                    TMPLCLISTITEM.SubItems[0].Text = (dg_AttrSizeGrpList.Items.Count + 1).ToString();
-                    TMPLCLISTITEM.SubItems.Add(ggxxitem.sxid);
-                    TMPLCLISTITEM.SubItems.Add(ggxxitem.name);
-                    TMPLCLISTITEM.SubItems.Add(ggxxitem.type);
-                    TMPLCLISTITEM.SubItems.Add(ggxxitem.Zdmc);
-                    TMPLCLISTITEM.SubItems.Add(ra.ua.G());
-                    TMPLCLISTITEM.SubItems.Add(ra.ua.G());
-                    TMPLCLISTITEM.Tag = ggxxitem;
-                    dg_AttrSizeGrpList.Items.Add(TMPLCLISTITEM);
+                    row.SubItems[0].Text = (dg_AttrSizeGrpList.Items.Count + 1).ToString();
+                    row.SubItems.Add(ggxxitem.sxid);
+                    row.SubItems.Add(ggxxitem.name);
+                    row.SubItems.Add(ggxxitem.type);
+                    row.SubItems.Add(ggxxitem.Zdmc);
+                    row.SubItems.Add(ra.ua.G());
+                    row.SubItems.Add(ra.ua.G());
+                    row.Tag = ggxxitem;
+                    dg_AttrSizeGrpList.Items.Add(row);
                 }
 
                 TJSXCUNLIANG = sxlst.Count;
