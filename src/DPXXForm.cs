@@ -241,7 +241,7 @@ namespace 客户端
         /// Starts the helper process only when none with that name is running, then queues the same
         /// fetch as button2.
         /// </summary>
-        private void button8_Click(object sender, EventArgs e)
+        private void button1_Click(object sender, EventArgs e)
         {
             if (Process.GetProcessesByName(A001.a002.A("170")).Length == 0)
             {
@@ -642,7 +642,7 @@ namespace 客户端
             return yFMBs;
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void button2_Click(object sender, EventArgs e)
         {
             if (button2.Text == A001.a002.A("550"))
             {
@@ -1090,7 +1090,7 @@ namespace 客户端
         /// Placeholder index 0 means nothing chosen, and the check applies only when the combo has
         /// items. Warehouse and template choices are required for one operating type only.
         /// </summary>
-        private void button5_Click(object sender, EventArgs e)
+        private void button4_Click(object sender, EventArgs e)
         {
             ZD currentZd = GetSelectedZd();
             if (currentZd == null)
@@ -1291,7 +1291,7 @@ namespace 客户端
             button1.Text = ra.ua.BI();
             button1.UseVisualStyleBackColor = true;
             button1.Visible = false;
-            button1.Click += button8_Click;
+            button1.Click += button1_Click;
             // 
             // button2
             // 
@@ -1301,7 +1301,7 @@ namespace 客户端
             button2.TabIndex = 2;
             button2.Text = A001.a002.A("1270");
             button2.UseVisualStyleBackColor = true;
-            button2.Click += button1_Click;
+            button2.Click += button2_Click;
             // 
             // listView1
             // 
@@ -1581,7 +1581,7 @@ namespace 客户端
             button4.TabIndex = 50;
             button4.Text = A001.a002.A("1760");
             button4.UseVisualStyleBackColor = true;
-            button4.Click += button5_Click;
+            button4.Click += button4_Click;
             // 
             // DPXXForm
             // 
