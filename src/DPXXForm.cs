@@ -67,7 +67,7 @@ namespace 客户端
         /// <summary>
         /// Upper bound on the response characters copied into one log entry.
         /// </summary>
-        private const int MaxLoginCookieLogLength = 800;
+        private const int MaxLogResponseLength = 800;
         private System.ComponentModel.IContainer components = null;
        
         private Label label19;
@@ -353,7 +353,7 @@ namespace 客户端
             if (IsSessionExpired(r))
             {
                 lastPPQueryFailure = ra.ua.BU();
-                WriteQueryLog(ra.ua.Bu() + dPinfo.dpid + ra.ua.BV() + lastPPQueryFailure + ra.ua.Bv() + TrimAuthLog(r, MaxLoginCookieLogLength));
+                WriteQueryLog(ra.ua.Bu() + dPinfo.dpid + ra.ua.BV() + lastPPQueryFailure + ra.ua.Bv() + TrimAuthLog(r, MaxLogResponseLength));
                 isEarlyExit = true;
                 return pPs;
             }
@@ -388,7 +388,7 @@ namespace 客户端
                     return pPs;
                 }
                 lastPPQueryFailure = string.IsNullOrEmpty(fail2) ? ra.ua.BZ() : fail2;
-                WriteQueryLog(ra.ua.Bz() + name + ra.ua.By() + dPinfo.dpid + ra.ua.BT() + zdIds + ra.ua.BV() + lastPPQueryFailure + ra.ua.Bv() + TrimAuthLog(r2, MaxLoginCookieLogLength));
+                WriteQueryLog(ra.ua.Bz() + name + ra.ua.By() + dPinfo.dpid + ra.ua.BT() + zdIds + ra.ua.BV() + lastPPQueryFailure + ra.ua.Bv() + TrimAuthLog(r2, MaxLogResponseLength));
                 if (IsSessionExpired(r2))
                 {
                     lastPPQueryFailure = ra.ua.BU();
@@ -801,17 +801,16 @@ namespace 客户端
         {
             try
             {
-                this._getYFMjiekou0(state);
+                this._getYFMjiekouCore(state);
             }
             catch (Exception ex)
             {
-                GetYFMjiekou0EntryProxy proxy = new GetYFMjiekou0EntryProxy();
+                FetchErrorProxy proxy = new FetchErrorProxy();
                 proxy.parent = this;
-                Exception capturedEx = ex;
-                proxy.ex = capturedEx;
+                proxy.ex = ex;
                 try
                 {
-                    this.BeginInvoke(new Action(proxy._getYFMjiekou0_act1));
+                    this.BeginInvoke(new Action(proxy.ShowError));
                 }
                 catch { }
             }
@@ -822,7 +821,7 @@ namespace 客户端
                 // 无条件恢复按钮文案，确保每次查询都能再次触发
                 try
                 {
-                    this.BeginInvoke(new Action(ADkipButtonRestoreFormTextAction));
+                    this.BeginInvoke(new Action(RestoreButtonTexts));
                 }
                 catch { }
             }
@@ -833,7 +832,7 @@ namespace 客户端
         /// operating type only, then brands, then size charts. An abort after any step leaves the
         /// later lists empty in dpcsall.
         /// </summary>
-        private void _getYFMjiekou0(object state)
+        private void _getYFMjiekouCore(object state)
         {
             isEarlyExit = false;
             ZD currentZd = GetSelectedZd();
@@ -1077,8 +1076,7 @@ namespace 客户端
 
         private DPCS readthiswb()
         {
-            DPCS dPCS = new DPCS();
-            return dPCS;
+            return new DPCS();
         }
 
         private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
@@ -1627,7 +1625,7 @@ namespace 客户端
         }
 
         //无条件恢复两个按钮原文案的助手方法
-        private void ADkipButtonRestoreFormTextAction()
+        private void RestoreButtonTexts()
         {
             try
             {
@@ -1642,11 +1640,11 @@ namespace 客户端
         }
 
         //异常分支的UI线程委托载体
-        private sealed class GetYFMjiekou0EntryProxy
+        private sealed class FetchErrorProxy
         {
             public Exception ex;
             public DPXXForm parent;
-            public void _getYFMjiekou0_act1()
+            public void ShowError()
             {
                 try
                 {
