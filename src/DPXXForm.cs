@@ -267,57 +267,57 @@ namespace 客户端
         private void _mbxianshi(List<YFMB> yFMBs)
         {
             listView1.Items.Clear();
-            foreach (YFMB x in yFMBs)
+            foreach (YFMB yfmb in yFMBs)
             {
                 ListViewItem lvi = new ListViewItem();
-                if (x.sfgx)
+                if (yfmb.sfgx)
                 {
                     lvi.Checked = true;
                 }
                 // The count is taken before the add, so rows are numbered from 1.
                 lvi.SubItems[0].Text = (listView1.Items.Count + 1).ToString();
-                lvi.SubItems.Add(x.templateName);
-                lvi.SubItems.Add(x.ckid);
-                lvi.SubItems.Add(x.site ?? ra.ua.G());
-                lvi.SubItems.Add(x.freightTemplateId);
-                lvi.Tag = x;
+                lvi.SubItems.Add(yfmb.templateName);
+                lvi.SubItems.Add(yfmb.ckid);
+                lvi.SubItems.Add(yfmb.site ?? ra.ua.G());
+                lvi.SubItems.Add(yfmb.freightTemplateId);
+                lvi.Tag = yfmb;
                 this.listView1.Items.Add(lvi);
             }
         }
-        private void _mtxianshi(List<MT> yFMBs)
+        private void _mtxianshi(List<MT> mTs)
         {
             listView4.Items.Clear();
-            foreach (MT x in yFMBs)
+            foreach (MT mt in mTs)
             {
                 ListViewItem lvi = new ListViewItem();
-                if (x.sfgx)
+                if (mt.sfgx)
                 {
                     lvi.Checked = true;
                 }
                 lvi.SubItems[0].Text = (listView4.Items.Count + 1).ToString();
-                lvi.SubItems.Add(x.ModelName);
-                lvi.SubItems.Add(x.ModelId.ToString());
-                lvi.SubItems.Add(x.GetCS());
-                lvi.Tag = x;
+                lvi.SubItems.Add(mt.ModelName);
+                lvi.SubItems.Add(mt.ModelId.ToString());
+                lvi.SubItems.Add(mt.GetCS());
+                lvi.Tag = mt;
                 this.listView4.Items.Add(lvi);
             }
         }
 
-        private void _ppxianshi(List<PP> yFMBs)
+        private void _ppxianshi(List<PP> pPs)
         {
             listView2.Items.Clear();
-            foreach (PP x in yFMBs)
+            foreach (PP pp in pPs)
             {
                 ListViewItem lvi = new ListViewItem();
-                if (x.sfgx)
+                if (pp.sfgx)
                 {
                     lvi.Checked = true;
                 }
                 lvi.SubItems[0].Text = (listView2.Items.Count + 1).ToString();
-                lvi.SubItems.Add(x.ppmc);
-                lvi.SubItems.Add(x.ppid);
+                lvi.SubItems.Add(pp.ppmc);
+                lvi.SubItems.Add(pp.ppid);
                 lvi.SubItems.Add(ra.ua.G());
-                lvi.Tag = x;
+                lvi.Tag = pp;
                 this.listView2.Items.Add(lvi);
             }
         }
@@ -555,9 +555,9 @@ namespace 客户端
                     Dictionary<string, string> zdduiying = rsCK.data[d.dp.dpid].data[siteZd.siteIds];
                     if (zdduiying.Count > 0)
                     {
-                        foreach (string x in zdduiying.Keys)
+                        foreach (string ckid in zdduiying.Keys)
                         {
-                            ckDic.Add(zdduiying[x], x);
+                            ckDic.Add(zdduiying[ckid], ckid);
                         }
                     }
                 }
@@ -590,11 +590,11 @@ namespace 客户端
                     Dictionary<string, string> zdduiying = rsCK.data[d.dp.dpid].data[siteZd.siteIds];
                     if (zdduiying.Count > 0)
                     {
-                        foreach (string x in zdduiying.Keys)
+                        foreach (string ckid in zdduiying.Keys)
                         {
                             XCK cK = new XCK();
-                            cK.name = zdduiying[x].Trim();
-                            cK.id = x;
+                            cK.name = zdduiying[ckid].Trim();
+                            cK.id = ckid;
                             cKs.Add(cK);
                         }
                     }
@@ -745,7 +745,7 @@ namespace 客户端
 
                 if (http == null)
                 {
-                    console(ra.ua.bl());
+                    Log(ra.ua.bl());
                     label14.Text = ra.ua.bM();
                     return;
                 }
@@ -754,22 +754,22 @@ namespace 客户端
                 if (string.IsNullOrEmpty(this.dp.dpid))
                 {
                     string syncError = ra.ua.G();
-                    console(ra.ua.bm() + this.dp.dpname + ra.ua.bN() + http.CookieNamesFor(ra.ua.bn()));
+                    Log(ra.ua.bm() + this.dp.dpname + ra.ua.bN() + http.CookieNamesFor(ra.ua.bn()));
                     System.Collections.Generic.List<RemoteShop> remoteShops = ShopIdSync.Fetch(http, out syncError);
                     if (remoteShops == null)
                     {
-                        console(ra.ua.bO() + this.dp.dpname + ra.ua.BV() + syncError);
+                        Log(ra.ua.bO() + this.dp.dpname + ra.ua.BV() + syncError);
                         label14.Text = ra.ua.bo() + syncError + ra.ua.X();
                         return;
                     }
                     ShopIdSyncOutcome syncOutcome = ShopIdSync.Apply(new System.Collections.Generic.List<DPinfo> { this.dp }, remoteShops);
                     foreach (string syncEvent in syncOutcome.Log)
                     {
-                        console(syncEvent);
+                        Log(syncEvent);
                     }
                     foreach (string syncEvent in syncOutcome.Errors)
                     {
-                        console(ra.ua.bP() + syncEvent);
+                        Log(ra.ua.bP() + syncEvent);
                     }
 
                     // Apply may still leave the id blank. The user is told and the run continues.
@@ -783,13 +783,13 @@ namespace 客户端
             }
             catch (Exception ex)
             {
-                console(ra.ua.bq() + ex.Message);
+                Log(ra.ua.bq() + ex.Message);
             }
         }
 
-        private static void console(string v)
+        private static void Log(string message)
         {
-            WriteQueryLog(v);
+            WriteQueryLog(message);
         }
 
         /// <summary>
