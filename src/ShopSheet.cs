@@ -52,39 +52,39 @@ namespace 客户端
         /// <summary>表头 → 内部字段键</summary>
         private static Dictionary<string, string> BuildHeaderMap()
         {
-            Dictionary<string, string> m = new Dictionary<string, string>();
+            Dictionary<string, string> map = new Dictionary<string, string>();
             // Keys are NormHeader forms, which keep case, so "SMT佣金" and "smt佣金" need separate
             // entries.
-            A(m, ShopSheetColKeys.DpName, "店铺名", "店铺名(store_name)", "store_name");
-            A(m, ShopSheetColKeys.PtId, "平台ID", "平台ID(platform_id)", "平台ID(platform_id_info)", "platform_id", "platform_id_info");
-            A(m, ShopSheetColKeys.ZySp, "主营商品", "main_products");
-            A(m, ShopSheetColKeys.Pt, "平台");
-            A(m, ShopSheetColKeys.YyLx, "运营类型", "business_type");
-            A(m, ShopSheetColKeys.Site, "站点", "站点(site)", "site");
-            A(m, ShopSheetColKeys.DxmZh, "丁香猫账号", "丁香猫账号(diaoson_cat_username)", "diaoson_cat_username", "dianxiaomi_username");
-            A(m, ShopSheetColKeys.DxmPass, "丁香猫密码", "diaoson_cat_password");
-            A(m, ShopSheetColKeys.SmtZh, "SMT账号", "SMT账号(smt_username)", "smt_username");
-            A(m, ShopSheetColKeys.SmtPass, "SMT密码", "smt_password");
-            A(m, ShopSheetColKeys.DpCqZk, "店铺佣金", "店铺佣金(store_commission)", "store_commission");
-            A(m, ShopSheetColKeys.LrLv, "利润率", "利润率(profit_rate)", "profit_rate");
-            A(m, ShopSheetColKeys.BtGlrLv, "保本关税利润率");
-            A(m, ShopSheetColKeys.ZyLrLv, "直发利润率");
-            A(m, ShopSheetColKeys.SmtYj, "SMT佣金", "SMT佣金(smt_commission)", "smt_commission", "smt佣金");
-            A(m, ShopSheetColKeys.LmYj, "联盟佣金", "联盟佣金(affiliate_commission)", "affiliate_commission", "affiliate_commission_rate");
-            A(m, ShopSheetColKeys.Hlv, "预估汇率");
-            A(m, ShopSheetColKeys.Hbzl, "汇保折扣", "汇保折扣(chinese_duty_free_discount)", "chinese_duty_free_discount");
-            A(m, ShopSheetColKeys.DpYhq, "店铺优惠券", "store_coupon");
-            A(m, ShopSheetColKeys.Wcypbc, "完成发货保持率", "完成发货保持率(order_shipment_completion_rate)", "order_shipment_completion_rate");
-            A(m, ShopSheetColKeys.Mkyf, "买款运费", "shipping_fee");
-            A(m, ShopSheetColKeys.GsMc, "公司名称", "company_name");
-            A(m, ShopSheetColKeys.FhDz, "发货地址", "shipping_address");
-            return m;
+            AddNames(map, ShopSheetColKeys.DpName, "店铺名", "店铺名(store_name)", "store_name");
+            AddNames(map, ShopSheetColKeys.PtId, "平台ID", "平台ID(platform_id)", "平台ID(platform_id_info)", "platform_id", "platform_id_info");
+            AddNames(map, ShopSheetColKeys.ZySp, "主营商品", "main_products");
+            AddNames(map, ShopSheetColKeys.Pt, "平台");
+            AddNames(map, ShopSheetColKeys.YyLx, "运营类型", "business_type");
+            AddNames(map, ShopSheetColKeys.Site, "站点", "站点(site)", "site");
+            AddNames(map, ShopSheetColKeys.DxmZh, "丁香猫账号", "丁香猫账号(diaoson_cat_username)", "diaoson_cat_username", "dianxiaomi_username");
+            AddNames(map, ShopSheetColKeys.DxmPass, "丁香猫密码", "diaoson_cat_password");
+            AddNames(map, ShopSheetColKeys.SmtZh, "SMT账号", "SMT账号(smt_username)", "smt_username");
+            AddNames(map, ShopSheetColKeys.SmtPass, "SMT密码", "smt_password");
+            AddNames(map, ShopSheetColKeys.DpCqZk, "店铺佣金", "店铺佣金(store_commission)", "store_commission");
+            AddNames(map, ShopSheetColKeys.LrLv, "利润率", "利润率(profit_rate)", "profit_rate");
+            AddNames(map, ShopSheetColKeys.BtGlrLv, "保本关税利润率");
+            AddNames(map, ShopSheetColKeys.ZyLrLv, "直发利润率");
+            AddNames(map, ShopSheetColKeys.SmtYj, "SMT佣金", "SMT佣金(smt_commission)", "smt_commission", "smt佣金");
+            AddNames(map, ShopSheetColKeys.LmYj, "联盟佣金", "联盟佣金(affiliate_commission)", "affiliate_commission", "affiliate_commission_rate");
+            AddNames(map, ShopSheetColKeys.Hlv, "预估汇率");
+            AddNames(map, ShopSheetColKeys.Hbzl, "汇保折扣", "汇保折扣(chinese_duty_free_discount)", "chinese_duty_free_discount");
+            AddNames(map, ShopSheetColKeys.DpYhq, "店铺优惠券", "store_coupon");
+            AddNames(map, ShopSheetColKeys.Wcypbc, "完成发货保持率", "完成发货保持率(order_shipment_completion_rate)", "order_shipment_completion_rate");
+            AddNames(map, ShopSheetColKeys.Mkyf, "买款运费", "shipping_fee");
+            AddNames(map, ShopSheetColKeys.GsMc, "公司名称", "company_name");
+            AddNames(map, ShopSheetColKeys.FhDz, "发货地址", "shipping_address");
+            return map;
         }
 
         /// <summary>
         /// The first field registered for a normalized name keeps it; later duplicates are ignored.
         /// </summary>
-        private static void A(Dictionary<string, string> dict, string key, params string[] names)
+        private static void AddNames(Dictionary<string, string> dict, string key, params string[] names)
         {
             foreach (string n in names)
             {
@@ -299,8 +299,8 @@ namespace 客户端
                     if (cut < 0) cut = key.IndexOf('（');
                     if (cut > 0)
                     {
-                        string key2 = key.Substring(0, cut);
-                        if (!headerMap.TryGetValue(key2, out field)) continue;
+                        string shortKey = key.Substring(0, cut);
+                        if (!headerMap.TryGetValue(shortKey, out field)) continue;
                     }
                     else continue;
                 }
