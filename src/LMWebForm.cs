@@ -1077,11 +1077,11 @@ function doCancel(){post({cmd:'cancel'});}
             {
                 // Throws when the message is not a JSON object, for example a bare string, number
                 // or array posted from script. The catch below then shows the error.
-                JObject o = JObject.Parse(msg);
+                JObject root = JObject.Parse(msg);
                 // A missing key yields the WebValEmpty constant. A present key is cast to string,
                 // which turns numbers and booleans into their text and throws for an object or
                 // array value, sending control to the catch.
-                string cmd = o[客户端.协议常量.WebCmdKey] == null ? 客户端.协议常量.WebValEmpty : (string)o[客户端.协议常量.WebCmdKey];
+                string cmd = root[客户端.协议常量.WebCmdKey] == null ? 客户端.协议常量.WebValEmpty : (string)root[客户端.协议常量.WebCmdKey];
                 // Apply only: the data goes to the owner and SaveFromWeb is not called, unlike the
                 // apply-save branch below.
                 if (cmd == 客户端.协议常量.WebCmdApply)
@@ -1092,7 +1092,7 @@ function doCancel(){post({cmd:'cancel'});}
                     // back empty. For example, ratio rows of 60 and 40.004 round to 100 and pass.
                     // Rows of 60 and 39.9 total 99.9, so the warning bar appears and nothing is
                     // posted.
-                    string data = o[客户端.协议常量.WebDataKey] == null ? 客户端.协议常量.WebValEmptyObj : o[客户端.协议常量.WebDataKey].ToString(Newtonsoft.Json.Formatting.None);
+                    string data = root[客户端.协议常量.WebDataKey] == null ? 客户端.协议常量.WebValEmptyObj : root[客户端.协议常量.WebDataKey].ToString(Newtonsoft.Json.Formatting.None);
                     // For a type '16' attribute, buildData clears every sfgx first. It then marks
                     // the val whose vid matches each filled row and copies that row's num. Rows
                     // {vid 7, '60'} and {vid 9, '40'} therefore arrive as vals 7 and 9 selected
@@ -1111,7 +1111,7 @@ function doCancel(){post({cmd:'cancel'});}
                 else if (cmd == 客户端.协议常量.WebCmdApplySave)
                 {
                     // 先应用网页当前数据，再触发原生「保存」落盘
-                    string data = o[客户端.协议常量.WebDataKey] == null ? 客户端.协议常量.WebValEmptyObj : o[客户端.协议常量.WebDataKey].ToString(Newtonsoft.Json.Formatting.None);
+                    string data = root[客户端.协议常量.WebDataKey] == null ? 客户端.协议常量.WebValEmptyObj : root[客户端.协议常量.WebDataKey].ToString(Newtonsoft.Json.Formatting.None);
                     // Same payload handling as the apply branch. In WebHtml this command comes
                     // only from doApply(true), while both visible Apply buttons call
                     // doApply(false).
