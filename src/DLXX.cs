@@ -19,12 +19,12 @@ namespace 客户端
         {
             if (dp == null || string.IsNullOrEmpty(dp.dxmzh)) return "店小秘账号为空";
             string post = "account=" + System.Uri.EscapeDataString(dp.dxmzh) + "&password=" + System.Uri.EscapeDataString(dp.dxmpass ?? "");
-            string r = Http.DoPost(LoginUrl, post, 1, "");
-            if (r.Length == 0) return "连接店小秘失败";
-            JObject j;
-            try { j = JObject.Parse(r); } catch { return "店小秘返回的不是有效的 JSON"; }
-            if (j["code"] != null && j["code"].ToString() == "0") return "登录成功";
-            return j["msg"] != null ? j["msg"].ToString() : "登录失败";
+            string reply = Http.DoPost(LoginUrl, post, 1, "");
+            if (reply.Length == 0) return "连接店小秘失败";
+            JObject json;
+            try { json = JObject.Parse(reply); } catch { return "店小秘返回的不是有效的 JSON"; }
+            if (json["code"] != null && json["code"].ToString() == "0") return "登录成功";
+            return json["msg"] != null ? json["msg"].ToString() : "登录失败";
         }
     }
 }

@@ -73,25 +73,25 @@ namespace 客户端
             if (!result.Ok) return result;
             int maxId = 0;
             foreach (DPinfo d in dpList) if (d.id > maxId) maxId = d.id;
-            foreach (DPinfo s in result.Shops)
+            foreach (DPinfo imported in result.Shops)
             {
-                DPinfo old = dpList.Find(d => d.dpname == s.dpname);
+                DPinfo old = dpList.Find(d => d.dpname == imported.dpname);
                 if (old == null)
                 {
-                    s.id = ++maxId;
-                    s.addtm = DateTime.Now;
-                    dpList.Add(s);
+                    imported.id = ++maxId;
+                    imported.addtm = DateTime.Now;
+                    dpList.Add(imported);
                     continue;
                 }
                 // Only the cells the sheet gives are taken over (column keys are DPinfo's property names);
                 // blank or absent ones keep the shop's values, as the template's help sheet says.
-                foreach (string key in result.Given[s])
+                foreach (string key in result.Given[imported])
                 {
-                    System.Reflection.PropertyInfo p = typeof(DPinfo).GetProperty(key);
-                    if (p != null) p.SetValue(old, p.GetValue(s));
+                    System.Reflection.PropertyInfo prop = typeof(DPinfo).GetProperty(key);
+                    if (prop != null) prop.SetValue(old, prop.GetValue(imported));
                 }
                 // A blank site cell keeps the shop's sites, as the template's help sheet says.
-                if (s.zdlist.Count > 0) old.zdlist = s.zdlist;
+                if (imported.zdlist.Count > 0) old.zdlist = imported.zdlist;
             }
             SaveList();
             return result;

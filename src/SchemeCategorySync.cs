@@ -14,9 +14,9 @@ namespace 客户端
         {
             try
             {
-                string p = TFFAPaths.ProductCategoryFile(AppPaths.Root);
-                if (!File.Exists(p)) return new List<string>();
-                var names = JsonConvert.DeserializeObject<List<string>>(File.ReadAllText(p, Encoding.UTF8));
+                string path = TFFAPaths.ProductCategoryFile(AppPaths.Root);
+                if (!File.Exists(path)) return new List<string>();
+                var names = JsonConvert.DeserializeObject<List<string>>(File.ReadAllText(path, Encoding.UTF8));
                 return (names ?? new List<string>()).Where(n => !string.IsNullOrWhiteSpace(n)).Distinct().ToList();
             }
             catch { return new List<string>(); }
