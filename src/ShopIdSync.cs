@@ -118,29 +118,29 @@ namespace 客户端
                 error = "返回的数据里没有 branchesInfo，可能登录已失效";
                 return null;
             }
-            List<RemoteShop> outv = new List<RemoteShop>();
-            foreach (JProperty p in ((JObject)branches).Properties())
+            List<RemoteShop> shops = new List<RemoteShop>();
+            foreach (JProperty branch in ((JObject)branches).Properties())
             {
-                RemoteShop s = new RemoteShop();
-                s.ShopId = p.Name;
-                JToken v = p.Value;
-                s.Name = v["name"] != null ? v["name"].ToString() : "";
-                s.Platform = v["platform"] != null ? v["platform"].ToString() : "";
-                outv.Add(s);
+                RemoteShop shop = new RemoteShop();
+                shop.ShopId = branch.Name;
+                JToken info = branch.Value;
+                shop.Name = info["name"] != null ? info["name"].ToString() : "";
+                shop.Platform = info["platform"] != null ? info["platform"].ToString() : "";
+                shops.Add(shop);
             }
-            return outv;
+            return shops;
         }
 
         /// <summary>把远端列表与本地店铺列表匹配：本地店铺名 → 店小秘店铺(分店)ID（保存为「待绑定平台ID」）</summary>
         public static ShopIdSyncOutcome Apply(List<DPinfo> shops, List<RemoteShop> remote)
         {
-            ShopIdSyncOutcome outv = new ShopIdSyncOutcome();
-            if (shops == null) return outv;
-            outv.Total = shops.Count;
+            ShopIdSyncOutcome outcome = new ShopIdSyncOutcome();
+            if (shops == null) return outcome;
+            outcome.Total = shops.Count;
             if (remote == null || remote.Count == 0)
             {
-                outv.Errors.Add("拉取到的远端店铺列表为空");
-                return outv;
+                outcome.Errors.Add("拉取到的远端店铺列表为空");
+                return outcome;
             }
             foreach (DPinfo d in shops)
             {
@@ -152,8 +152,8 @@ namespace 客户端
                 if (exact.Count == 1)
                 {
                     d.dpid = exact[0].ShopId;
-                    outv.Bound++;
-                    outv.Log.Add(d.dpname + " → " + exact[0].ShopId + "（精确匹配）");
+                    outcome.Bound++;
+                    outcome.Log.Add(d.dpname + " → " + exact[0].ShopId + "（精确匹配）");
                     continue;
                 }
                 // 2) 规范化匹配
@@ -162,8 +162,8 @@ namespace 客户端
                 if (soft.Count == 1)
                 {
                     d.dpid = soft[0].ShopId;
-                    outv.Bound++;
-                    outv.Log.Add(d.dpname + " → " + soft[0].ShopId + "（规范化匹配）");
+                    outcome.Bound++;
+                    outcome.Log.Add(d.dpname + " → " + soft[0].ShopId + "（规范化匹配）");
                     continue;
                 }
                 // 3) 包含匹配（店铺名是远端的子串，或远端名是店铺名的子串）
@@ -178,21 +178,21 @@ namespace 客户端
                 if (contain.Count == 1)
                 {
                     d.dpid = contain[0].ShopId;
-                    outv.Bound++;
-                    outv.Log.Add(d.dpname + " → " + contain[0].ShopId + "（包含匹配：" + contain[0].Name + "）");
+                    outcome.Bound++;
+                    outcome.Log.Add(d.dpname + " → " + contain[0].ShopId + "（包含匹配：" + contain[0].Name + "）");
                 }
                 else if (contain.Count > 1)
                 {
                     // Only the first five candidates are listed; the count shows the full total.
                     string names = string.Join("、", contain.Take(5).Select(s => s.Name + "：" + s.ShopId).ToArray());
-                    outv.Errors.Add(d.dpname + "：匹配到 " + contain.Count + " 个候选（" + names + "），无法自动确定，请手动在Excel里填写店小秘ID");
+                    outcome.Errors.Add(d.dpname + "：匹配到 " + contain.Count + " 个候选（" + names + "），无法自动确定，请手动在Excel里填写店小秘ID");
                 }
                 else
                 {
-                    outv.Errors.Add(d.dpname + "：店小秘里没有找到对应店铺");
+                    outcome.Errors.Add(d.dpname + "：店小秘里没有找到对应店铺");
                 }
             }
-            return outv;
+            return outcome;
         }
 
         /// <summary>
