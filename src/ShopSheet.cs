@@ -127,12 +127,12 @@ namespace 客户端
         // ===================== 读 =====================
         public static ShopSheetResult Read(string filePath, List<ZD> siteTable)
         {
-            ShopSheetResult outv = new ShopSheetResult();
+            ShopSheetResult result = new ShopSheetResult();
             SetLicense();
             if (!File.Exists(filePath))
             {
-                outv.Errors.Add("文件不存在：" + filePath);
-                return outv;
+                result.Errors.Add("文件不存在：" + filePath);
+                return result;
             }
             using (ExcelPackage pack = new ExcelPackage(new FileInfo(filePath)))
             {
@@ -141,8 +141,8 @@ namespace 客户端
                 ExcelWorksheet ws = pack.Workbook.Worksheets.Count > 0 ? pack.Workbook.Worksheets[0] : null;
                 if (ws == null || ws.Dimension == null)
                 {
-                    outv.Errors.Add("Excel 里没有数据");
-                    return outv;
+                    result.Errors.Add("Excel 里没有数据");
+                    return result;
                 }
                 int rows = ws.Dimension.End.Row;
                 int cols = ws.Dimension.End.Column;
@@ -158,8 +158,8 @@ namespace 客户端
                 }
                 if (headerRow == 0 || idx == null)
                 {
-                    outv.Errors.Add("没有找到表头行（第一列应为「店铺名」）");
-                    return outv;
+                    result.Errors.Add("没有找到表头行（第一列应为「店铺名」）");
+                    return result;
                 }
                 HashSet<string> seen = new HashSet<string>();
                 // Dimension can cover formatted but empty rows; those are dropped by the blank-row
@@ -173,7 +173,7 @@ namespace 客户端
                     // empty; other filled cells in it are ignored.
                     if (dpname.Trim().Length == 0 && yyraw.Trim().Length == 0 && ptraw.Trim().Length == 0) continue; // 空行
                     string where = "第" + r.ToString() + "行：";
-                    if (dpname.Trim().Length == 0) { outv.Errors.Add(where + "店铺名为空"); continue; }
+                    if (dpname.Trim().Length == 0) { result.Errors.Add(where + "店铺名为空"); continue; }
                     where = "第" + r.ToString() + "行（" + dpname.Trim() + "）";
 
                     DPinfo d = new DPinfo();
@@ -194,36 +194,36 @@ namespace 客户端
                     if (d.hbzl.Length == 0) d.hbzl = "放弃";
 
                     string yy = NormalizeYylx(yyraw);
-                    if (yy == null) outv.Errors.Add(where + "运营类型「" + yyraw + "」无效（应为 运营/代加工/返佣 之一）");
+                    if (yy == null) result.Errors.Add(where + "运营类型「" + yyraw + "」无效（应为 运营/代加工/返佣 之一）");
                     // An unrecognised type keeps its raw text, so the site checks and the report
                     // below show what was written.
                     d.yylx = yy == null ? yyraw.Trim() : yy;
 
                     // Blank cells take the default without error; a bad cell logs an error and
                     // also gets the default.
-                    d.dpcqzk = ParseRate(ws, r, idx, ShopSheetColKeys.DpCqZk, where, "店铺佣金", 0.0, outv);
-                    d.lrlv = ParseRate(ws, r, idx, ShopSheetColKeys.LrLv, where, "利润率", 0.45, outv);
+                    d.dpcqzk = ParseRate(ws, r, idx, ShopSheetColKeys.DpCqZk, where, "店铺佣金", 0.0, result);
+                    d.lrlv = ParseRate(ws, r, idx, ShopSheetColKeys.LrLv, where, "利润率", 0.45, result);
                     // These two default to the parsed profit rate, so they must stay after lrlv.
-                    d.btglrlv = ParseRate(ws, r, idx, ShopSheetColKeys.BtGlrLv, where, "保本关税利润率", d.lrlv, outv);
-                    d.zylrlv = ParseRate(ws, r, idx, ShopSheetColKeys.ZyLrLv, where, "直发利润率", d.lrlv, outv);
-                    d.smtyj = ParseRate(ws, r, idx, ShopSheetColKeys.SmtYj, where, "SMT佣金", 0.0, outv);
-                    d.lmyj = ParseRate(ws, r, idx, ShopSheetColKeys.LmYj, where, "联盟佣金", 0.0, outv);
-                    d.mkyf = ParseNum(ws, r, idx, ShopSheetColKeys.Mkyf, where, "买款运费", 0.0, outv);
-                    d.dpyhq = ParseNum(ws, r, idx, ShopSheetColKeys.DpYhq, where, "店铺优惠券", 0.0, outv);
+                    d.btglrlv = ParseRate(ws, r, idx, ShopSheetColKeys.BtGlrLv, where, "保本关税利润率", d.lrlv, result);
+                    d.zylrlv = ParseRate(ws, r, idx, ShopSheetColKeys.ZyLrLv, where, "直发利润率", d.lrlv, result);
+                    d.smtyj = ParseRate(ws, r, idx, ShopSheetColKeys.SmtYj, where, "SMT佣金", 0.0, result);
+                    d.lmyj = ParseRate(ws, r, idx, ShopSheetColKeys.LmYj, where, "联盟佣金", 0.0, result);
+                    d.mkyf = ParseNum(ws, r, idx, ShopSheetColKeys.Mkyf, where, "买款运费", 0.0, result);
+                    d.dpyhq = ParseNum(ws, r, idx, ShopSheetColKeys.DpYhq, where, "店铺优惠券", 0.0, result);
                     // The negative value is still stored; only the error marks the row.
-                    if (d.dpyhq < 0) outv.Errors.Add(where + "的「店铺优惠券」不可为负数");
-                    d.wcypbc = ParseNum(ws, r, idx, ShopSheetColKeys.Wcypbc, where, "完成发货保持率", 0.0, outv);
-                    if (d.wcypbc < 0) outv.Errors.Add(where + "的「完成发货保持率」不可为负数");
+                    if (d.dpyhq < 0) result.Errors.Add(where + "的「店铺优惠券」不可为负数");
+                    d.wcypbc = ParseNum(ws, r, idx, ShopSheetColKeys.Wcypbc, where, "完成发货保持率", 0.0, result);
+                    if (d.wcypbc < 0) result.Errors.Add(where + "的「完成发货保持率」不可为负数");
                     // A blank exchange rate defaults to 1.
-                    d.hlv = ParseNum(ws, r, idx, ShopSheetColKeys.Hlv, where, "预估汇率", 1.0, outv);
-                    if (d.hlv <= 0) outv.Errors.Add(where + "的「预估汇率」应大于 0（现为 " + d.hlv.ToString() + "）");
+                    d.hlv = ParseNum(ws, r, idx, ShopSheetColKeys.Hlv, where, "预估汇率", 1.0, result);
+                    if (d.hlv <= 0) result.Errors.Add(where + "的「预估汇率」应大于 0（现为 " + d.hlv.ToString() + "）");
 
                     // 站点
                     d.zdlist = new List<ZD>();
                     string siteCell = Cell(ws, r, idx, ShopSheetColKeys.Site);
                     if (siteCell.Trim().Length == 0)
                     {
-                        outv.Warnings.Add(where + "未指定站点，店铺打开时将自动匹配");
+                        result.Warnings.Add(where + "未指定站点，店铺打开时将自动匹配");
                     }
                     else
                     {
@@ -240,11 +240,11 @@ namespace 客户端
                             {
                                 if (d.yylx == ShopConstants.OpReturnComm)
                                 {
-                                    outv.Warnings.Add(where + "「站点」含运营类型注记「" + name + "」——返佣店铺在拉取时按「返佣」分支处理，该注记仅起备注作用");
+                                    result.Warnings.Add(where + "「站点」含运营类型注记「" + name + "」——返佣店铺在拉取时按「返佣」分支处理，该注记仅起备注作用");
                                 }
                                 else
                                 {
-                                    outv.Errors.Add(where + "站点「" + name + "」是运营类型，不是站点（本店运营类型：" + d.yylx + "）——此店铺将不会被导入");
+                                    result.Errors.Add(where + "站点「" + name + "」是运营类型，不是站点（本店运营类型：" + d.yylx + "）——此店铺将不会被导入");
                                 }
                                 continue;
                             }
@@ -255,34 +255,34 @@ namespace 客户端
                                 bool dup = false;
                                 // Duplicates are judged by siteIds, so the same site written twice
                                 // or under two names is stored once.
-                                foreach (ZD e in d.zdlist) if (e.siteIds == z.siteIds) dup = true;
+                                foreach (ZD added in d.zdlist) if (added.siteIds == z.siteIds) dup = true;
                                 if (!dup) d.zdlist.Add(z);
                             }
                             else if (ambiguous)
                             {
-                                outv.Errors.Add(where + "站点「" + name + "」匹配到多个站点，请写得更精确些");
+                                result.Errors.Add(where + "站点「" + name + "」匹配到多个站点，请写得更精确些");
                             }
                             else
                             {
-                                outv.Errors.Add(where + "站点「" + name + "」在站点表里找不到（请检查拼写，或先在管理后台里维护站点表）");
+                                result.Errors.Add(where + "站点「" + name + "」在站点表里找不到（请检查拼写，或先在管理后台里维护站点表）");
                             }
                         }
                     }
                     // Duplicate names are only warned about; both rows are kept.
-                    if (!seen.Add(d.dpname)) outv.Warnings.Add(where + "店铺名与其他店铺重复");
-                    outv.Shops.Add(d);
-                    outv.Given[d] = new HashSet<string>(idx.Keys.Where(k => Cell(ws, r, idx, k).Trim().Length > 0));
+                    if (!seen.Add(d.dpname)) result.Warnings.Add(where + "店铺名与其他店铺重复");
+                    result.Shops.Add(d);
+                    result.Given[d] = new HashSet<string>(idx.Keys.Where(k => Cell(ws, r, idx, k).Trim().Length > 0));
                 }
                 // Added only when no row produced anything at all.
-                if (outv.Shops.Count == 0 && outv.Errors.Count == 0)
-                    outv.Errors.Add("没有读到任何店铺数据");
+                if (result.Shops.Count == 0 && result.Errors.Count == 0)
+                    result.Errors.Add("没有读到任何店铺数据");
             }
-            return outv;
+            return result;
         }
 
         private static Dictionary<string, int> ReadHeader(ExcelWorksheet ws, int row, int cols)
         {
-            Dictionary<string, int> outv = new Dictionary<string, int>();
+            Dictionary<string, int> columns = new Dictionary<string, int>();
             for (int c = 1; c <= cols; c++)
             {
                 string key = NormHeader(GetCell(ws, row, c));
@@ -305,9 +305,9 @@ namespace 客户端
                     else continue;
                 }
                 // If two columns map to the same field, the leftmost wins.
-                if (!outv.ContainsKey(field)) outv[field] = c;
+                if (!columns.ContainsKey(field)) columns[field] = c;
             }
-            return outv;
+            return columns;
         }
 
         private static string Cell(ExcelWorksheet ws, int row, Dictionary<string, int> idx, string field)
@@ -325,30 +325,30 @@ namespace 客户端
             return v.ToString();
         }
 
-        private static double ParseRate(ExcelWorksheet ws, int row, Dictionary<string, int> idx, string field, string where, string name, double def, ShopSheetResult outv)
+        private static double ParseRate(ExcelWorksheet ws, int row, Dictionary<string, int> idx, string field, string where, string name, double def, ShopSheetResult result)
         {
             string raw = Cell(ws, row, idx, field).Trim();
             if (raw.Length == 0) return def;
             double v;
             if (!TryParseNum(raw, out v))
             {
-                outv.Errors.Add(where + "的「" + name + "」无法识别（" + raw + "）");
+                result.Errors.Add(where + "的「" + name + "」无法识别（" + raw + "）");
                 return def;
             }
             // The range is [0, 1), so "28%" gives 0.28, while "28" or "1" logs an error. The value
             // is still returned.
-            if (v < 0 || v >= 1) outv.Errors.Add(where + "的「" + name + "」应在 0~1 之间（现在是 " + raw + "）");
+            if (v < 0 || v >= 1) result.Errors.Add(where + "的「" + name + "」应在 0~1 之间（现在是 " + raw + "）");
             return v;
         }
 
-        private static double ParseNum(ExcelWorksheet ws, int row, Dictionary<string, int> idx, string field, string where, string name, double def, ShopSheetResult outv)
+        private static double ParseNum(ExcelWorksheet ws, int row, Dictionary<string, int> idx, string field, string where, string name, double def, ShopSheetResult result)
         {
             string raw = Cell(ws, row, idx, field).Trim();
             if (raw.Length == 0) return def;
             double v;
             if (!TryParseNum(raw, out v))
             {
-                outv.Errors.Add(where + "的「" + name + "」无法识别（" + raw + "）");
+                result.Errors.Add(where + "的「" + name + "」无法识别（" + raw + "）");
                 return def;
             }
             return v;
