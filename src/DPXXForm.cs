@@ -330,12 +330,12 @@ namespace 客户端
         {
             List<PP> pPs = new List<PP>();
             lastPPQueryFailure = ra.ua.G();
-            string posturl1 = A001.a002.A("200");
+            string posturl = A001.a002.A("200");
             string data1 = A001.a002.A("210");
-            string q1 = A001.a002.A("220") + dPinfo.dpid;
+            string q = A001.a002.A("220") + dPinfo.dpid;
             ZD currentZd = GetSelectedZd();
             string zdIds = currentZd == null ? ra.ua.G() : (currentZd.siteIds ?? ra.ua.G());
-            string url = ra.ua.Br() + q1;                                       //查询url里带上站点id
+            string url = ra.ua.Br() + q;                                       //查询url里带上站点id
             if (!string.IsNullOrEmpty(zdIds))
             {
                 url = url + ra.ua.BS() + zdIds;
@@ -360,9 +360,9 @@ namespace 客户端
 
             string[][] candidates = new string[][]
             {
-                new string[]{ q1, data1, ra.ua.BW() },
-                new string[]{ q1 + ra.ua.BS() + zdIds, data1, ra.ua.Bw() },
-                new string[]{ q1 + ra.ua.BS() + zdIds, ra.ua.BX(), ra.ua.Bx() }
+                new string[]{ q, data1, ra.ua.BW() },
+                new string[]{ q + ra.ua.BS() + zdIds, data1, ra.ua.Bw() },
+                new string[]{ q + ra.ua.BS() + zdIds, ra.ua.BX(), ra.ua.Bx() }
             };
             for (int i = 0; i < candidates.Length; i++)
             {
@@ -373,11 +373,11 @@ namespace 客户端
                 // left to try.
                 if (i > 0 && string.IsNullOrEmpty(zdIds))                          //无站点上下文则跳过带zdIds的兜底
                     break;
-                string r2 = d.Http.DoPost(posturl1, u, 1, data);
+                string r2 = d.Http.DoPost(posturl, u, 1, data);
                 // An empty response gets exactly one retry before it is parsed.
                 if (r2 == ra.ua.G())
                 {
-                    r2 = d.Http.DoPost(posturl1, u, 1, data);
+                    r2 = d.Http.DoPost(posturl, u, 1, data);
                 }
                 string fail2;
                 pPs = ParsePpResponse(r2, out fail2);
