@@ -440,7 +440,7 @@ namespace 客户端
                         if (d == null) continue;
                         // The order must match TemplateHeaders. Rates are written as fractions, so
                         // they pass ParseRate's 0–1 check on re-import.
-                        object[] v = new object[]
+                        object[] values = new object[]
                         {
                             d.dpname, d.ptid, d.zysp, d.pt, d.yylx, SiteNamesOf(d), d.dxmzh, d.dxmpass, d.smtzh, d.smtpass,
                             d.dpcqzk, d.lrlv, d.btglrlv, d.zylrlv, d.smtyj, d.lmyj, d.hlv, d.dpyhq, d.hbzl, d.wcypbc,
@@ -448,7 +448,7 @@ namespace 客户端
                         };
                         // Null strings leave the cell empty, which Read treats as blank and
                         // defaults.
-                        for (int i = 0; i < v.Length; i++) ws.Cells[row, i + 1].Value = v[i];
+                        for (int i = 0; i < values.Length; i++) ws.Cells[row, i + 1].Value = values[i];
                         row++;
                     }
                 }
