@@ -35,12 +35,10 @@ namespace 客户端
 
         public string name
         {
-            [CompilerGenerated]
             get
             {
                 return _name;
             }
-            [CompilerGenerated]
             set
             {
                 _name = value;
@@ -49,12 +47,10 @@ namespace 客户端
 
         public string sxid
         {
-            [CompilerGenerated]
             get
             {
                 return _sxid;
             }
-            [CompilerGenerated]
             set
             {
                 _sxid = value;
@@ -63,12 +59,10 @@ namespace 客户端
 
         public string type
         {
-            [CompilerGenerated]
             get
             {
                 return _type;
             }
-            [CompilerGenerated]
             set
             {
                 _type = value;
@@ -77,12 +71,10 @@ namespace 客户端
 
         public int ColorMode
         {
-            [CompilerGenerated]
             get
             {
                 return _colorMode;
             }
-            [CompilerGenerated]
             set
             {
                 _colorMode = value;
@@ -91,12 +83,10 @@ namespace 客户端
 
         public string ColorPrefix
         {
-            [CompilerGenerated]
             get
             {
                 return _colorPrefix;
             }
-            [CompilerGenerated]
             set
             {
                 _colorPrefix = value;
@@ -105,12 +95,10 @@ namespace 客户端
 
         public string lx
         {
-            [CompilerGenerated]
             get
             {
                 return _lx;
             }
-            [CompilerGenerated]
             set
             {
                 _lx = value;
@@ -119,12 +107,10 @@ namespace 客户端
 
         public string bz
         {
-            [CompilerGenerated]
             get
             {
                 return _bz;
             }
-            [CompilerGenerated]
             set
             {
                 _bz = value;
@@ -133,12 +119,10 @@ namespace 客户端
 
         public List<SXZItem> Sxzlist
         {
-            [CompilerGenerated]
             get
             {
                 return _sxzlist;
             }
-            [CompilerGenerated]
             set
             {
                 _sxzlist = value;
@@ -147,12 +131,10 @@ namespace 客户端
 
         public string Zdmc
         {
-            [CompilerGenerated]
             get
             {
                 return _zdmc;
             }
-            [CompilerGenerated]
             set
             {
                 _zdmc = value;
@@ -165,12 +147,10 @@ namespace 客户端
         /// </summary>
         public List<VL> Sxzlist1
         {
-            [CompilerGenerated]
             get
             {
                 return _sxzlist1;
             }
-            [CompilerGenerated]
             set
             {
                 _sxzlist1 = value;

@@ -33,12 +33,10 @@ namespace 客户端
 
         public string cpmc
         {
-            [CompilerGenerated]
             get
             {
                 return _cpmc;
             }
-            [CompilerGenerated]
             set
             {
                 _cpmc = value;
@@ -47,12 +45,10 @@ namespace 客户端
 
         public string yhh
         {
-            [CompilerGenerated]
             get
             {
                 return _yhh;
             }
-            [CompilerGenerated]
             set
             {
                 _yhh = value;
@@ -61,12 +57,10 @@ namespace 客户端
 
         public string xhh
         {
-            [CompilerGenerated]
             get
             {
                 return _xhh;
             }
-            [CompilerGenerated]
             set
             {
                 _xhh = value;
@@ -75,12 +69,10 @@ namespace 客户端
 
         public string cpdm
         {
-            [CompilerGenerated]
             get
             {
                 return _cpdm;
             }
-            [CompilerGenerated]
             set
             {
                 _cpdm = value;
@@ -89,12 +81,10 @@ namespace 客户端
 
         public string tah
         {
-            [CompilerGenerated]
             get
             {
                 return _tah;
             }
-            [CompilerGenerated]
             set
             {
                 _tah = value;
@@ -106,12 +96,10 @@ namespace 客户端
         /// </summary>
         public DirectoryInfo hhml
         {
-            [CompilerGenerated]
             get
             {
                 return _hhml;
             }
-            [CompilerGenerated]
             set
             {
                 _hhml = value;
@@ -120,12 +108,10 @@ namespace 客户端
 
         public List<TPXX> ztlist
         {
-            [CompilerGenerated]
             get
             {
                 return _ztlist;
             }
-            [CompilerGenerated]
             set
             {
                 _ztlist = value;
@@ -134,12 +120,10 @@ namespace 客户端
 
         public List<TPXX> xqlist
         {
-            [CompilerGenerated]
             get
             {
                 return _xqlist;
             }
-            [CompilerGenerated]
             set
             {
                 _xqlist = value;
@@ -148,12 +132,10 @@ namespace 客户端
 
         public List<TPXX> skulist
         {
-            [CompilerGenerated]
             get
             {
                 return _skulist;
             }
-            [CompilerGenerated]
             set
             {
                 _skulist = value;

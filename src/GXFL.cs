@@ -24,12 +24,10 @@ namespace 客户端
 
         public string name
         {
-            [CompilerGenerated]
             get
             {
                 return _name;
             }
-            [CompilerGenerated]
             set
             {
                 _name = value;
@@ -38,12 +36,10 @@ namespace 客户端
 
         public Dictionary<string, List<string>> skuzdlist
         {
-            [CompilerGenerated]
             get
             {
                 return _skuzdlist;
             }
-            [CompilerGenerated]
             set
             {
                 _skuzdlist = value;

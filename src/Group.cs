@@ -16,12 +16,10 @@ namespace 客户端
 
         public string name
         {
-            [CompilerGenerated]
             get
             {
                 return _name;
             }
-            [CompilerGenerated]
             set
             {
                 _name = value;
@@ -30,12 +28,10 @@ namespace 客户端
 
         public int id
         {
-            [CompilerGenerated]
             get
             {
                 return _id;
             }
-            [CompilerGenerated]
             set
             {
                 _id = value;

@@ -15,12 +15,10 @@ namespace 客户端
 
         public int id
         {
-            [CompilerGenerated]
             get
             {
                 return _id;
             }
-            [CompilerGenerated]
             set
             {
                 _id = value;
@@ -29,12 +27,10 @@ namespace 客户端
 
         public string name
         {
-            [CompilerGenerated]
             get
             {
                 return _name;
             }
-            [CompilerGenerated]
             set
             {
                 _name = value;
