@@ -1735,7 +1735,7 @@ namespace 客户端
 
         }
 
-        private void 刷新任务状态ToolStripMenuItem_Click(object sender, EventArgs e)
+        private void 取消任务ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (listView5.SelectedItems.Count == 1)
             {
@@ -1913,7 +1913,7 @@ namespace 客户端
             this.columnHeader15 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader16 = new System.Windows.Forms.ColumnHeader();
             this.contextMenuStrip2 = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.刷新任务状态ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.取消任务ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.更新状态ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.faButton = new System.Windows.Forms.Button();
             this.dateTimePicker1 = new System.Windows.Forms.DateTimePicker();
@@ -2385,17 +2385,17 @@ namespace 客户端
             // contextMenuStrip2
             // 
             this.contextMenuStrip2.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.刷新任务状态ToolStripMenuItem,
+            this.取消任务ToolStripMenuItem,
             this.更新状态ToolStripMenuItem});
             this.contextMenuStrip2.Name = "contextMenuStrip2";
             this.contextMenuStrip2.Size = new System.Drawing.Size(125, 48);
             // 
-            // 刷新任务状态ToolStripMenuItem
+            // 取消任务ToolStripMenuItem
             // 
-            this.刷新任务状态ToolStripMenuItem.Name = "刷新任务状态ToolStripMenuItem";
-            this.刷新任务状态ToolStripMenuItem.Size = new System.Drawing.Size(124, 22);
-            this.刷新任务状态ToolStripMenuItem.Text = "";
-            this.刷新任务状态ToolStripMenuItem.Click += new System.EventHandler(this.刷新任务状态ToolStripMenuItem_Click);
+            this.取消任务ToolStripMenuItem.Name = "取消任务ToolStripMenuItem";
+            this.取消任务ToolStripMenuItem.Size = new System.Drawing.Size(124, 22);
+            this.取消任务ToolStripMenuItem.Text = "";
+            this.取消任务ToolStripMenuItem.Click += new System.EventHandler(this.取消任务ToolStripMenuItem_Click);
             // 
             // 更新状态ToolStripMenuItem
             // 
@@ -2836,7 +2836,7 @@ namespace 客户端
         private System.Windows.Forms.ToolStripMenuItem 复制密码ToolStripMenuItem;
         private System.Windows.Forms.Label label18;
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip2;
-        private System.Windows.Forms.ToolStripMenuItem 刷新任务状态ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem 取消任务ToolStripMenuItem;
         private System.Windows.Forms.Label label19;
         private System.Windows.Forms.Label dzt;
         private System.Windows.Forms.Label label20;

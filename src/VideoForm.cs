@@ -101,7 +101,7 @@ namespace 客户端
             Controls.AddRange(new Control[] { lbl0, lvVideo, btnAdd, btnUpVideo, btnEdit, btnDel, btnSave, btnClose,
                                               lbl1, chkDp, btnLogin, lblUp });
             // This runs here because it needs chkDp, and lblUp for its error text. It also runs
-            // before LoadLibrary(), so Refresh_ can resolve shop names.
+            // before LoadLibrary(), so RefreshList can resolve shop names.
             LoadDps();
         }
 
@@ -167,12 +167,12 @@ namespace 客户端
             {
                 MessageBox.Show(ra.ua.Qa() + ex.Message);
             }
-            Refresh_();
+            RefreshList();
             // A fresh load counts as unchanged.
             dirty = false;
         }
 
-        private void Refresh_()
+        private void RefreshList()
         {
             lvVideo.Items.Clear();
             foreach (var v in videos)
@@ -191,7 +191,7 @@ namespace 客户端
         }
 
         /// <summary>写盘。showMsg=true（保存按钮）提示「已保存 N 条」，false 时不弹框。</summary>
-        private bool Save_(bool showMsg)
+        private bool SaveLibrary(bool showMsg)
         {
             try
             {
@@ -235,9 +235,9 @@ namespace 客户端
                 if (f.ShowDialog(this) == DialogResult.OK)
                 {
                     videos.Add(f.res);
-                    Refresh_();
+                    RefreshList();
                     dirty = true;
-                    // Add appends and Refresh_ rebuilds the list in videos order, so the new entry
+                    // Add appends and RefreshList rebuilds the list in videos order, so the new entry
                     // is the last item.
                     lvVideo.Items[lvVideo.Items.Count - 1].Selected = true;
                 }
@@ -258,7 +258,7 @@ namespace 客户端
                     v.vid    = f.res.vid;
                     v.vurl   = f.res.vurl;
                     v.shopId = f.res.shopId;
-                    Refresh_();
+                    RefreshList();
                     dirty = true;
                 }
             }
@@ -270,7 +270,7 @@ namespace 客户端
             if (v == null) { MessageBox.Show(ra.ua.QD()); return; }
             if (MessageBox.Show(ra.ua.Qd() + v.name + ra.ua.QE(), ra.ua.Qe(), MessageBoxButtons.YesNo) != DialogResult.Yes) return;
             videos.Remove(v);
-            Refresh_();
+            RefreshList();
             dirty = true;
         }
 
@@ -440,12 +440,12 @@ namespace 客户端
                     v.vid = r.VideoId;
                     // If the response has no url, the previous link is kept.
                     if (!string.IsNullOrEmpty(r.Url)) v.vurl = r.Url;
-                    Refresh_();
+                    RefreshList();
                     dirty = true;
                     // The library is saved after every successful shop, so earlier results survive
                     // a later failure. If the save fails, this shop counts as failed, but its row
                     // stays updated in memory.
-                    if (!Save_(false)) { fail.Add(dp.dpname + ra.ua.Rj()); continue; }   // 立即落盘视频库
+                    if (!SaveLibrary(false)) { fail.Add(dp.dpname + ra.ua.Rj()); continue; }   // 立即落盘视频库
 
                     ok.Add(dp.dpname + ra.ua.GV() + r.VideoId);
                 }
@@ -472,7 +472,7 @@ namespace 客户端
         {
             // Only a Yes answer saves. Cancel, or a failed save, keeps the form open.
             DialogResult ans = dirty ? MessageBox.Show(ra.ua.Qh(), ra.ua.QI(), MessageBoxButtons.YesNoCancel) : DialogResult.No;
-            if (ans == DialogResult.Cancel || (ans == DialogResult.Yes && !Save_(false))) { e.Cancel = true; return; }
+            if (ans == DialogResult.Cancel || (ans == DialogResult.Yes && !SaveLibrary(false))) { e.Cancel = true; return; }
             base.OnFormClosing(e);
         }
 
@@ -481,7 +481,7 @@ namespace 客户端
         private async void OnUpVideo(object sender, EventArgs e) { await UpVideo(); }
         private void OnEdit(object sender, EventArgs e) { EditVideo(); }
         private void OnDel(object sender, EventArgs e) { DeleteVideo(); }
-        private void OnSave(object sender, EventArgs e) { Save_(true); }
+        private void OnSave(object sender, EventArgs e) { SaveLibrary(true); }
         private void OnClose(object sender, EventArgs e) { Close(); }
         private void OnLogin(object sender, EventArgs e) { LoginAll(); }
 

@@ -61,7 +61,7 @@ namespace Client.Tests
                     Assert.Equal(first.SubItems[1].Text, Manger.SearchRW("", "", first.SubItems[10].Text, u).Single().TaskId.ToString());
 
                     first.Selected = true;
-                    WithDialogs(() => Click(form, "刷新任务状态ToolStripMenuItem_Click"));
+                    WithDialogs(() => Click(form, "取消任务ToolStripMenuItem_Click"));
                     Assert.Equal("已取消", first.SubItems[11].Text);
                     string id = first.SubItems[1].Text;
 
@@ -94,7 +94,7 @@ namespace Client.Tests
                     var list = Field<System.Collections.Generic.List<Video>>(form, "videos");
                     list.Clear();
                     list.Add(video);
-                    Assert.True((bool)form.GetType().GetMethod("Save_", Any).Invoke(form, new object[] { false }));
+                    Assert.True((bool)form.GetType().GetMethod("SaveLibrary", Any).Invoke(form, new object[] { false }));
                 }
                 using (var form = new VideoForm())
                 {
