@@ -13,24 +13,24 @@ namespace 客户端
         private static readonly object LogLock = new object();
 
         // 日志文件名与日志、弹窗里的固定文字
-        private const string LogDir = "error.log";
+        private const string ErrorLogFile = "error.log";
         private const string OpLogFile = "operation.log";
         private const string Act = "操作";
         private const string ExplFail = "失败。";
         private const string ExplHelp = "详细信息已记录在日志：";
         private const string Tip = "，如需帮助请把该文件发给客服。";
-        private const string LogTim = "时间：";
+        private const string LogTimeLabel = "时间：";
         private const string TimeFmt = "yyyy-MM-dd HH:mm:ss.fff";
-        private const string ExplTarget = " | 动作：";
+        private const string LogActionLabel = " | 动作：";
         private const string LogCol = "：";
         private const string LogArch = ".old";
-        private const string DownErr = "client_error.log";
+        private const string FallbackLogFile = "client_error.log";
         private const string FmtSep = " | ";
         private const string FmtEnd = "\r\n";
         // 包装外壳异常消息里的标志词（"调用的目标发生了异常" / "target of an invocation"）
-        private const string Target = "invocation";
+        private const string InvocationMarker = "invocation";
         private const string NullExceptionType = "null";
-        private const string StdCol = "|";
+        private const string WarnKeySep = "|";
         private const string TitleFail = " - 出错了";
 
         /// <summary>本进程内是否曾检测到文件损坏/缺失</summary>

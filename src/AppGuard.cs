@@ -54,15 +54,15 @@ namespace 客户端
         /// One lock guards both dictionaries, so a key's count and its last show time change
         /// together.
         /// </summary>
-        private static readonly object QLOCK = new object();
+        private static readonly object WarnLock = new object();
 
         // 错误日志路径
         public static string LogPath
         {
             get
             {
-                try { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, LogDir); }
-                catch { return LogDir; }
+                try { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ErrorLogFile); }
+                catch { return ErrorLogFile; }
             }
         }
 
@@ -106,7 +106,7 @@ namespace 客户端
 
                 int repeatCount;
                 bool shouldShow;
-                lock (QLOCK)
+                lock (WarnLock)
                 {
                     // The count grows on every call, including suppressed ones, and never resets
                     // during the run.
@@ -182,8 +182,8 @@ namespace 客户端
             try
             {
                 StringBuilder sb = new StringBuilder();
-                sb.AppendLine(LogTim + DateTime.Now.ToString(TimeFmt)
-                            + ExplTarget + action);
+                sb.AppendLine(LogTimeLabel + DateTime.Now.ToString(TimeFmt)
+                            + LogActionLabel + action);
                 // 记录真实根因的 Message + StackTrace（剥掉 TargetInvocationException / TypeInitializationException
                 // 等包装外壳），让日志里直接就是可定位的真实异常。
                 Exception real = Root(ex);
@@ -238,7 +238,7 @@ namespace 客户端
                     // This fallback records only the top-level message, without unwrapping and
                     // without a stack trace.
                     File.AppendAllText(
-                        Path.Combine(Path.GetTempPath(), DownErr),
+                        Path.Combine(Path.GetTempPath(), FallbackLogFile),
                         DateTime.Now.ToString(TimeFmt) + FmtSep + action + FmtSep + (ex == null ? "" : ex.Message) + FmtEnd,
                         Encoding.UTF8);
                 }
@@ -273,7 +273,7 @@ namespace 客户端
                 {
                     // 其它有 Inner 的情况：若外链的 Message 明显是"调用目标异常"之类的包装外壳，也剥一层
                     if (cur.Message == null
-                      || cur.Message.IndexOf(Target, StringComparison.OrdinalIgnoreCase) >= 0
+                      || cur.Message.IndexOf(InvocationMarker, StringComparison.OrdinalIgnoreCase) >= 0
                       || cur is System.TypeInitializationException)
                         next = cur.InnerException;
                 }
@@ -296,7 +296,7 @@ namespace 客户端
             string msg      = (ex == null) ? "" : (ex.Message ?? "");
             // Messages that differ only after the 80th character throttle together.
             if (msg.Length > 80) msg = msg.Substring(0, 80);
-            return action + StdCol + typeName + StdCol + msg;
+            return action + WarnKeySep + typeName + WarnKeySep + msg;
         }
 
         /// <summary>弹窗标题：动作描述（最多 24 字符）+ 标题后缀。</summary>
