@@ -56,7 +56,7 @@ namespace 客户端
 				MessageBox.Show(F.A(266));
 				return;
 			}
-			string text = oldPassBox.Text;
+			string oldPass = oldPassBox.Text;
 			if (newPassBox.Text.Length < 6)
 			{
 				MessageBox.Show(F.A(288));
@@ -72,8 +72,8 @@ namespace 客户端
 				MessageBox.Show(F.A(336));
 				return;
 			}
-			string text2 = newPassBox.Text;
-			Msg msg = Manger.ChangePass(text, text2, user);
+			string newPass = newPassBox.Text;
+			Msg msg = Manger.ChangePass(oldPass, newPass, user);
 			// Any status other than F.A(376) is shown with the server's msg text.
 			if (msg.zt == F.A(376))
 			{
