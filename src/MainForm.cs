@@ -41,12 +41,12 @@ namespace 客户端
         {
             user = null;
             components = null;
-            Subscription_Initialize();
+            InitializeComponent();
             this.Text = "萤火虫POD运营管家";
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void Subscription_Load(object h, EventArgs i)
+        private void MainForm_Load(object sender, EventArgs e)
         {
             Control.CheckForIllegalCrossThreadCalls = false;
             toolStripStatusLabel2.Text = user == null ? "%" : user.zh;
@@ -67,12 +67,12 @@ namespace 客户端
             }
             // The sync runs on a pool thread so the network fetch does not hold up the window. It
             // runs once per load.
-            ThreadPool.QueueUserWorkItem(new WaitCallback(this.Subscription_Sweep));
+            ThreadPool.QueueUserWorkItem(new WaitCallback(this.SyncPlcmList));
             return;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void Subscription_Close(object h, FormClosingEventArgs i)
+        private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Closing the main window ends the whole process with exit code 0. Open child windows
             // and a still-running background sync are cut off without their own shutdown.
@@ -171,7 +171,7 @@ namespace 客户端
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void Subscription_Initialize()
+        private void InitializeComponent()
         {
             this.menuStrip1 = new MenuStrip();
             this.littlePwideToolStripMenuItem = new ToolStripMenuItem();
@@ -303,8 +303,8 @@ namespace 客户端
             this.Text = "萤火虫POD运营管家";
             base.StartPosition = FormStartPosition.CenterScreen;
             base.WindowState = FormWindowState.Normal;
-            base.FormClosing += new FormClosingEventHandler(this.Subscription_Close);
-            base.Load += new EventHandler(this.Subscription_Load);
+            base.FormClosing += new FormClosingEventHandler(this.MainForm_FormClosing);
+            base.Load += new EventHandler(this.MainForm_Load);
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
             this.statusStrip1.ResumeLayout(false);
@@ -317,7 +317,7 @@ namespace 客户端
         /// Without a user the fetch is called with id 0 and "%". A null list skips SaveLocal
         /// entirely.
         /// </summary>
-        private void Subscription_Sweep(object state)
+        private void SyncPlcmList(object state)
         {
             try
             {
@@ -365,24 +365,24 @@ namespace 客户端
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void 帮助ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Form form2 = new HDBMForm()
+            Form form = new HDBMForm()
             {
                 MdiParent = this,
                 user = user
             };
-            form2.Show();
+            form.Show();
             return;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string text = user == null ? "%" : user.zh;
-            int num = user == null ? 0 : user.point;
+            string zh = user == null ? "%" : user.zh;
+            int points = user == null ? 0 : user.point;
             // With no user this box shows "%" for the time left, while the status bar shows "试用版"
             // for the same case. The points count falls back to 0.
-            string text2 = user == null ? "%" : (user.sfdq ? user.viptmshow : "试用版");
-            System.Windows.Forms.MessageBox.Show("当前账号：" + text + "。还有积分： " + num.ToString() + ".。剩余时间：" + text2, "软件信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            string timeLeft = user == null ? "%" : (user.sfdq ? user.viptmshow : "试用版");
+            System.Windows.Forms.MessageBox.Show("当前账号：" + zh + "。还有积分： " + points.ToString() + ".。剩余时间：" + timeLeft, "软件信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
     }
