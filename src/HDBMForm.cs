@@ -6,7 +6,7 @@ namespace 客户端
 {
     /// <summary>
     /// The 拼多多(pdd)改调价 window, opened by MainForm's menu item of that name
-    /// (帮助ToolStripMenuItem_Click) with MdiParent and user set. It has no logic of its own: a
+    /// (pddToolStripMenuItem_Click) with MdiParent and user set. It has no logic of its own: a
     /// bare window with its caption.
     /// </summary>
     public class HDBMForm : Form

@@ -20,16 +20,16 @@ namespace 客户端
         private ToolStripStatusLabel statusLabel1;
         private ToolStripStatusLabel toolStripStatusLabel2;
         private ToolStripStatusLabel alongsideInfoToolStripStatusLabel3;
-        private ToolStripMenuItem littlePwideToolStripMenuItem;
-        private ToolStripMenuItem littlePwideToolStripMenuItem1;
+        private ToolStripMenuItem orderRecognitionToolStripMenuItem;
+        private ToolStripMenuItem autoLoginToolStripMenuItem;
         private ToolStripStatusLabel toolStripStatusLabel5;
-        private ToolStripMenuItem vipToolStripMenuItem;
-        private ToolStripMenuItem plcmVfToolStripMenuItem;
-        private ToolStripMenuItem plcmTffaToolStripMenuItem;
-        private ToolStripMenuItem loginOffToolStripMenuItem;
+        private ToolStripMenuItem vfStockToolStripMenuItem;
+        private ToolStripMenuItem mabangToolStripMenuItem;
+        private ToolStripMenuItem settingsToolStripMenuItem;
         private ToolStripMenuItem changePasswordToolStripMenuItem;
-        private ToolStripMenuItem userToolStripMenuItem;
-        private ToolStripMenuItem hongbaoMallToolStripMenuItem;
+        private ToolStripMenuItem addPointsToolStripMenuItem;
+        private ToolStripMenuItem ozonToolStripMenuItem;
+        private ToolStripMenuItem pddToolStripMenuItem;
         private ToolStripMenuItem helpToolStripMenuItem;
         [DllImport("OCR.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi)]
         public static extern int OCR(byte[] 图片指针, int 图片长度, IntPtr 返回指针);
@@ -80,7 +80,7 @@ namespace 客户端
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void vipToolStripMenuItem_Click(object sender, EventArgs e)
+        private void orderRecognitionToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Form form = new DPForm()
             {
@@ -91,7 +91,7 @@ namespace 客户端
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void plcmVfToolStripMenuItem_Click(object sender, EventArgs e)
+        private void autoLoginToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Form form = new LMForm()
             {
@@ -102,7 +102,7 @@ namespace 客户端
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void plcmTffaToolStripMenuItem_Click(object sender, EventArgs e)
+        private void vfStockToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // The store is handed the HTTP send delegate and the application root directly, so
             // this screen does not depend on user.
@@ -115,7 +115,7 @@ namespace 客户端
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void 插件一ToolStripMenuItem_Click(object sender, EventArgs e)
+        private void mabangToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Form form = new RWForm(user)
             {
@@ -174,15 +174,15 @@ namespace 客户端
         private void InitializeComponent()
         {
             this.menuStrip1 = new MenuStrip();
-            this.littlePwideToolStripMenuItem = new ToolStripMenuItem();
-            this.littlePwideToolStripMenuItem1 = new ToolStripMenuItem();
-            this.vipToolStripMenuItem = new ToolStripMenuItem();
-            this.plcmVfToolStripMenuItem = new ToolStripMenuItem();
-            this.plcmTffaToolStripMenuItem = new ToolStripMenuItem();
-            this.loginOffToolStripMenuItem = new ToolStripMenuItem();
+            this.orderRecognitionToolStripMenuItem = new ToolStripMenuItem();
+            this.autoLoginToolStripMenuItem = new ToolStripMenuItem();
+            this.vfStockToolStripMenuItem = new ToolStripMenuItem();
+            this.mabangToolStripMenuItem = new ToolStripMenuItem();
+            this.settingsToolStripMenuItem = new ToolStripMenuItem();
             this.changePasswordToolStripMenuItem = new ToolStripMenuItem();
-            this.userToolStripMenuItem = new ToolStripMenuItem();
-            this.hongbaoMallToolStripMenuItem = new ToolStripMenuItem();
+            this.addPointsToolStripMenuItem = new ToolStripMenuItem();
+            this.ozonToolStripMenuItem = new ToolStripMenuItem();
+            this.pddToolStripMenuItem = new ToolStripMenuItem();
             this.statusStrip1 = new StatusStrip();
             this.statusLabel1 = new ToolStripStatusLabel();
             this.toolStripStatusLabel2 = new ToolStripStatusLabel();
@@ -198,13 +198,13 @@ namespace 客户端
             // their handlers are wired below.
             this.menuStrip1.Items.AddRange(new ToolStripItem[]
             {
-                this.littlePwideToolStripMenuItem,
-                this.littlePwideToolStripMenuItem1,
-                this.vipToolStripMenuItem,
-                this.plcmVfToolStripMenuItem,
-                this.plcmTffaToolStripMenuItem,
-                this.userToolStripMenuItem,
-                this.hongbaoMallToolStripMenuItem,
+                this.orderRecognitionToolStripMenuItem,
+                this.autoLoginToolStripMenuItem,
+                this.vfStockToolStripMenuItem,
+                this.mabangToolStripMenuItem,
+                this.settingsToolStripMenuItem,
+                this.ozonToolStripMenuItem,
+                this.pddToolStripMenuItem,
                 this.helpToolStripMenuItem
             });
             this.menuStrip1.Location = new Point(0, 0);
@@ -212,55 +212,50 @@ namespace 客户端
             this.menuStrip1.Size = new Size(1397, 25);
             this.menuStrip1.TabIndex = 0;
             this.menuStrip1.Text = "menuStrip1";
-            this.littlePwideToolStripMenuItem.Name = "littlePwideToolStripMenuItem";
-            this.littlePwideToolStripMenuItem.Size = new Size(92, 21);
-            this.littlePwideToolStripMenuItem.Text = "订单识别插件";
-            // Menu wiring crosses the field names: this item (order recognition) opens DPForm
-            // through vipToolStripMenuItem_Click. The Click assignments below, not the field or
-            // handler names, decide which screen each menu item opens.
-            this.littlePwideToolStripMenuItem.Click += this.vipToolStripMenuItem_Click;
-            this.littlePwideToolStripMenuItem1.Name = "littlePwideToolStripMenuItem1";
-            this.littlePwideToolStripMenuItem1.Size = new Size(68, 21);
-            this.littlePwideToolStripMenuItem1.Text = "自动登录";
-            this.littlePwideToolStripMenuItem1.Click += this.plcmVfToolStripMenuItem_Click;
-            this.vipToolStripMenuItem.Name = "plcmTTBizPlusToolStripMenuItem";
-            this.vipToolStripMenuItem.Size = new Size(92, 21);
-            this.vipToolStripMenuItem.Text = "Vf库存查询";
-            // The "Vf库存查询" item is the vipToolStripMenuItem field but opens TFFAPlcmForm via
-            // plcmTffaToolStripMenuItem_Click.
-            this.vipToolStripMenuItem.Click += this.plcmTffaToolStripMenuItem_Click;
-            this.plcmVfToolStripMenuItem.Name = "insertTBProductToolStripMenuItem";
-            this.plcmVfToolStripMenuItem.Size = new Size(68, 21);
-            this.plcmVfToolStripMenuItem.Text = "修改马帮";
-            this.plcmVfToolStripMenuItem.Click += this.插件一ToolStripMenuItem_Click;
-            this.plcmTffaToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[]
+            this.orderRecognitionToolStripMenuItem.Name = "littlePwideToolStripMenuItem";
+            this.orderRecognitionToolStripMenuItem.Size = new Size(92, 21);
+            this.orderRecognitionToolStripMenuItem.Text = "订单识别插件";
+            // The menu items' Name strings differ from their field names. The Click assignments,
+            // not the names, decide which screen each menu item opens.
+            this.orderRecognitionToolStripMenuItem.Click += this.orderRecognitionToolStripMenuItem_Click;
+            this.autoLoginToolStripMenuItem.Name = "littlePwideToolStripMenuItem1";
+            this.autoLoginToolStripMenuItem.Size = new Size(68, 21);
+            this.autoLoginToolStripMenuItem.Text = "自动登录";
+            this.autoLoginToolStripMenuItem.Click += this.autoLoginToolStripMenuItem_Click;
+            this.vfStockToolStripMenuItem.Name = "plcmTTBizPlusToolStripMenuItem";
+            this.vfStockToolStripMenuItem.Size = new Size(92, 21);
+            this.vfStockToolStripMenuItem.Text = "Vf库存查询";
+            this.vfStockToolStripMenuItem.Click += this.vfStockToolStripMenuItem_Click;
+            this.mabangToolStripMenuItem.Name = "insertTBProductToolStripMenuItem";
+            this.mabangToolStripMenuItem.Size = new Size(68, 21);
+            this.mabangToolStripMenuItem.Text = "修改马帮";
+            this.mabangToolStripMenuItem.Click += this.mabangToolStripMenuItem_Click;
+            this.settingsToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[]
             {
-                this.loginOffToolStripMenuItem,
-                this.changePasswordToolStripMenuItem
+                this.changePasswordToolStripMenuItem,
+                this.addPointsToolStripMenuItem
             });
             // This item has no Click handler; it only holds the password-change and
             // points-exchange drop-down entries.
-            this.plcmTffaToolStripMenuItem.Name = "setPriceToolStripMenuItem";
-            this.plcmTffaToolStripMenuItem.Size = new Size(68, 21);
-            this.plcmTffaToolStripMenuItem.Text = "系统设置";
-            this.loginOffToolStripMenuItem.Name = "loginOffToolStripMenuItem";
-            this.loginOffToolStripMenuItem.Size = new Size(125, 22);
-            this.loginOffToolStripMenuItem.Text = "修改登陆密码";
-            this.loginOffToolStripMenuItem.Click += this.changePasswordToolStripMenuItem_Click;
-            this.changePasswordToolStripMenuItem.Name = "logdiffToolStripMenuItem";
+            this.settingsToolStripMenuItem.Name = "setPriceToolStripMenuItem";
+            this.settingsToolStripMenuItem.Size = new Size(68, 21);
+            this.settingsToolStripMenuItem.Text = "系统设置";
+            this.changePasswordToolStripMenuItem.Name = "loginOffToolStripMenuItem";
             this.changePasswordToolStripMenuItem.Size = new Size(125, 22);
-            this.changePasswordToolStripMenuItem.Text = "积分兑换";
-            this.changePasswordToolStripMenuItem.Click += this.addPointsToolStripMenuItem_Click;
-            this.userToolStripMenuItem.Name = "setOcrToolStripMenuItem";
-            this.userToolStripMenuItem.Size = new Size(129, 21);
-            this.userToolStripMenuItem.Text = "OZON平台批量调价";
-            // The Ozon item opens OZonForm via hongbaoMallToolStripMenuItem_Click, and the
-            // Pinduoduo item below opens HDBMForm via 帮助ToolStripMenuItem_Click.
-            this.userToolStripMenuItem.Click += this.hongbaoMallToolStripMenuItem_Click;
-            this.hongbaoMallToolStripMenuItem.Name = "myVipInfoToolStripMenuItem";
-            this.hongbaoMallToolStripMenuItem.Size = new Size(103, 21);
-            this.hongbaoMallToolStripMenuItem.Text = "拼多多(pdd)改调价";
-            this.hongbaoMallToolStripMenuItem.Click += this.帮助ToolStripMenuItem_Click;
+            this.changePasswordToolStripMenuItem.Text = "修改登陆密码";
+            this.changePasswordToolStripMenuItem.Click += this.changePasswordToolStripMenuItem_Click;
+            this.addPointsToolStripMenuItem.Name = "logdiffToolStripMenuItem";
+            this.addPointsToolStripMenuItem.Size = new Size(125, 22);
+            this.addPointsToolStripMenuItem.Text = "积分兑换";
+            this.addPointsToolStripMenuItem.Click += this.addPointsToolStripMenuItem_Click;
+            this.ozonToolStripMenuItem.Name = "setOcrToolStripMenuItem";
+            this.ozonToolStripMenuItem.Size = new Size(129, 21);
+            this.ozonToolStripMenuItem.Text = "OZON平台批量调价";
+            this.ozonToolStripMenuItem.Click += this.ozonToolStripMenuItem_Click;
+            this.pddToolStripMenuItem.Name = "myVipInfoToolStripMenuItem";
+            this.pddToolStripMenuItem.Size = new Size(103, 21);
+            this.pddToolStripMenuItem.Text = "拼多多(pdd)改调价";
+            this.pddToolStripMenuItem.Click += this.pddToolStripMenuItem_Click;
             this.statusStrip1.Items.AddRange(new ToolStripItem[]
             {
                 this.statusLabel1,
@@ -339,7 +334,7 @@ namespace 客户端
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void hongbaoMallToolStripMenuItem_Click(object sender, EventArgs e)
+        private void ozonToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Form form = new OZonForm()
             {
@@ -363,7 +358,7 @@ namespace 客户端
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void 帮助ToolStripMenuItem_Click(object sender, EventArgs e)
+        private void pddToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Form form = new HDBMForm()
             {
