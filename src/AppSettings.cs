@@ -15,26 +15,26 @@ namespace 客户端
     public static partial class AppSettings
     {
         // appSettings 节里的键名，以及该节的名字（RefreshSection 用）
-        private const string ConfigK_UN = "RememberedUsername";
-        private const string ConfigK_PW = "RememberedPassword";
-        private const string SecApp = "appSettings";
+        private const string UsernameKey = "RememberedUsername";
+        private const string PasswordKey = "RememberedPassword";
+        private const string SectionName = "appSettings";
 
         // 已记住的登录账号
         public static string RememberedUsername
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return ConfigurationManager.AppSettings[ConfigK_UN] ?? ""; }
+            get { return ConfigurationManager.AppSettings[UsernameKey] ?? ""; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { config.AppSettings.Settings.Remove(ConfigK_UN); config.AppSettings.Settings.Add(ConfigK_UN, value); }
+            set { config.AppSettings.Settings.Remove(UsernameKey); config.AppSettings.Settings.Add(UsernameKey, value); }
         }
 
         // 已记住的登录密码
         public static string RememberedPassword
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return ConfigurationManager.AppSettings[ConfigK_PW] ?? ""; }
+            get { return ConfigurationManager.AppSettings[PasswordKey] ?? ""; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { config.AppSettings.Settings.Remove(ConfigK_PW); config.AppSettings.Settings.Add(ConfigK_PW, value); }
+            set { config.AppSettings.Settings.Remove(PasswordKey); config.AppSettings.Settings.Add(PasswordKey, value); }
         }
 
         /// <summary>
@@ -54,7 +54,7 @@ namespace 客户端
             config.Save(ConfigurationSaveMode.Modified);
             // Without the refresh, the getters would keep returning the values that were cached
             // before Save.
-            ConfigurationManager.RefreshSection(SecApp);
+            ConfigurationManager.RefreshSection(SectionName);
         }
 
         private static System.Configuration.Configuration config;
