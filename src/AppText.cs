@@ -6,7 +6,7 @@ namespace 客户端
     /// </summary>
     public static class AppText
     {
-        #region //核心/PlcmServer.cs::PlcmServer
+        #region //PlcmServer.cs::PlcmServer
         public static string DefaultError() { return "Plcm"; }
         public static string NotLoggedIn() { return "未登录"; }
         /// <summary>
