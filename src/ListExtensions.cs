@@ -11,8 +11,7 @@ namespace 客户端 {
             // groupNum must be positive. The last group holds the remainder, so 7 items in groups
             // of 3 give 3, 3, 1.
             for (int i = 0; i < list.Count; i += groupNum) {
-                var 分组集合 = list.Skip(i).Take(groupNum).ToList();
-                result.Add(分组集合);
+                result.Add(list.Skip(i).Take(groupNum).ToList());
             }
             return result;
         }
