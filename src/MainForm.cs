@@ -19,7 +19,7 @@ namespace 客户端
         private StatusStrip statusStrip1;
         private ToolStripStatusLabel statusLabel1;
         private ToolStripStatusLabel toolStripStatusLabel2;
-        private ToolStripStatusLabel alongsideInfoToolStripStatusLabel3;
+        private ToolStripStatusLabel vipGroupToolStripStatusLabel;
         private ToolStripMenuItem orderRecognitionToolStripMenuItem;
         private ToolStripMenuItem autoLoginToolStripMenuItem;
         private ToolStripStatusLabel toolStripStatusLabel5;
@@ -186,7 +186,7 @@ namespace 客户端
             this.statusStrip1 = new StatusStrip();
             this.statusLabel1 = new ToolStripStatusLabel();
             this.toolStripStatusLabel2 = new ToolStripStatusLabel();
-            this.alongsideInfoToolStripStatusLabel3 = new ToolStripStatusLabel();
+            this.vipGroupToolStripStatusLabel = new ToolStripStatusLabel();
             this.toolStripStatusLabel5 = new ToolStripStatusLabel();
             this.helpToolStripMenuItem = new ToolStripMenuItem();
             // Layout is suspended while the strips are filled and resumed in the same order at the
@@ -260,7 +260,7 @@ namespace 客户端
             {
                 this.statusLabel1,
                 this.toolStripStatusLabel2,
-                this.alongsideInfoToolStripStatusLabel3,
+                this.vipGroupToolStripStatusLabel,
                 this.toolStripStatusLabel5
             });
             this.statusStrip1.Location = new Point(0, 592);
@@ -274,9 +274,9 @@ namespace 客户端
             this.toolStripStatusLabel2.Name = "toolStripStatusLabel2";
             this.toolStripStatusLabel2.Size = new Size(13, 17);
             this.toolStripStatusLabel2.Text = "-";
-            this.alongsideInfoToolStripStatusLabel3.Name = "alongsideInfoToolStripStatusLabel3";
-            this.alongsideInfoToolStripStatusLabel3.Size = new Size(61, 17);
-            this.alongsideInfoToolStripStatusLabel3.Text = "会员分组：";
+            this.vipGroupToolStripStatusLabel.Name = "alongsideInfoToolStripStatusLabel3";
+            this.vipGroupToolStripStatusLabel.Size = new Size(61, 17);
+            this.vipGroupToolStripStatusLabel.Text = "会员分组：";
             this.toolStripStatusLabel5.Name = "toolStripStatusLabel5";
             this.toolStripStatusLabel5.Size = new Size(13, 17);
             this.toolStripStatusLabel5.Text = "-";
