@@ -33,7 +33,7 @@ namespace 客户端
     /// <summary>写文本文件（UTF-8），目录不存在时先建（路径里的 \ 也当作分隔符）。</summary>
     public static class ConfigIO
     {
-        public static void A(string path, string text)
+        public static void WriteText(string path, string text)
         {
             string dir = Path.GetDirectoryName(path.Replace('\\', Path.DirectorySeparatorChar));
             if (!string.IsNullOrEmpty(dir) && !Directory.Exists(dir)) Directory.CreateDirectory(dir);

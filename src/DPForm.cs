@@ -58,7 +58,7 @@ namespace 客户端
         /// <summary>把列表存回店铺列表文件。</summary>
         public void SaveList()
         {
-            ConfigIO.A(ListFile, JsonConvert.SerializeObject(dpList, Formatting.Indented));
+            ConfigIO.WriteText(ListFile, JsonConvert.SerializeObject(dpList, Formatting.Indented));
         }
 
         /// <summary>

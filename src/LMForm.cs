@@ -745,7 +745,7 @@ namespace 客户端
                 string YPTMPURLURL = CLIENT_DLXX.dp.yylx == 客户端.StringSource.G(21340) ? 客户端.StringSource.G(21354) : 客户端.StringSource.G(21384);
 
                 string YPTMPURLdata = 客户端.StringSource.G(21418) + YPTMPURLURL + 客户端.StringSource.G(21484) + TRLMID;
-                string tlmymjsonresult = CLIENT_DLXX.Http.DoGet4(YPTMPURLdata, ra.ua.G(), 1, _Authorization);
+                string tlmymjsonresult = CLIENT_DLXX.Http.DoGet(YPTMPURLdata, ra.ua.G(), 1, _Authorization);
 
                 CMB YpCurrentObj = null;
                 cbx_cmb.Items.Clear();

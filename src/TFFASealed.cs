@@ -46,7 +46,7 @@ namespace 客户端
 
         public static void SealFile(string path, string text)
         {
-            ConfigIO.A(path, SealToText(text));
+            ConfigIO.WriteText(path, SealToText(text));
         }
 
         public static string UnsealFile(string path)

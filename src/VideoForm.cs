@@ -207,7 +207,7 @@ namespace 客户端
                       .Append('|').Append(v.vurl ?? ra.ua.G()).Append('|').Append(v.shopId ?? ra.ua.G())
                       .Append('|').Append(ra.ua.aB());
                 }
-                ConfigIO.A(LibraryFile(), sb.ToString());
+                ConfigIO.WriteText(LibraryFile(), sb.ToString());
 
                 // dirty is cleared only after the write succeeds. On an exception it stays set.
                 dirty = false;

@@ -62,7 +62,7 @@ namespace Client.Tests
                 ["(EGS-CATEGORY-AUTONOMYcn)繁体处理内容.txt"] = "<div><posturl>accessories",
                 ["(EGS-CATEGORY-AUTONOMYcn)分类处理词库.ov"] = "视频|演示.mp4|www:https://v.example/1.mp4|->",
             };
-            foreach (var f in files) ConfigIO.A(dir + "\\" + f.Key, f.Value);
+            foreach (var f in files) ConfigIO.WriteText(dir + "\\" + f.Key, f.Value);
             return name;
         }
 
@@ -72,7 +72,7 @@ namespace Client.Tests
         static void Table(string name)
         {
             string table = Root + FileCatalog.ExcelOutputDir + name + "\\OZON电脑端-属性表.xlsx";
-            ConfigIO.A(table, "");
+            ConfigIO.WriteText(table, "");
             using (var wb = new XLWorkbook())
             {
                 var ws = wb.AddWorksheet("小秘书产品资料");

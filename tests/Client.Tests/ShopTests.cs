@@ -25,7 +25,7 @@ namespace Client.Tests
             try
             {
                 var site = new ZD { siteName = "US站", siteIds = "US站" };
-                ConfigIO.A(DPForm.ListFile, JsonConvert.SerializeObject(new List<DPinfo>
+                ConfigIO.WriteText(DPForm.ListFile, JsonConvert.SerializeObject(new List<DPinfo>
                 {
                     new DPinfo { id = 1, dpname = "演示二号店", pt = "temu", zysp = "箱包", yylx = "运营", dxmzh = "dxm_demo", dxmpass = "dxm123", lrlv = 0.3, hlv = 1, zdlist = new List<ZD> { site } }
                 }));
