@@ -988,7 +988,6 @@ namespace 客户端
                                             }
                                             else
                                             {
-                                                String a1 = wdxx.dbzdlist[pos];
                                                 // Values in these columns must parse as integers. An
                                                 // empty value is written as it is.
                                                 if (colName.IndexOf("是否") != -1 && wdxx.dbzdlist[pos] != "")

@@ -86,7 +86,7 @@ namespace 客户端
                     // only records the error.
                     TFFASealed.SealFile(Path.Combine(AppPaths.Root, AppText.LocalPlcmFile()), contentJson);
                 }
-                catch (Exception e3) { LastError = AppText.SaveLocalFailed() + e3.Message; }
+                catch (Exception ex) { LastError = AppText.SaveLocalFailed() + ex.Message; }
                 return list;
             }
             catch (Exception ex) { LastError = AppText.FetchFailed() + ex.Message; return null; }
@@ -135,13 +135,13 @@ namespace 客户端
             }
             try
             {
-                var p2 = Path.Combine(AppPaths.Root, AppText.PlmcDataFile());
-                if (File.Exists(p2))
+                var dataFile = Path.Combine(AppPaths.Root, AppText.PlmcDataFile());
+                if (File.Exists(dataFile))
                 {
                     // An unseal failure on this file is logged and ends the search with null.
-                    var content2 = TFFASealed.UnsealFile(p2); if (content2 == null) { AppGuard.Log(AppText.UnsealFailed(), null); return null; }
-                    var list2 = ParseContent(content2);
-                    if (list2.Count > 0) return list2;
+                    var dataContent = TFFASealed.UnsealFile(dataFile); if (dataContent == null) { AppGuard.Log(AppText.UnsealFailed(), null); return null; }
+                    var dataList = ParseContent(dataContent);
+                    if (dataList.Count > 0) return dataList;
                 }
             }
             catch { }

@@ -9,7 +9,6 @@ namespace 客户端
 {
     public class XSp
     {
-        // Token: 0x00002818 File Offset: 0x00000A18
         public void GetMSC(string mscpt)
         {
             // A missing file is not an error: msclist keeps what it held, which is an empty list
@@ -22,15 +21,14 @@ namespace 客户端
             }
         }
 
-        // Token: 0x00002868 File Offset: 0x00000A68
         public string GetSize()
         {
             // Treats alltpsize as bytes; 1048576 = 1024 × 1024 gives megabytes, e.g. 3670016 /
             // 1048576 = 3.5.
-            double num = alltpsize / 1048576.0;
+            double sizeMb = alltpsize / 1048576.0;
             // Also stores the rounded value in tpsumsize. Math.Round sends exact midpoints to the
             // even digit by default.
-            tpsumsize = Math.Round(num, 2);
+            tpsumsize = Math.Round(sizeMb, 2);
             // Uses the current culture, so the decimal separator can be a comma, and trailing
             // zeros are dropped (1.50 shows as 1.5).
             return tpsumsize.ToString();
