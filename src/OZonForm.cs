@@ -596,9 +596,9 @@ namespace 客户端
                 return;
             }
             String mlmc = comboBox5.Text;
-            String a = "";
-            String c = "";
-            String b = "";
+            String categoryName = "";
+            String rootName = "";
+            String leafNames = "";
             int index = 0;
             int result = 0;
             int xz = 0;
@@ -614,10 +614,10 @@ namespace 客户端
                     {
                         if (node3.Checked)
                         {
-                            c = node1.Text;
-                            a = node2.Text;
-                            b = b == "" ? node3.Text : b + "," + node3.Text;
-                            String msg = c + "\\" + a + "\\" + b;
+                            rootName = node1.Text;
+                            categoryName = node2.Text;
+                            leafNames = leafNames == "" ? node3.Text : leafNames + "," + node3.Text;
+                            String msg = rootName + "\\" + categoryName + "\\" + leafNames;
                             result++;
                             foreach (TreeNode node4 in node3.Nodes)
                             {
@@ -636,14 +636,14 @@ namespace 客户端
             if (xz != 1) { MessageBox.Show("请单选1个吓级类目"); return; }
             if (index != 1) { MessageBox.Show("请单选1个类目"); return; }
             // The PLCM is matched by the checked directory's name.
-            PLCM plcm = GetPlcm(a);
+            PLCM plcm = GetPlcm(categoryName);
             if (plcm == null)
             {
-                MessageBox.Show("无匹配的品类：" + a + ",无法发布产品");
+                MessageBox.Show("无匹配的品类：" + categoryName + ",无法发布产品");
                 return;
             }
             //先处理描述词
-            String mscpt = flcs.描述词目录 + "\\"+ c + "\\";
+            String mscpt = flcs.描述词目录 + "\\"+ rootName + "\\";
             int noMSCount = 0;  //未匹配到描述词的SPU个数
             int yesMSCount = 0;
             // SPUs without description words get an empty list and are only counted. Generation
@@ -665,7 +665,7 @@ namespace 客户端
                 }
                
             }
-            this.label3.Text = "选中下级类目：" + c + "\n上级类目：" + a + "\n子品个数：" + spulist.Count.ToString() + "\n获取到描述信息的个数：" + yesMSCount.ToString()
+            this.label3.Text = "选中下级类目：" + rootName + "\n上级类目：" + categoryName + "\n子品个数：" + spulist.Count.ToString() + "\n获取到描述信息的个数：" + yesMSCount.ToString()
                 + "\n";
 
             int fslx=comboBox2.SelectedIndex;    //运费发送类型
@@ -748,9 +748,9 @@ namespace 客户端
             {
                 string[] content = File.ReadAllLines(mscpt, Encoding.UTF8);
                 HashSet<string> uniqueRows = new HashSet<string>();//去重
-                foreach (String a in content)
+                foreach (String line in content)
                 {
-                    uniqueRows.Add(a.TrimStart().TrimEnd());
+                    uniqueRows.Add(line.TrimStart().TrimEnd());
                 }
                 return uniqueRows.ToList();
             }
@@ -809,15 +809,15 @@ namespace 客户端
 
                     // Names containing "尾部_视频" are joined with commas into videoName. Names
                     // containing "头部_图片" feed the rich text. All others are ignored.
-                    foreach (String z in f.tpmclist)
+                    foreach (String tpmc in f.tpmclist)
                     {
-                        if (z.IndexOf("尾部_视频") != -1)
+                        if (tpmc.IndexOf("尾部_视频") != -1)
                         {
-                            videoName = videoName == "" ? URL + @"\" + z : videoName + "," + URL + @"\" + z;
+                            videoName = videoName == "" ? URL + @"\" + tpmc : videoName + "," + URL + @"\" + tpmc;
                         }
-                        else if (z.IndexOf("头部_图片") != -1)
+                        else if (tpmc.IndexOf("头部_图片") != -1)
                         {
-                            String pm = URL + "\\" + z;
+                            String pm = URL + "\\" + tpmc;
                             tpmcnames.Add(pm);
                         }
                     }
@@ -1185,8 +1185,8 @@ namespace 客户端
             ozon.sbt.GetOCZNJJ(mscio,ozon.flcs.主题标签数量, "2025新款");
 
 
-            String a =  ozon.btqzlist[random.Next(0,ozon.btqzlist.Count)];
-            String skumc = ozon.sbt.GetTitleX(mscio, a);
+            String btqz =  ozon.btqzlist[random.Next(0,ozon.btqzlist.Count)];
+            String skumc = ozon.sbt.GetTitleX(mscio, btqz);
             ozon.sbt.GetOCZNTitle(mscio,ozon.flcs.简介标签数量,"");
             int shu = skumc.Length;
         }
