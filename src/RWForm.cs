@@ -1436,38 +1436,38 @@ namespace 客户端
                 {
 
                     List<TasK> tasks = Manger.SearchRW("", "", res.tasl.Remarks, user);
-                    ListViewItem item1 = new ListViewItem();
-                    item1.SubItems[0].Text = (this.listView5.Items.Count + 1).ToString() + "";
-                    item1.SubItems.Add(tasks[0].TaskId.ToString());
-                    item1.SubItems.Add(rw.title);
-                    item1.SubItems.Add(rw.fblx);
-                    item1.SubItems.Add(rw.scsl.ToString());
-                    item1.SubItems.Add(rw.fhqx.ToString() + "小时");
-                    item1.SubItems.Add(rw.zlblv.ToString() + "%");
-                    item1.SubItems.Add(rw.sfdpp.ToString());
-                    item1.SubItems.Add(rw.sfcmtj.ToString());
-                    item1.SubItems.Add(rw.sfdz.ToString());
-                    item1.SubItems.Add(res.tasl.Remarks);
-                    item1.SubItems.Add("未完成");
-                    this.listView5.Items.Add(item1);
+                    ListViewItem item = new ListViewItem();
+                    item.SubItems[0].Text = (this.listView5.Items.Count + 1).ToString() + "";
+                    item.SubItems.Add(tasks[0].TaskId.ToString());
+                    item.SubItems.Add(rw.title);
+                    item.SubItems.Add(rw.fblx);
+                    item.SubItems.Add(rw.scsl.ToString());
+                    item.SubItems.Add(rw.fhqx.ToString() + "小时");
+                    item.SubItems.Add(rw.zlblv.ToString() + "%");
+                    item.SubItems.Add(rw.sfdpp.ToString());
+                    item.SubItems.Add(rw.sfcmtj.ToString());
+                    item.SubItems.Add(rw.sfdz.ToString());
+                    item.SubItems.Add(res.tasl.Remarks);
+                    item.SubItems.Add("未完成");
+                    this.listView5.Items.Add(item);
                 }
                 else
                 {
-                    ListViewItem item1 = new ListViewItem();
-                    item1.ForeColor = Color.Red;
-                    item1.SubItems[0].Text = (this.listView5.Items.Count + 1).ToString() + "";
-                    item1.SubItems.Add(rw.rwbh);
-                    item1.SubItems.Add(rw.title);
-                    item1.SubItems.Add(rw.fblx);
-                    item1.SubItems.Add(rw.scsl.ToString());
-                    item1.SubItems.Add(rw.fhqx.ToString() + "小时");
-                    item1.SubItems.Add(rw.zlblv.ToString() + "%");
-                    item1.SubItems.Add(rw.sfdpp.ToString());
-                    item1.SubItems.Add(rw.sfcmtj.ToString());
-                    item1.SubItems.Add(rw.sfdz.ToString());
-                    item1.SubItems.Add("");
-                    item1.SubItems.Add(res.msg);
-                    this.listView5.Items.Add(item1);
+                    ListViewItem item = new ListViewItem();
+                    item.ForeColor = Color.Red;
+                    item.SubItems[0].Text = (this.listView5.Items.Count + 1).ToString() + "";
+                    item.SubItems.Add(rw.rwbh);
+                    item.SubItems.Add(rw.title);
+                    item.SubItems.Add(rw.fblx);
+                    item.SubItems.Add(rw.scsl.ToString());
+                    item.SubItems.Add(rw.fhqx.ToString() + "小时");
+                    item.SubItems.Add(rw.zlblv.ToString() + "%");
+                    item.SubItems.Add(rw.sfdpp.ToString());
+                    item.SubItems.Add(rw.sfcmtj.ToString());
+                    item.SubItems.Add(rw.sfdz.ToString());
+                    item.SubItems.Add("");
+                    item.SubItems.Add(res.msg);
+                    this.listView5.Items.Add(item);
                 }
 
             }
