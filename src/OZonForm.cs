@@ -327,8 +327,6 @@ namespace 客户端
             {
                 // 默认使用第一个工作表
                 ExcelWorksheet worksheet = package.Workbook.Worksheets[0];
-                var value1 = worksheet.Cells[1, 1].Value;
-                var value2 = worksheet.Cells[5, 1].Value;
 
                 for (int col = 1; col <= worksheet.Dimension.Columns; col++)
                 {
@@ -375,8 +373,6 @@ namespace 客户端
             {
                 // 默认使用第一个工作表
                 ExcelWorksheet worksheet = package.Workbook.Worksheets[0];
-                var value1 = worksheet.Cells[1, 1].Value;
-                var value2 = worksheet.Cells[5, 1].Value;
 
                 for (int col = 1; col <= worksheet.Dimension.Columns; col++)
                 {
@@ -617,7 +613,6 @@ namespace 客户端
                             rootName = node1.Text;
                             categoryName = node2.Text;
                             leafNames = leafNames == "" ? node3.Text : leafNames + "," + node3.Text;
-                            String msg = rootName + "\\" + categoryName + "\\" + leafNames;
                             result++;
                             foreach (TreeNode node4 in node3.Nodes)
                             {
@@ -963,7 +958,6 @@ namespace 客户端
                                             }
                                             else if (colName == "富文本")
                                             {
-                                                String ocznjj1 = ocznjj.Replace("{尺码}", cm.yccmmc);
                                                 worksheet.Cell(i, pos).Value = ocznjj.Replace("{尺码}", cm.yccmmc);
                                             }
                                             else if (colName == "产品描述*")
